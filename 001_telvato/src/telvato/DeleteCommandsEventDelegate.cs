@@ -1,0 +1,10 @@
+namespace telvato
+{
+	/// <summary>
+	/// Summary description for DeleteCommandEventDelegate.
+	/// </summary>
+	/// 
+	#region DeleteCommandsEventDelegate
+	public delegate void DeleteCommandsEventDelegate(object sender, DeleteCommandsEventArgs e);
+	#endregion
+}

@@ -1,0 +1,7 @@
+namespace telvato
+{
+	/// <summary>
+	/// Summary description for HighLightCmdHandler.
+	/// </summary>
+	public delegate void HighLightCmdHandler(int index);
+}

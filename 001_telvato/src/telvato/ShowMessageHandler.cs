@@ -1,0 +1,7 @@
+namespace telvato
+{
+	/// <summary>
+	/// Summary description for ShowMessageHandler.
+	/// </summary>
+	public delegate void ShowMessageHandler(string message);
+}

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace FenvoDor
+{
+    /// <summary>
+    /// Explicit values keep each kind stable if it is stored or cast as an int.
+    /// </summary>
+    public enum ImageType : int
+    {
+        Source     = 0,
+        Background = 1,
+        Button     = 2,
+        Pip        = 3,
+        ImageList  = 4
+    };
+}
