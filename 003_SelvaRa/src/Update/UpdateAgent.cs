@@ -147,11 +147,9 @@ namespace Update
         {
             try
             {
-                HttpWebRequest http;
+                WebRequest http;
 
-                // WebRequest.Create returns an HttpWebRequest only for http and https addresses;
-                // any other scheme throws on the cast and the catch below ends the check silently.
-                http = (HttpWebRequest)WebRequest.Create(UpdateFile);
+                http = WebRequest.Create(UpdateFile);
                 if (http != null)
                 {
                     WebResponse response = http.GetResponse();
