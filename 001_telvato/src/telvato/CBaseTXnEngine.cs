@@ -205,6 +205,10 @@ namespace telvato
                 // on without a null check.
                 return Module1.LoadBitmapFromBuffer(Module1.TxnManagerGetPreview(GetTxnManager()));
             }
+            set
+            {
+                Module1.SaveImageToBuffer(value, Module1.TxnManagerGetPreview(GetTxnManager()));
+            }
         }
 
         public virtual Rectangle DroppableRegion

@@ -29,7 +29,7 @@ namespace telvato
         public void ReleaseIrRs232Resources()
         {
             System.GC.SuppressFinalize(this);
-            base.Finalize();
+            ReleaseNativeResources();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace telvato
         public void ReleaseMac1Resources()
         {
             System.GC.SuppressFinalize(this);
-            base.Finalize();
+            ReleaseNativeResources();
         }
     }
 }

@@ -109,7 +109,7 @@ namespace telvato
         public void ReleaseMrc88Resources()
         {
             System.GC.SuppressFinalize(this);
-            base.Finalize();
+            ReleaseNativeResources();
         }
     }
 }

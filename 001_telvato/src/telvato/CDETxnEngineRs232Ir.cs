@@ -1,7 +1,7 @@
 namespace telvato
 {
     // CDETxnEngineRs232Ir
-    public class CDETxnEngineRs232Ir : CBaseTxnEngine
+    public class CDETxnEngineRs232Ir : CDETxnEngine
     {
         public CDETxnEngineRs232Ir(telvato.ManagedEnums.BaseUnitType eBaseUnit, XTServerHandle pServerHandle) : base(eBaseUnit, pServerHandle)
         {
@@ -26,7 +26,7 @@ namespace telvato
         public void ReleaseRs232IrResources()
         {
             System.GC.SuppressFinalize(this);
-            base.Finalize();
+            ReleaseNativeResources();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace telvato
         public void ReleaseUrc2Resources()
         {
             System.GC.SuppressFinalize(this);
-            base.Finalize();
+            ReleaseNativeResources();
         }
     }
 }
