@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 using MinoVel;
 using telvato;
+using ManagedEnums = telvato.ManagedEnums;
 using telvato.marshal;
 
 namespace BaseUnit

@@ -7,6 +7,7 @@ using System.Drawing;
 using CalveRio;
 using FenvoDor;
 using telvato;
+using ManagedEnums = telvato.ManagedEnums;
 using telvato.marshal;
 
 namespace BaseUnit
@@ -161,9 +162,9 @@ namespace BaseUnit
             {
                 // Names longer than the configured maximum are cut to that length rather than
                 // rejected. For example, with a limit of 8, "LivingRoomTV" becomes "LivingRo".
-                if (value != null && value.Length > (int)BaseOptions.GUIOptionsMrc88m.GetMaxSourceNameLength())
+                if (value != null && value.Length > (int)telvato.BaseOptions.GUIOptionsMrc88m.GetMaxSourceNameLength())
                 {
-                    m_sourceName = value.Substring(0, (int)BaseOptions.GUIOptionsMrc88m.GetMaxSourceNameLength());
+                    m_sourceName = value.Substring(0, (int)telvato.BaseOptions.GUIOptionsMrc88m.GetMaxSourceNameLength());
                 }
                 else
                 {
@@ -199,7 +200,7 @@ namespace BaseUnit
             }
         }
 
-        private BaseOptions.GUIOptionsMrc88m Mrc88mOptions
+        private telvato.BaseOptions.GUIOptionsMrc88m Mrc88mOptions
         {
             get
             {
@@ -208,7 +209,7 @@ namespace BaseUnit
                     return null;
                 }
 
-                return TxnManagerMrc88m.GUIOptions as BaseOptions.GUIOptionsMrc88m;
+                return TxnManagerMrc88m.GUIOptions as telvato.BaseOptions.GUIOptionsMrc88m;
             }
         }
 

@@ -8,6 +8,7 @@ namespace FenvoDor
     using System.IO;
 
     using telvato;
+    using ManagedEnums = telvato.ManagedEnums;
 
     public partial class FrmGraphics : Form
     {
@@ -18,16 +19,16 @@ namespace FenvoDor
         #region ================ CONSTANTS ================
         private const string ICONSPATH = "\\Icons";
         private const string SPLCDPATH = "\\Icons\\SPLCD";
-        private const string BMP8BITSPATH = "\\Icons\\SPLCD\\8bitbmps";
-        private const string BMP16BITSPATH = "\\Icons\\SPLCD\\16bitbmps";
-        private const string BACKGROUNDSPATH = "\\Backgrounds";
-        private const string XTR39BACKGROUNDSPATH = "\\XTR39";
-        private const string UPSOURCESPATH = "\\Sources\\UpSources";
-        private const string UPBUTTONSPATH = "\\Buttons\\Up Buttons";
-        private const string IMAGES_PATH = "\\Images";
-        private const string SP3PATH = "\\Icons\\Smartpad3";
-        private const string SP3REV2PATH = "\\Icons\\SP3 Designer";
-        private const string WATERPAD_PATH = "\\Icons\\Waterpad";
+        private static readonly string BMP8BITSPATH = "\\Icons\\SPLCD\\8bitbmps".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string BMP16BITSPATH = "\\Icons\\SPLCD\\16bitbmps".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string BACKGROUNDSPATH = "\\Backgrounds".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string XTR39BACKGROUNDSPATH = "\\XTR39".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string UPSOURCESPATH = "\\Sources\\UpSources".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string UPBUTTONSPATH = "\\Buttons\\Up Buttons".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string IMAGES_PATH = "\\Images".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string SP3PATH = "\\Icons\\Smartpad3".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string SP3REV2PATH = "\\Icons\\SP3 Designer".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private static readonly string WATERPAD_PATH = "\\Icons\\Waterpad".Replace('\\', System.IO.Path.DirectorySeparatorChar);
         
         /// <summary>
         /// These strings are both the grid labels and the keys matched in propBag_GetValue and

@@ -179,7 +179,7 @@ namespace GUICommon
 
 			// An unmatched unit type leaves the folder name empty, so the path ends at
 			// "...\Firmware\" and the dialog opens in the shared firmware root.
-			return m_engine.GUIAppDirectories.AppDirectory + @"\Firmware\" + strDirectory;
+			return System.IO.Path.Combine(System.IO.Path.Combine(m_engine.GUIAppDirectories.AppDirectory, "Firmware"), strDirectory);
 		}
 
 		string GetFirmwareFileName(BaseUnitType eBaseUnit)

@@ -204,7 +204,7 @@ namespace GUICommon
                 string folder = string.Empty;
 
                 if (ClientEngine != null)
-                    folder = ClientEngine.GUIAppDirectories.AppDirectory + @"\Templates\";
+                    folder = System.IO.Path.Combine(ClientEngine.GUIAppDirectories.AppDirectory, "Templates") + System.IO.Path.DirectorySeparatorChar;
 
                 return folder;
             }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using telvato;
-using Server;
 
 namespace GUICommon
 {

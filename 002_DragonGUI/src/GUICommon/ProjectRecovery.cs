@@ -3,7 +3,6 @@ using telvato;
 using telvato.ManagedEnums;
 using DragonGUI;
 using System.Windows.Forms;
-using DragonGUIManaged;
 
 namespace GUICommon
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using BaseUnit;
 using telvato;
 using telvato.BaseOptions;
-using telvato.CmnConstants;
 using telvato.ManagedEnums;
 using telvato.marshal;
 

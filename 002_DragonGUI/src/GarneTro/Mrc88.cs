@@ -4,13 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using MyExtensions;
 
 using telvato;
 using telvato.ManagedEnums;
-using telvato.ManagedExtensions;
 using telvato.marshal;
-using XTInterFace;
 using ZenroRa;
 
 namespace GarneTro

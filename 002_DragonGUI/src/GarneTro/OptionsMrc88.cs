@@ -4,15 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
-using telvato.SourceInfo;
-using telvato.DeviceConfigInfo;
 using telvato;
 using telvato.ManagedEnums;
 using telvato.marshal;
 using telvato.BaseOptions;
 using ZenroRa;
 using SelvaRa;
-using XTIPortMrcCommonLibrary;
 using CalveRio;
 
 namespace GarneTro
@@ -815,7 +812,7 @@ namespace GarneTro
             // 
             // xtZoneLink
             // 
-            this.xtZoneLink.EnabledZones = ((uint)(8u));
+            this.xtZoneLink.EnabledZones = 8;
             this.xtZoneLink.Location = new System.Drawing.Point(59, 7);
             this.xtZoneLink.Name = "xtZoneLink";
             this.xtZoneLink.Size = new System.Drawing.Size(406, 473);
@@ -910,7 +907,7 @@ namespace GarneTro
             // 
             // xtMonitorLockout
             // 
-            this.xtMonitorLockout.EnabledZones = ((uint)(8u));
+            this.xtMonitorLockout.EnabledZones = 8;
             this.xtMonitorLockout.LayoutInfo = new SelvaRa.XTMonitorLockLayoutInfoType(8, 16, 0, 0);
             this.xtMonitorLockout.Location = new System.Drawing.Point(34, 132);
             this.xtMonitorLockout.Name = "xtMonitorLockout";

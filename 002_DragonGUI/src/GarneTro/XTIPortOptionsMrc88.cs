@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using OptionsMrc88;
+using static GarneTro.OptionsMrc88;
 using System.Collections;
 
 namespace GarneTro

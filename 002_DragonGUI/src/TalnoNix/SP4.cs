@@ -12,8 +12,6 @@ using BaseUnit;
 using CalveRio;
 using SelvaRa;
 using SelvaRa.OpenFileDialogEx;
-using XTServer;
-using XTServerBridge;
 using telvato;
 using telvato.marshal;
 using telvato.ManagedEnums;
@@ -25,7 +23,7 @@ namespace TalnoNix
         /// <summary>
         /// These paths are appended to the icon directory from GetPipImagePath.
         /// </summary>
-        private const string PIP_IMAGE_PATH = "\\Icons\\SPLCD\\Pip\\";
+        private static readonly string PIP_IMAGE_PATH = "\\Icons\\SPLCD\\Pip\\".Replace('\\', System.IO.Path.DirectorySeparatorChar);
         private const string PIP_IMAGE_NAME = "Pip.png";
         private const string RESOURCE_PIP_IMAGE_NAME = "DragonGUI.Resources.Pip.png";
         private const string PIP_BACKGROUND_IMAGE_NAME = "FullVideo.png";

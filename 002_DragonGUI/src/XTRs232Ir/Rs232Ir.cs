@@ -3,12 +3,10 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using telvato.CCommon;
 using telvato.marshal;
 
 using BaseUnit;
 using GUICommon;
-using telvato.MarshalApp;
 using SelvaRa;
 
 namespace XTRs232Ir 

@@ -4,15 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using telvato;
-using telvato.CCommon;
 using telvato.marshal;
 using CalveRio;
 using MinoVel;
-using telvato.activexps;
 
 using BaseUnit;
-using telvato.MarshalApp;
-using Global;
 
 namespace XTXTR39
 {

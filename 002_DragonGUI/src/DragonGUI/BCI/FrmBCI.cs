@@ -3,9 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using telvato;
-using telvato.compiler;
 using telvato.ManagedEnums;
-using telvato.IRDatabase;
 
 namespace DragonGUI.BCI
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using telvato;
 using TalnoNix;
-using UserControls;
 
 namespace DragonGUI.Editor {
     /// <summary>
