@@ -101,6 +101,7 @@ namespace telvato
 
         public ManagedEnums.BaseUnitType BaseUnit
         {
+            get { return m_eBaseUnit; }
             set
             {
                 m_eBaseUnit = value;

@@ -326,7 +326,7 @@ namespace telvato
 		private void TransferProjectThread()
 		{
 			if (m_pXfer != null)
-				m_pXfer.TransferProject(GetModel());
+				m_pXfer.TransferProject(GetProjectData());
 		}
 	}
 }

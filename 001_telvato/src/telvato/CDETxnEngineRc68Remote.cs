@@ -127,6 +127,7 @@ namespace telvato
         #region Property Accessors (Get/Set Functions)
         public Rc68KeypadType CurrentRc68Type
         {
+            get { return m_eCurrentRc68Type; }
             set
             {
                 m_eCurrentRc68Type = value;
@@ -145,7 +146,7 @@ namespace telvato
         public string CurrentOverlay
         {
             get { return m_currentOverlay; }
-            private set { SetCurrentOverlay(value); }
+            set { SetCurrentOverlay(value); }
         }
 
         protected uint m_realGroupCode;

@@ -13,7 +13,7 @@ namespace telvato
 	/// the edits the engine asks for. The RC68, RS232 and senses managers are TxnManagers of their own part that
 	/// share the project of the main one. The project itself is a CBasePrj handle of the main manager.
 	/// </summary>
-	internal sealed unsafe class TxnManager
+	internal sealed unsafe partial class TxnManager
 	{
 		internal enum Part { Main, Rc68, Rs232, Senses }
 

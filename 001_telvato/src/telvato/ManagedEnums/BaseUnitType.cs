@@ -62,12 +62,18 @@ namespace telvato.ManagedEnums
         EM1_PM1,
         Designer_LM110,
         Designer_PM110,
-        Designer_EM110_PM110
+        Designer_EM110_PM110,
+        URC2,
+        IRS232,
+        RS232IR,
+        MAC1
     }
 
+    /// <summary>EDIT, the default, edits the unit; PLAY tests the macro of each item clicked.</summary>
     public enum BaseUnitModeType
     {
-        PLAY = 0
+        EDIT = 0,
+        PLAY
     }
 
     /// <summary>
@@ -127,6 +133,7 @@ namespace telvato.ManagedEnums
     public enum TestMacroResultType
     {
         evTestMacroResult_Unsupported = 0,
-        evTestMacroResult_Failed
+        evTestMacroResult_Failed,
+        evTestMacroResult_Passed
     }
 }
