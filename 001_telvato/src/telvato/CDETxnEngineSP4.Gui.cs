@@ -423,5 +423,24 @@ namespace telvato
 				CalculateMemory();
 			}
 		}
+
+		/// <summary>
+		/// The driver of the device a feedback GTL reads: the one chosen for the unit's RS232 port,
+		/// with the cell range of its identifiers. Null when the GTL takes no feedback or no
+		/// driver is chosen.
+		/// </summary>
+		public GUIDriver GetDriver(GUIGTL GTL)
+		{
+			GUIRs232Settings settings = (m_guiOptions != null) ? m_guiOptions.Rs232Settings : null;
+			if (!DoesGTLSupportFeedbackDrivers(GTL) || settings == null || settings.PortDriverType == DriverType.DRV_NONE)
+			{
+				return null;
+			}
+			GUIDriver driver = new GUIDriver();
+			driver.MinCellValue = 1;
+			driver.MaxCellValue = 1023;
+			driver.SupportedFeedbackDrivers.Add(new GUIFeedbackDriver());
+			return driver;
+		}
 	}
 }

@@ -1972,7 +1972,7 @@ namespace TalnoNix
         {
             // Reanchor applies operation on all objects. Use this to take in account
             // the modified values
-            Canvas.SelectedObject.Resize(point, dir);
+            Canvas.SelectedObject.Resize(point, (MinoVel.Graphic.ResizeHandle)dir);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using telvato.BaseOptions;
+using telvato.marshal;
 
 namespace WelraVo
 {
@@ -23,11 +23,11 @@ namespace WelraVo
         public class XTGUIXIS100
         {
             GarneTro.OptionsMrc88.XTGUIPort m_port;
-            GUIXIS100Settings m_settings;
+            GUIIPortSettings m_settings;
             public GarneTro.OptionsMrc88.XTGUIPort Port { get { return this.m_port; } set { this.m_port = value; } }
 
-            public GUIXIS100Settings Settings { get { return this.m_settings; } set { this.m_settings = value; } }
-            public XTGUIXIS100(GUIXIS100Settings settings, GarneTro.OptionsMrc88.XTGUIPort port)
+            public GUIIPortSettings Settings { get { return this.m_settings; } set { this.m_settings = value; } }
+            public XTGUIXIS100(GUIIPortSettings settings, GarneTro.OptionsMrc88.XTGUIPort port)
             {
                 this.m_port = port;
                 this.m_settings = settings;
