@@ -8,7 +8,7 @@ runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 results="$(mktemp -d)"
 status=0
 for dll in tests/*.Tests/bin/Debug/net48/*.Tests.dll; do
-    xvfb-run -a mono "$runner" "$dll" -noshadow -xml "$results/$(basename "$dll").xml" || status=1
+    timeout 1200 xvfb-run -a mono "$runner" "$dll" -noshadow -xml "$results/$(basename "$dll").xml" || status=1
 done
 python3 - "$results" <<'PY'
 import glob, sys, xml.etree.ElementTree as ET

@@ -97,19 +97,11 @@ namespace telvato
 				case BaseUnitType.X11_Forward_Compatible:
 				case BaseUnitType.X9:
 					return new CDEPrjXferMrc(eBaseUnit);
-				case BaseUnitType.evLCD_4:
-				case BaseUnitType.evLCD_7:
-				case BaseUnitType.evLCD_7i:
-				case BaseUnitType.evLCD_9:
-				case BaseUnitType.evLCD_10i:
-				case BaseUnitType.evLCD_19:
-				case BaseUnitType.evLCD_22:
-				case BaseUnitType.evLCD_22i:
-				case BaseUnitType.evXTR:
-					return new CDEPrjXferSP4(eBaseUnit);
-				default:
-					return new CDEPrjXferBase(eBaseUnit);
 			}
+			// The touch screens: evLCD_4 to evXTR in the enum.
+			if (eBaseUnit >= BaseUnitType.evLCD_4 && eBaseUnit <= BaseUnitType.evXTR)
+				return new CDEPrjXferSP4(eBaseUnit);
+			return new CDEPrjXferBase(eBaseUnit);
 		}
 
 		/// <summary>Stops the running transfer at the next block; it then ends as cancelled.</summary>

@@ -21,11 +21,11 @@ namespace telvato
         private static string OVERLAYS = "ABCDEFIJK";
 
         /// <summary>
-        /// Path pieces start with a backslash because GetOverlayFile joins them with no separator,
-        /// e.g. appDir + "\RC68" + "\Overlay" + "A" + extension.
+        /// Path pieces start with a separator because GetOverlayFile joins them with none,
+        /// e.g. appDir + "/RC68" + "/Overlay" + "A" + extension.
         /// </summary>
-        private static string RC68_DIRECTORY = "\\RC68";
-        private static string OVERLAY_FILENAME = "\\Overlay";
+        private static string RC68_DIRECTORY = Path.DirectorySeparatorChar + "RC68";
+        private static string OVERLAY_FILENAME = Path.DirectorySeparatorChar + "Overlay";
         private static string OVERLAY_FILEEXT = DEFAULT_PROJECT_EXT;
 
 

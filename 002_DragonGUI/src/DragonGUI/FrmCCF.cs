@@ -7,13 +7,10 @@ namespace DragonGUI
 	/// Takes a discrete IR code in CCF (Pronto hex) form, pasted or typed as groups of four hex
 	/// digits.
 	/// </summary>
-	public class FrmCCF : Form
+	public class FrmCCF : GUICommon.FrmOkCancel
 	{
-		private System.ComponentModel.IContainer components = null;
 		private Label lblCode;
 		private TextBox txtCode;
-		private Button btnOk;
-		private Button btnCancel;
 
 		public FrmCCF()
 		{
@@ -30,15 +27,6 @@ namespace DragonGUI
 				if (DialogResult != DialogResult.OK) return string.Empty;
 				return string.Join(" ", txtCode.Text.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
 			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void btnOk_Click(object sender, EventArgs e)
@@ -58,8 +46,6 @@ namespace DragonGUI
 		{
 			this.lblCode = new Label();
 			this.txtCode = new TextBox();
-			this.btnOk = new Button();
-			this.btnCancel = new Button();
 			this.SuspendLayout();
 			// 
 			// lblCode
@@ -78,40 +64,7 @@ namespace DragonGUI
 			this.txtCode.ScrollBars = ScrollBars.Vertical;
 			this.txtCode.Size = new System.Drawing.Size(360, 150);
 			this.txtCode.TabIndex = 0;
-			// 
-			// btnOk
-			// 
-			this.btnOk.Location = new System.Drawing.Point(216, 188);
-			this.btnOk.Name = "btnOk";
-			this.btnOk.Size = new System.Drawing.Size(75, 23);
-			this.btnOk.TabIndex = 1;
-			this.btnOk.Text = "OK";
-			this.btnOk.Click += new EventHandler(this.btnOk_Click);
-			// 
-			// btnCancel
-			// 
-			this.btnCancel.DialogResult = DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(297, 188);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Size = new System.Drawing.Size(75, 23);
-			this.btnCancel.TabIndex = 2;
-			this.btnCancel.Text = "Cancel";
-			// 
-			// FrmCCF
-			// 
-			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(384, 221);
-			this.Controls.Add(this.lblCode);
-			this.Controls.Add(this.txtCode);
-			this.Controls.Add(this.btnOk);
-			this.Controls.Add(this.btnCancel);
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "FrmCCF";
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "CCF Code";
+			InitializeDialog("CCF Code", new System.Drawing.Size(384, 221), new System.Drawing.Point(216, 188), new EventHandler(this.btnOk_Click), false, this.lblCode, this.txtCode);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

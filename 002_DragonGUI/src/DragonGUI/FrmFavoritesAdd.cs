@@ -6,15 +6,12 @@ namespace DragonGUI
 	/// <summary>
 	/// Asks for the name and address of a new favorite link. OK needs both.
 	/// </summary>
-	public class FrmFavoritesAdd : Form
+	public class FrmFavoritesAdd : GUICommon.FrmOkCancel
 	{
-		private System.ComponentModel.IContainer components = null;
 		private Label lblLabel;
 		private TextBox txtLabel;
 		private Label lblURL;
 		private TextBox txtURL;
-		private Button btnOk;
-		private Button btnCancel;
 
 		public FrmFavoritesAdd()
 		{
@@ -29,15 +26,6 @@ namespace DragonGUI
 		public string URL
 		{
 			get { return txtURL.Text.Trim(); }
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void btnOk_Click(object sender, EventArgs e)
@@ -56,8 +44,6 @@ namespace DragonGUI
 			this.txtLabel = new TextBox();
 			this.lblURL = new System.Windows.Forms.Label();
 			this.txtURL = new TextBox();
-			this.btnOk = new Button();
-			this.btnCancel = new Button();
 			this.SuspendLayout();
 			// 
 			// lblLabel
@@ -88,43 +74,7 @@ namespace DragonGUI
 			this.txtURL.Size = new System.Drawing.Size(300, 20);
 			this.txtURL.TabIndex = 1;
 			this.txtURL.Text = "http://";
-			// 
-			// btnOk
-			// 
-			this.btnOk.Location = new System.Drawing.Point(214, 74);
-			this.btnOk.Name = "btnOk";
-			this.btnOk.Size = new System.Drawing.Size(75, 23);
-			this.btnOk.TabIndex = 2;
-			this.btnOk.Text = "OK";
-			this.btnOk.Click += new EventHandler(this.btnOk_Click);
-			// 
-			// btnCancel
-			// 
-			this.btnCancel.DialogResult = DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(295, 74);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Size = new System.Drawing.Size(75, 23);
-			this.btnCancel.TabIndex = 3;
-			this.btnCancel.Text = "Cancel";
-			// 
-			// FrmFavoritesAdd
-			// 
-			this.AcceptButton = this.btnOk;
-			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(382, 107);
-			this.Controls.Add(this.lblLabel);
-			this.Controls.Add(this.txtLabel);
-			this.Controls.Add(this.lblURL);
-			this.Controls.Add(this.txtURL);
-			this.Controls.Add(this.btnOk);
-			this.Controls.Add(this.btnCancel);
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "FrmFavoritesAdd";
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "Add to Favorites";
+			InitializeDialog("Add to Favorites", new System.Drawing.Size(382, 107), new System.Drawing.Point(214, 74), new EventHandler(this.btnOk_Click), true, this.lblLabel, this.txtLabel, this.lblURL, this.txtURL);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

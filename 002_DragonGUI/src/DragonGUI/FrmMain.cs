@@ -299,13 +299,7 @@ namespace DragonGUI
 		/// <summary>Replaces the control of the project before with one for the open project, and docks its forms.</summary>
 		protected void ShowProject()
 		{
-			if (m_unit != null)
-			{
-				m_unit.Dispose();
-				while (m_tabDock.TabPages.Count > 0)
-					m_tabDock.TabPages[0].Dispose();
-				m_status.Items.Clear();
-			}
+			CloseUnit();
 			if (m_frmProperties != null)
 				m_frmProperties.Hide();
 			m_unit = CreateUnitCtrl(m_engine.TxnEngine);
@@ -339,6 +333,26 @@ namespace DragonGUI
 			}
 			m_tabDock.Visible = m_tabDock.TabPages.Count > 0;
 			UpdateMenus();
+		}
+
+		/// <summary>Disposes the control, which disposes its dockable forms, before the pages that hold them.</summary>
+		private void CloseUnit()
+		{
+			if (m_unit != null)
+			{
+				m_unit.Dispose();
+				while (m_tabDock.TabPages.Count > 0)
+					m_tabDock.TabPages[0].Dispose();
+				m_status.Items.Clear();
+				m_unit = null;
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				CloseUnit();
+			base.Dispose(disposing);
 		}
 
 		private void ShowWarning(string warning)

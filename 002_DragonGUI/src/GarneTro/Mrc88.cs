@@ -99,12 +99,12 @@ namespace GarneTro
             get
             {
                 // Returns null until a client engine is set; otherwise it builds a new options
-                // control on every read.
+                // control on every read, the MRC88m's for an MRC88m project.
                 if (this.m_clientEngine == null)
                 {
                     return null;
                 }
-                return new OptionsMrc88(this.m_clientEngine);
+                return this.TxnEngine is telvato.CDETxnEngineMrc88m ? new WelraVo.OptionsMrc88m(this.m_clientEngine) : new OptionsMrc88(this.m_clientEngine);
             }
         }
         #endregion

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using telvato.ManagedEnums;
@@ -13,23 +12,9 @@ namespace GarneTro
     /// </summary>
     public class XTZoneOptionsMrc88 : XTZoneOptionsMrc
     {
-        private IContainer components;
-
         private CheckBox chkIrLoopback;
         private Label lblPreampVolume;
         private ComboBox cmbPreampVolume;
-
-        /// <summary> 
-        /// Clean up any resources being used.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         #region Designer generated code
 

@@ -249,7 +249,7 @@ namespace FenvoDor
 
                 if(dirs != null && dirs.GetLength(0) == 1)
                 {
-                    path = dirs[0].FullName + @"\" +  ImageFileName;
+                    path = Path.Combine(dirs[0].FullName, ImageFileName);
                 }
             }
             return path;

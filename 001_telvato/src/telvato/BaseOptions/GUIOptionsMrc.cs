@@ -7,50 +7,15 @@ using telvato.marshal;
 namespace telvato.BaseOptions
 {
     /// <summary>
-    /// Options shared by the MRC base units: the debounce setting of each sense input.
+    /// Options shared by the MRC base units: the debounce setting of each sense input, the expanded
+    /// system, IR routing, zone linking and monitor lockout.
     /// </summary>
     [Serializable]
     public partial class GUIOptionsMrc : GUIOptionsBase
     {
         private SortedDictionary<uint, uint> m_senseDebounce = new SortedDictionary<uint, uint>();
-
-        public uint GetSenseDebounceSetting(uint sense)
-        {
-            uint setting;
-            m_senseDebounce.TryGetValue(sense, out setting);
-            return setting;
-        }
-
-        public void SetSenseDebounceSetting(uint sense, uint setting)
-        {
-            m_senseDebounce[sense] = setting;
-        }
-
-        /// <summary>
-        /// The backlight timeouts offered, in seconds.
-        /// </summary>
-        public ArrayList SupportedBackLightSettings
-        {
-            get
-            {
-                ArrayList list = new ArrayList();
-                foreach (int seconds in new int[] { 0, 5, 10, 15, 30, 60 })
-                {
-                    list.Add(new GUITimeSetting(seconds));
-                }
-                return list;
-            }
-        }
-    }
-
-    [Serializable]
-    public partial class GUIOptionsMrc44 : GUIOptionsMrc
-    {
         private bool m_expandedSystem;
         private bool m_irRoutingEnabled;
-        private IrOutIntensityType m_ir3Intensity = IrOutIntensityType.Medium;
-        private IrOutIntensityType m_ir4Intensity = IrOutIntensityType.Medium;
-        private IrOutIntensityType m_irCommonIntensity = IrOutIntensityType.Medium;
         private Hashtable m_zoneLinkingOptions = new Hashtable();
         private Hashtable m_monitorLockoutOptions = new Hashtable();
 
@@ -77,6 +42,64 @@ namespace telvato.BaseOptions
                 m_irRoutingEnabled = value;
             }
         }
+
+        /// <summary>The debounce level (1 to 5) of the sense; 3 until one is set.</summary>
+        public uint GetSenseDebounceSetting(uint sense)
+        {
+            uint setting;
+            return m_senseDebounce.TryGetValue(sense, out setting) ? setting : 3;
+        }
+
+        public void SetSenseDebounceSetting(uint sense, uint setting)
+        {
+            m_senseDebounce[sense] = setting;
+        }
+
+        /// <summary>
+        /// The backlight timeouts offered, in seconds.
+        /// </summary>
+        public ArrayList SupportedBackLightSettings
+        {
+            get
+            {
+                ArrayList list = new ArrayList();
+                foreach (int seconds in new int[] { 0, 5, 10, 15, 30, 60 })
+                {
+                    list.Add(new GUITimeSetting(seconds));
+                }
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// Which zones are linked; kept for the zone-link control, which reads and writes it.
+        /// </summary>
+        public Hashtable ZoneLinkingOptions
+        {
+            get
+            {
+                return m_zoneLinkingOptions;
+            }
+        }
+
+        /// <summary>
+        /// Which zones lock out which monitors; kept for the monitor-lockout control.
+        /// </summary>
+        public Hashtable MonitorLockoutOptions
+        {
+            get
+            {
+                return m_monitorLockoutOptions;
+            }
+        }
+    }
+
+    [Serializable]
+    public partial class GUIOptionsMrc44 : GUIOptionsMrc
+    {
+        private IrOutIntensityType m_ir3Intensity = IrOutIntensityType.Medium;
+        private IrOutIntensityType m_ir4Intensity = IrOutIntensityType.Medium;
+        private IrOutIntensityType m_irCommonIntensity = IrOutIntensityType.Medium;
 
         public IrOutIntensityType Ir3Intensity
         {
@@ -127,28 +150,6 @@ namespace telvato.BaseOptions
             }
         }
 
-        /// <summary>
-        /// Which zones are linked; kept for the zone-link control, which reads and writes it.
-        /// </summary>
-        public Hashtable ZoneLinkingOptions
-        {
-            get
-            {
-                return m_zoneLinkingOptions;
-            }
-        }
-
-        /// <summary>
-        /// Which zones lock out which monitors; kept for the monitor-lockout control.
-        /// </summary>
-        public Hashtable MonitorLockoutOptions
-        {
-            get
-            {
-                return m_monitorLockoutOptions;
-            }
-        }
-
         protected override GUIZoneOptionsBase CreateZoneOptions()
         {
             return new GUIZoneMrc44Options();
@@ -171,42 +172,14 @@ namespace telvato.BaseOptions
             public uint ZoneAudioInput;
         }
 
-        private bool m_expandedSystem;
-        private bool m_irRoutingEnabled;
         private bool m_primaryZoneAudioInputEnabled;
         private bool m_secondaryZoneAudioInputEnabled;
         private uint m_dualTunerOutput1Source;
         private uint m_dualTunerOutput2Source;
-        private Hashtable m_zoneLinkingOptions = new Hashtable();
-        private Hashtable m_monitorLockoutOptions = new Hashtable();
         private GUIPagingOptions m_pagingOptions = new GUIPagingOptions();
         private GUIRs232OptionsMrc88 m_rs232Options = new GUIRs232OptionsMrc88();
         private SortedDictionary<int, GUIIPortSettings> m_iPorts = new SortedDictionary<int, GUIIPortSettings>();
         private SortedDictionary<int, XMSSetting> m_xmsSettings = new SortedDictionary<int, XMSSetting>();
-
-        public bool ExpandedSystem
-        {
-            get
-            {
-                return m_expandedSystem;
-            }
-            set
-            {
-                m_expandedSystem = value;
-            }
-        }
-
-        public bool IrRoutingEnabled
-        {
-            get
-            {
-                return m_irRoutingEnabled;
-            }
-            set
-            {
-                m_irRoutingEnabled = value;
-            }
-        }
 
         public bool PrimaryZoneAudioInputEnabled
         {
@@ -277,22 +250,6 @@ namespace telvato.BaseOptions
             get
             {
                 return IsDriverEnabled(DriverType.DRV_MCS);
-            }
-        }
-
-        public Hashtable ZoneLinkingOptions
-        {
-            get
-            {
-                return m_zoneLinkingOptions;
-            }
-        }
-
-        public Hashtable MonitorLockoutOptions
-        {
-            get
-            {
-                return m_monitorLockoutOptions;
             }
         }
 

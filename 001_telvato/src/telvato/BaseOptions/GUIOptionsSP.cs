@@ -7,7 +7,7 @@ using telvato.marshal;
 namespace telvato.BaseOptions
 {
     /// <summary>
-    /// Options of a Smartpad3 keypad; each keypad address has its own.
+    /// Options of a Smartpad3 keypad; each keypad address (0 to F, as OptionsSP3 offers them) has its own.
     /// </summary>
     [Serializable]
     public partial class GUIOptionsSP3 : GUIOptionsBase
@@ -16,7 +16,7 @@ namespace telvato.BaseOptions
         {
             get
             {
-                return 1;
+                return 0;
             }
         }
 
@@ -24,7 +24,7 @@ namespace telvato.BaseOptions
         {
             get
             {
-                return 8;
+                return 15;
             }
         }
     }

@@ -96,7 +96,7 @@ namespace telvato.BaseOptions
         {
             get
             {
-                return 8;
+                return 28;
             }
         }
 

@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using CalveRio;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using AldaRex;
+using BaseUnit;
+using GarneTro;
+using QuasaVo;
+using SelvaRa;
+using TalnoNix;
+using telvato;
+using telvato.BaseOptions;
+using telvato.ManagedEnums;
+using telvato.marshal;
+using WelraVo;
+using XTMac1;
+using XTRs232Ir;
+using XTSmartpad3;
+using XTUrc2;
+using XTXTR39;
+using Xunit;
+using ZenroRa;
+
+/// <summary>The unit controls and the controls their jobs are built of, each driven through the job's own code.</summary>
+public class ControlTests
+{
+	static ControlTests()
+	{
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "DragonGUI.Tests"));
+	}
+
+	static IEnumerable<Control> All(Control root)
+	{
+		return new[] { root }.Concat(root.Controls.Cast<Control>().SelectMany(All));
+	}
+
+	/// <summary>A new project of the unit type, opened in the control as FrmMain opens it.</summary>
+	static T Unit<T>(BaseUnitType type) where T : BaseUnitCtrl, new()
+	{
+		CDEGlobalEngine engine = new CDEGlobalEngine();
+		Assert.True(engine.NewProject(type));
+		T unit = new T();
+		unit.ClientEngine = engine;
+		unit.StatusStrip = new StatusStrip();
+		unit.Initialize();
+		return unit;
+	}
+
+	/// <summary>Shows the options page in a window of its own, as FrmOptions does, so that its Load runs; fails on an error there.</summary>
+	static Form Show(BaseOptions options)
+	{
+		Exception error = null;
+		System.Threading.ThreadExceptionEventHandler onError = (s, e) => error = error ?? e.Exception;
+		Form frm = new Form();
+		frm.Controls.Add(options);
+		Application.ThreadException += onError;
+		frm.Show();
+		Application.ThreadException -= onError;
+		if (error != null)
+			throw new TargetInvocationException(error);
+		return frm;
+	}
+
+	/// <summary>Runs the action, closing the modal window it opens; returns that window's title.</summary>
+	static string Dismiss(Action action)
+	{
+		string title = null;
+		using (Timer timer = new Timer())
+		{
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (modal != null)
+				{
+					title = modal.Text;
+					modal.Close();
+				}
+			};
+			timer.Start();
+			action();
+		}
+		return title;
+	}
+
+	static void Ok(Control options)
+	{
+		All(options).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+	}
+
+	[Theory]
+	[InlineData(BaseUnitType.evMRC44, typeof(Mrc44), typeof(OptionsMrc44))]
+	[InlineData(BaseUnitType.evMRC88, typeof(Mrc88), typeof(OptionsMrc88))]
+	[InlineData(BaseUnitType.evMRC88m, typeof(Mrc88), typeof(OptionsMrc88m))]
+	[InlineData(BaseUnitType.BaseUnitSPLCD39g, typeof(SP4), typeof(OptionsSP4))]
+	[InlineData(BaseUnitType.LM110, typeof(SP3), typeof(OptionsSP3))]
+	[InlineData(BaseUnitType.XTR39_NONXTP, typeof(XTR39), typeof(OptionsXTR39))]
+	[InlineData(BaseUnitType.REMOTE_RC68, typeof(Rc68), null)]
+	[InlineData(BaseUnitType.URC2, typeof(Urc2), typeof(OptionsUrc2))]
+	[InlineData(BaseUnitType.MAC1, typeof(Urc2), typeof(OptionsMac1))]
+	[InlineData(BaseUnitType.IRS232, typeof(IrRs232), typeof(OptionsIrRs232))]
+	[InlineData(BaseUnitType.RS232IR, typeof(Rs232Ir), null)]
+	public void EachUnitControlInitializesWithItsEngineAndBuildsItsOptions(BaseUnitType type, Type control, Type options)
+	{
+		CDEGlobalEngine engine = new CDEGlobalEngine();
+		Assert.True(engine.NewProject(type));
+		using (BaseUnitCtrl unit = (BaseUnitCtrl)Activator.CreateInstance(control))
+		{
+			unit.ClientEngine = engine;
+			unit.StatusStrip = new StatusStrip();
+			unit.Initialize();
+			Assert.Single(unit.DockableForms.OfType<FrmMacro>());
+			BaseOptions ctrl = engine.TxnEngine is CDETxnEngineMac1 ? new OptionsMac1(engine) : unit.OptionsCtrl;
+			Assert.Equal(options, ctrl == null ? null : ctrl.GetType());
+			if (ctrl != null)
+				using (Show(ctrl))
+					Assert.True(ctrl.Created);
+		}
+	}
+
+	[Fact]
+	public void SP4RouterSettingsAreReadFromTheOptionsAndWrittenBackOnOk()
+	{
+		using (SP4 unit = Unit<SP4>(BaseUnitType.BaseUnitSPLCD39g))
+		{
+			GUIOptionsSP4 options = (GUIOptionsSP4)unit.ClientEngine.TxnEngine.GUIOptions;
+			options.PasswordOptions.Password = "1234";
+			options.RouterEnabled = true;
+			options.RouterDefaultPortEnabled = true;
+			options.RouterDefaultPort = 3;
+			GUIRs232Settings port2 = options.GetRouterRs232Settings(2);
+			port2.BaudRate = RS232BaudRateType.BaudRate38400;
+			options.SetRouterRs232Settings(2, port2);
+			BaseOptions page = unit.OptionsCtrl;
+			using (Show(page))
+			{
+				XTRs232RouterSettings router = All(page).OfType<XTRs232RouterSettings>().Single();
+				Assert.True(router.RouterEnabled);
+				Assert.Equal(3u, router.DefaultPort);
+				ComboBox ports = All(router).OfType<ComboBox>().Single(c => c.Name == "cmbPort");
+				Assert.Equal(9, ports.Items.Count);
+				ports.SelectedIndex = 3;
+				Assert.Equal(RS232BaudRateType.BaudRate38400, router.eBaudRate);
+				router.eBaudRate = RS232BaudRateType.BaudRate19200;
+				router.DefaultPort = 5;
+				Ok(page);
+			}
+			Assert.Equal(5u, options.RouterDefaultPort);
+			Assert.Equal(RS232BaudRateType.BaudRate19200, options.GetRouterRs232Settings(2).BaudRate);
+		}
+	}
+
+	[Fact]
+	public void SP3BankTrackingIsRefusedWhileTwoSourcesShareABankAndSavedOnceTheyDoNot()
+	{
+		using (SP3 unit = Unit<SP3>(BaseUnitType.LM110))
+		{
+			BaseOptions page = unit.OptionsCtrl;
+			using (Show(page))
+			{
+				ComboBox[] banks = All(page).OfType<XTBankTrack>().Single().Controls.OfType<ComboBox>().ToArray();
+				banks[0].SelectedIndex = 2;
+				banks[1].SelectedIndex = 2;
+				Assert.Equal("Bank Tracking", Dismiss(() => Ok(page)));
+				GUIOptionsBankTracking options = ((CDETxnEngineSP3)unit.ClientEngine.TxnEngine).GetGUIOptions(0).BankTrackingOptions;
+				Assert.Null(options.GetBankBySource(1));
+				banks[1].SelectedIndex = 3;
+				Assert.Null(Dismiss(() => Ok(page)));
+				Assert.Equal(new uint[] { 2, 3, 0 }, new uint[] { 1, 2, 3 }.Select(source => options.GetBankBySource(source).Bank));
+			}
+		}
+	}
+
+	[Fact]
+	public void AZoneChosenOnTheMrc44ZoneBarIsSelectedInTheEngine()
+	{
+		using (Mrc44 unit = Unit<Mrc44>(BaseUnitType.evMRC44))
+		{
+			CDETxnEngineMrc engine = (CDETxnEngineMrc)unit.ClientEngine.TxnEngine;
+			RadioButton[] zones = All(unit).OfType<XTMrcZones>().Single().Controls.OfType<RadioButton>().ToArray();
+			Assert.Equal((int)engine.ZoneCount, zones.Length);
+			Assert.True(zones[engine.SelectedZone - 1].Checked);
+			zones[2].PerformClick();
+			Assert.Equal(3u, engine.SelectedZone);
+		}
+	}
+
+	[Fact]
+	public void TheDockedMacroListShowsTheSelectedButtonsMacroAddsDelaysAndRepeatsThroughItsPropertyGrid()
+	{
+		using (SP4 unit = Unit<SP4>(BaseUnitType.BaseUnitSPLCD39g))
+		{
+			CDETxnEngineSP4 engine = (CDETxnEngineSP4)unit.ClientEngine.TxnEngine;
+			GUIGTL gtl = engine.CreateTextGTL(new System.Drawing.Point(10, 10), false, false, engine.CurrentPage);
+			GUICommand cmd = new GUICommand();
+			cmd.Type = CommandDataType.IR;
+			cmd.IR = Encoding.ASCII.GetBytes("pwr");
+			Assert.True(engine.AddCommand(gtl, 1, cmd));
+			unit.DisplayInitialPage();
+			unit.SelectGTL(null, gtl, null, false, false);
+			FrmMacro frm = unit.DockableForms.OfType<FrmMacro>().Single();
+			frm.Show();
+			ListView macro = All(frm).OfType<ListView>().Single();
+			Assert.Single(macro.Items);
+			ToolStrip bar = All(frm).OfType<ToolStrip>().Single(t => t.Items.OfType<ToolStripUpDown>().Any());
+			bar.Items.OfType<ToolStripUpDown>().Single().NumericUpDown.Value = 4;
+			bar.Items["tsBtnDelay"].PerformClick();
+			Assert.Equal(2, macro.Items.Count);
+			Assert.Equal(4000m, ((GUICommandDelay)((GUIMacroCommand)macro.Items[1].Tag).Command).DelayValue);
+			macro.Items[0].Selected = true;
+			object bag = All(frm).OfType<PropertyGrid>().Single().SelectedObject;
+			Assert.IsType<PropertyBag>(bag);
+			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(bag);
+			Assert.Equal("IR", props["Type"].GetValue(bag));
+			props["Repeat"].SetValue(bag, "3");
+			Assert.Equal(3, ((GUIMacroCommand)macro.Items[0].Tag).Command.Repeat);
+		}
+	}
+
+	[Fact]
+	public void BankTrackingChosenInTheGridIsAppliedAndABankHeldByAnotherSourceIsAskedAbout()
+	{
+		using (SP4 unit = Unit<SP4>(BaseUnitType.BaseUnitSPLCD39g))
+		using (GTLViewPropertyGrid grid = new GTLViewPropertyGrid())
+		{
+			CDETxnEngineSP4 engine = (CDETxnEngineSP4)unit.ClientEngine.TxnEngine;
+			grid.ClientEngine = unit.ClientEngine;
+			grid.InitializePropertyBags(false);
+			Func<GUIGTL, string, string> apply = delegate(GUIGTL gtl, string bank)
+			{
+				grid.DisplayPropertyGTL(gtl, gtl);
+				PropertyGrid view = All(grid).OfType<PropertyGrid>().First(g => g.SelectedObject is PropertyBag);
+				PropertyDescriptor prop = TypeDescriptor.GetProperties(view.SelectedObject)["Bank Tracking"];
+				Assert.Contains(bank, prop.Converter.GetStandardValues().Cast<string>());
+				prop.SetValue(view.SelectedObject, bank);
+				return Dismiss(grid.Apply);
+			};
+			GUIGTL first = engine.CreateTextGTL(new System.Drawing.Point(10, 10), true, false, engine.CurrentPage);
+			GUIGTL second = engine.CreateTextGTL(new System.Drawing.Point(10, 60), true, false, engine.CurrentPage);
+			Assert.Null(apply(first, "Bank 2"));
+			Assert.Equal("Bank Tracking", apply(second, "Bank 2"));
+			Assert.Equal(2u, engine.GetGTLBank(first).BankNumber);
+			Assert.Null(engine.GetGTLBank(second));
+		}
+	}
+
+	[Fact]
+	public void Mrc44ZoneLinksLockoutsAndContrastsAreReadFromTheOptionsAndSavedOnOk()
+	{
+		using (Mrc44 unit = Unit<Mrc44>(BaseUnitType.evMRC44))
+		{
+			GUIOptionsMrc44 options = (GUIOptionsMrc44)unit.ClientEngine.TxnEngine.GUIOptions;
+			options.ZoneLinkingOptions[2u] = 1u;
+			options.MonitorLockoutOptions[1u] = 5u;
+			((GUIZoneMrc44Options)options.GetZoneOptions(2)).PrimaryKeypadContrast = 40;
+			BaseOptions page = unit.OptionsCtrl;
+			using (Show(page))
+			{
+				ComboBox[] links = All(page).OfType<XTZoneLink>().Single().Controls.OfType<ComboBox>().ToArray();
+				Assert.Equal(1, links[1].SelectedIndex);
+				links[2].SelectedIndex = 1;
+				CheckBox[] cells = All(page).OfType<XTMonitorLockout>().Single().Controls.OfType<CheckBox>().Where(c => c.Text == "").ToArray();
+				Assert.Equal(new[] { true, false, true, false }, cells.Take(4).Select(c => c.Checked));
+				cells[5].Checked = true;
+				Ok(page);
+			}
+			Assert.Equal(new object[] { 0u, 1u, 1u }, new[] { 1u, 2u, 3u }.Select(zone => options.ZoneLinkingOptions[zone]));
+			Assert.Equal(new object[] { 5u, 2u }, new[] { 1u, 2u }.Select(zone => options.MonitorLockoutOptions[zone]));
+			Assert.Equal(40u, ((GUIZoneMrc44Options)options.GetZoneOptions(2)).PrimaryKeypadContrast);
+		}
+	}
+}
