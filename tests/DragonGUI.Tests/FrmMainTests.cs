@@ -135,7 +135,7 @@ public class FrmMainTests
 				item.PerformClick();
 				string name = item.Text;
 				Type control = name == "evMRC44" ? typeof(Mrc44) : name.StartsWith("evMRC88") ? typeof(Mrc88)
-					: name.Contains("SPLCD") ? typeof(SP4) : name.StartsWith("XTR39") ? typeof(XTR39)
+					: name.Contains("SPLCD") || name.StartsWith("Gen") ? typeof(SP4) : name.StartsWith("XTR39") ? typeof(XTR39)
 					: name == "REMOTE_RC68" ? typeof(Rc68) : name == "IRS232" ? typeof(IrRs232) : name == "RS232IR" ? typeof(Rs232Ir)
 					: name == "URC2" || name == "MAC1" ? typeof(Urc2) : typeof(SP3);
 				BaseUnitCtrl unit = Unit(frm);

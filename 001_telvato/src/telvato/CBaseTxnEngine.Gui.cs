@@ -12,7 +12,7 @@ namespace telvato
 	/// </summary>
 	public partial class CBaseTxnEngine
 	{
-		protected uint m_tier;
+		protected uint m_tier = 1;
 
 		internal TxnManager TxnModel
 		{

@@ -48,6 +48,9 @@ namespace DragonGUI
 		private static readonly BaseUnitType[] NewUnitTypes = {
 			BaseUnitType.evMRC44, BaseUnitType.evMRC88, BaseUnitType.evMRC88m,
 			BaseUnitType.BaseUnitSPLCD39g, BaseUnitType.BaseUnitSPLCD57g, BaseUnitType.BaseUnitSPLCD64g, BaseUnitType.BaseUnitSPLCD64v,
+			BaseUnitType.Gen2MinLCD, BaseUnitType.Gen2LCD, BaseUnitType.Gen3MinLCD, BaseUnitType.Gen3LCD, BaseUnitType.XTR39,
+			BaseUnitType.XTRCP, BaseUnitType.XTRCS, BaseUnitType.HMCP100, BaseUnitType.XTRCPSmall, BaseUnitType.XTRCPMed,
+			BaseUnitType.XTRCPLarge, BaseUnitType.XTRCPXLarge, BaseUnitType.HMCP400, BaseUnitType.HMCP500, BaseUnitType.Magnum8, BaseUnitType.Waterpad,
 			BaseUnitType.SPLCD39_NONXTP, BaseUnitType.SPLCD39_NONXTP_XCEL, BaseUnitType.SPLCD39_XTP, BaseUnitType.SPLCD39_XTP_XCEL,
 			BaseUnitType.SPLCD64_NONXTP, BaseUnitType.SPLCD64_NONXTP_XCEL, BaseUnitType.SPLCD64_XTP, BaseUnitType.SPLCD64_XTP_XCEL,
 			BaseUnitType.LM110, BaseUnitType.PM110, BaseUnitType.EM110_PM110, BaseUnitType.LM1, BaseUnitType.PM1, BaseUnitType.PM1ex,

@@ -187,6 +187,7 @@ namespace ZenroRa
             // still null.
             this.InitializeRc68();
             this.InitializeSenses();
+            this.InitializeIconEditor();
         }
         private void InitializeSenses()
         {
