@@ -34,11 +34,6 @@ public class ControlTests
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "DragonGUI.Tests"));
 	}
 
-	static IEnumerable<Control> All(Control root)
-	{
-		return new[] { root }.Concat(root.Controls.Cast<Control>().SelectMany(All));
-	}
-
 	/// <summary>A new project of the unit type, opened in the control as FrmMain opens it.</summary>
 	static T Unit<T>(BaseUnitType type) where T : BaseUnitCtrl, new()
 	{
@@ -90,7 +85,7 @@ public class ControlTests
 
 	static void Ok(Control options)
 	{
-		All(options).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+		FrmMainTests.All(options).OfType<Button>().First(b => b.Text == "OK").PerformClick();
 	}
 
 	[Theory]
@@ -139,10 +134,10 @@ public class ControlTests
 			BaseOptions page = unit.OptionsCtrl;
 			using (Show(page))
 			{
-				XTRs232RouterSettings router = All(page).OfType<XTRs232RouterSettings>().Single();
+				XTRs232RouterSettings router = FrmMainTests.All(page).OfType<XTRs232RouterSettings>().Single();
 				Assert.True(router.RouterEnabled);
 				Assert.Equal(3u, router.DefaultPort);
-				ComboBox ports = All(router).OfType<ComboBox>().Single(c => c.Name == "cmbPort");
+				ComboBox ports = FrmMainTests.All(router).OfType<ComboBox>().Single(c => c.Name == "cmbPort");
 				Assert.Equal(9, ports.Items.Count);
 				ports.SelectedIndex = 3;
 				Assert.Equal(RS232BaudRateType.BaudRate38400, router.eBaudRate);
@@ -163,7 +158,7 @@ public class ControlTests
 			BaseOptions page = unit.OptionsCtrl;
 			using (Show(page))
 			{
-				ComboBox[] banks = All(page).OfType<XTBankTrack>().Single().Controls.OfType<ComboBox>().ToArray();
+				ComboBox[] banks = FrmMainTests.All(page).OfType<XTBankTrack>().Single().Controls.OfType<ComboBox>().ToArray();
 				banks[0].SelectedIndex = 2;
 				banks[1].SelectedIndex = 2;
 				Assert.Equal("Bank Tracking", Dismiss(() => Ok(page)));
@@ -182,7 +177,7 @@ public class ControlTests
 		using (Mrc44 unit = Unit<Mrc44>(BaseUnitType.evMRC44))
 		{
 			CDETxnEngineMrc engine = (CDETxnEngineMrc)unit.ClientEngine.TxnEngine;
-			RadioButton[] zones = All(unit).OfType<XTMrcZones>().Single().Controls.OfType<RadioButton>().ToArray();
+			RadioButton[] zones = FrmMainTests.All(unit).OfType<XTMrcZones>().Single().Controls.OfType<RadioButton>().ToArray();
 			Assert.Equal((int)engine.ZoneCount, zones.Length);
 			Assert.True(zones[engine.SelectedZone - 1].Checked);
 			zones[2].PerformClick();
@@ -205,15 +200,15 @@ public class ControlTests
 			unit.SelectGTL(null, gtl, null, false, false);
 			FrmMacro frm = unit.DockableForms.OfType<FrmMacro>().Single();
 			frm.Show();
-			ListView macro = All(frm).OfType<ListView>().Single();
+			ListView macro = FrmMainTests.All(frm).OfType<ListView>().Single();
 			Assert.Single(macro.Items);
-			ToolStrip bar = All(frm).OfType<ToolStrip>().Single(t => t.Items.OfType<ToolStripUpDown>().Any());
+			ToolStrip bar = FrmMainTests.All(frm).OfType<ToolStrip>().Single(t => t.Items.OfType<ToolStripUpDown>().Any());
 			bar.Items.OfType<ToolStripUpDown>().Single().NumericUpDown.Value = 4;
 			bar.Items["tsBtnDelay"].PerformClick();
 			Assert.Equal(2, macro.Items.Count);
 			Assert.Equal(4000m, ((GUICommandDelay)((GUIMacroCommand)macro.Items[1].Tag).Command).DelayValue);
 			macro.Items[0].Selected = true;
-			object bag = All(frm).OfType<PropertyGrid>().Single().SelectedObject;
+			object bag = FrmMainTests.All(frm).OfType<PropertyGrid>().Single().SelectedObject;
 			Assert.IsType<PropertyBag>(bag);
 			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(bag);
 			Assert.Equal("IR", props["Type"].GetValue(bag));
@@ -234,7 +229,7 @@ public class ControlTests
 			Func<GUIGTL, string, string> apply = delegate(GUIGTL gtl, string bank)
 			{
 				grid.DisplayPropertyGTL(gtl, gtl);
-				PropertyGrid view = All(grid).OfType<PropertyGrid>().First(g => g.SelectedObject is PropertyBag);
+				PropertyGrid view = FrmMainTests.All(grid).OfType<PropertyGrid>().First(g => g.SelectedObject is PropertyBag);
 				PropertyDescriptor prop = TypeDescriptor.GetProperties(view.SelectedObject)["Bank Tracking"];
 				Assert.Contains(bank, prop.Converter.GetStandardValues().Cast<string>());
 				prop.SetValue(view.SelectedObject, bank);
@@ -261,10 +256,10 @@ public class ControlTests
 			BaseOptions page = unit.OptionsCtrl;
 			using (Show(page))
 			{
-				ComboBox[] links = All(page).OfType<XTZoneLink>().Single().Controls.OfType<ComboBox>().ToArray();
+				ComboBox[] links = FrmMainTests.All(page).OfType<XTZoneLink>().Single().Controls.OfType<ComboBox>().ToArray();
 				Assert.Equal(1, links[1].SelectedIndex);
 				links[2].SelectedIndex = 1;
-				CheckBox[] cells = All(page).OfType<XTMonitorLockout>().Single().Controls.OfType<CheckBox>().Where(c => c.Text == "").ToArray();
+				CheckBox[] cells = FrmMainTests.All(page).OfType<XTMonitorLockout>().Single().Controls.OfType<CheckBox>().Where(c => c.Text == "").ToArray();
 				Assert.Equal(new[] { true, false, true, false }, cells.Take(4).Select(c => c.Checked));
 				cells[5].Checked = true;
 				Ok(page);

@@ -43,7 +43,7 @@ public class FrmMainTests
 		return frm;
 	}
 
-	static ToolStripMenuItem Item(ToolStrip strip, params string[] path)
+	internal static ToolStripMenuItem Item(ToolStrip strip, params string[] path)
 	{
 		ToolStripItemCollection items = strip.Items;
 		ToolStripMenuItem item = null;
@@ -55,7 +55,7 @@ public class FrmMainTests
 		return item;
 	}
 
-	static IEnumerable<Control> All(Control root)
+	internal static IEnumerable<Control> All(Control root)
 	{
 		return new[] { root }.Concat(root.Controls.Cast<Control>().SelectMany(All));
 	}

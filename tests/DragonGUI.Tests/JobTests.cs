@@ -26,36 +26,19 @@ public class JobTests
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "DragonGUI.Tests"));
 	}
 
-	static IEnumerable<Control> All(Control root)
-	{
-		return new[] { root }.Concat(root.Controls.Cast<Control>().SelectMany(All));
-	}
-
-	static ToolStripMenuItem Item(ToolStrip strip, params string[] path)
-	{
-		ToolStripItemCollection items = strip.Items;
-		ToolStripMenuItem item = null;
-		foreach (string text in path)
-		{
-			item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == text);
-			items = item.DropDownItems;
-		}
-		return item;
-	}
-
 	/// <summary>A new project of the unit opened in the program's main window.</summary>
 	static FrmMain Start(string unit)
 	{
 		FrmMain frm = new FrmMain();
 		frm.InitializeApp(new string[0]);
 		frm.Show();
-		Item(frm.MainMenuStrip, "File", "New", unit).PerformClick();
+		FrmMainTests.Item(frm.MainMenuStrip, "File", "New", unit).PerformClick();
 		return frm;
 	}
 
 	static SP4 Sp4(FrmMain frm)
 	{
-		return All(frm).OfType<SP4>().First();
+		return FrmMainTests.All(frm).OfType<SP4>().First();
 	}
 
 	static CDETxnEngineSP4 Engine(BaseUnitCtrl unit)
@@ -107,7 +90,7 @@ public class JobTests
 				if (modal != null && title == null)
 				{
 					title = modal.Text;
-					All(modal).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+					FrmMainTests.All(modal).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
 				}
 			};
 			timer.Start();
@@ -127,9 +110,9 @@ public class JobTests
 			GUIPage home = unit.CurrentPage;
 			List<GUIPage> changed = new List<GUIPage>();
 			unit.PageChangedEvent += (s, e) => changed.Add(e.ParentPage);
-			Item(RightClick(unit, gtl), "Navigate").PerformClick();
+			FrmMainTests.Item(RightClick(unit, gtl), "Navigate").PerformClick();
 			Assert.Same(gtl.Page, unit.CurrentPage);
-			All(unit).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Home").PerformClick();
+			FrmMainTests.All(unit).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Home").PerformClick();
 			Assert.Equal(home, unit.CurrentPage);
 			Assert.Equal(new[] { gtl.Page, home }, changed);
 		}
@@ -142,15 +125,15 @@ public class JobTests
 		{
 			SP4 unit = Sp4(frm);
 			GUIGTL gtl = Button(unit, 10, 10);
-			Item(RightClick(unit, gtl), "Insert New Page").PerformClick();
+			FrmMainTests.Item(RightClick(unit, gtl), "Insert New Page").PerformClick();
 			GUIPage page = gtl.Page;
 			Assert.NotNull(page);
-			Assert.Equal("Clear Navigation Attributes", Answer("No", Item(RightClick(unit, gtl), "Clear Navigation Attributes").PerformClick));
+			Assert.Equal("Clear Navigation Attributes", Answer("No", FrmMainTests.Item(RightClick(unit, gtl), "Clear Navigation Attributes").PerformClick));
 			Assert.Same(page, gtl.Page);
-			Answer("Yes", Item(RightClick(unit, gtl), "Clear Navigation Attributes").PerformClick);
+			Answer("Yes", FrmMainTests.Item(RightClick(unit, gtl), "Clear Navigation Attributes").PerformClick);
 			Assert.Null(gtl.Page);
 			Assert.False(Engine(unit).Navigate(gtl));
-			Item(RightClick(unit, gtl), "Insert \"Goto Home\" Page").PerformClick();
+			FrmMainTests.Item(RightClick(unit, gtl), "Insert \"Goto Home\" Page").PerformClick();
 			Assert.Equal(NavigationType.NavigationTypeGotoHome, gtl.NavigationType);
 		}
 	}
@@ -167,7 +150,7 @@ public class JobTests
 			for (int i = 0; i <= items.Length; i++)
 			{
 				ContextMenuStrip menu = RightClick(unit, new Point(5 + i % 3 * 100, 5 + i / 3 * 60));
-				Item(menu, i < items.Length ? new[] { "Insert Objects", items[i] } : new[] { "Enable PIP" }).PerformClick();
+				FrmMainTests.Item(menu, i < items.Length ? new[] { "Insert Objects", items[i] } : new[] { "Enable PIP" }).PerformClick();
 			}
 			List<GUIGTL> added = engine.CurrentPage.GTLViews;
 			Assert.Equal(items.Length + 1, added.Count);
@@ -188,20 +171,20 @@ public class JobTests
 			GUIGTL one = Button(unit, 10, 10), two = Button(unit, 100, 60);
 			RightClick(unit, one);
 			unit.SelectGTL(null, two, null, true, false);
-			Item(RightClick(unit, two), "Align Vertical").PerformClick();
+			FrmMainTests.Item(RightClick(unit, two), "Align Vertical").PerformClick();
 			Assert.Equal(one.get_TopLeft(false).X, two.get_TopLeft(false).X);
-			Item(RightClick(unit, two), "Lock").PerformClick();
+			FrmMainTests.Item(RightClick(unit, two), "Lock").PerformClick();
 			Assert.True(one.IsLocked && two.IsLocked);
-			Item(RightClick(unit, two), "Unlock").PerformClick();
+			FrmMainTests.Item(RightClick(unit, two), "Unlock").PerformClick();
 			Assert.False(one.IsLocked || two.IsLocked);
 
-			Item(RightClick(unit, two), "Copy Object").PerformClick();
-			Item(RightClick(unit, new Point(200, 150)), "Paste Object").PerformClick();
+			FrmMainTests.Item(RightClick(unit, two), "Copy Object").PerformClick();
+			FrmMainTests.Item(RightClick(unit, new Point(200, 150)), "Paste Object").PerformClick();
 			Assert.Equal(4, engine.CurrentPage.GTLViews.Count);
 
-			Assert.Equal("Delete", Answer("No", Item(RightClick(unit, two), "Delete").PerformClick));
+			Assert.Equal("Delete", Answer("No", FrmMainTests.Item(RightClick(unit, two), "Delete").PerformClick));
 			Assert.Contains(two, engine.CurrentPage.GTLViews);
-			Answer("Yes", Item(RightClick(unit, two), "Delete").PerformClick);
+			Answer("Yes", FrmMainTests.Item(RightClick(unit, two), "Delete").PerformClick);
 			Assert.Equal(2, engine.CurrentPage.GTLViews.Count);
 			Assert.DoesNotContain(two, engine.CurrentPage.GTLViews);
 		}
@@ -235,11 +218,11 @@ public class JobTests
 			CDETxnEngineSP4 engine = Engine(unit);
 			engine.UniversalPage.SetBackground(new Bitmap(320, 240), engine.DroppableRegion.Size);
 			GUIPage home = unit.CurrentPage;
-			ProjectOverview overview = All(frm).OfType<ProjectOverview>().Single();
+			ProjectOverview overview = FrmMainTests.All(frm).OfType<ProjectOverview>().Single();
 			TabPage tab = (TabPage)overview.Parent.Parent;
 			((TabControl)tab.Parent).SelectedTab = tab;
 			TreeView tree = overview.Controls.OfType<TreeView>().Single();
-			Item(RightClick(unit, new Point(5, 5)), "Insert Objects", "Source (Text Only)").PerformClick();
+			FrmMainTests.Item(RightClick(unit, new Point(5, 5)), "Insert Objects", "Source (Text Only)").PerformClick();
 			GUIGTL source = engine.UniversalPage.GTLViews.Single();
 			ProjectOverviewTreeNode node = (ProjectOverviewTreeNode)tree.Nodes[0].Nodes.Cast<TreeNode>().Single();
 			Assert.Same(source, node.GTL);
@@ -282,22 +265,22 @@ public class JobTests
 						if (wizard == null)
 							return;
 						timer.Stop();
-						Action next = () => All(wizard).OfType<Button>().First(b => b.Text == "Next >").PerformClick();
+						Action next = () => FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Next >").PerformClick();
 						next();
-						ComboBox brands = All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests"));
+						ComboBox brands = FrmMainTests.All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests"));
 						brands.SelectedItem = "JobTests";
 						next();
 						next();
-						ListView files = All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
+						ListView files = FrmMainTests.All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
 						files.Items.Cast<ListViewItem>().Single(i => i.Text == "JobTests").Selected = true;
 						typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
 							.Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
 						next();
 						next();
-						All(wizard).OfType<Button>().First(b => b.Text == "Finish").PerformClick();
+						FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Finish").PerformClick();
 					};
 					timer.Start();
-					Item(frm.MainMenuStrip, "Unit", "Auto Build...").PerformClick();
+					FrmMainTests.Item(frm.MainMenuStrip, "Unit", "Auto Build...").PerformClick();
 				}
 				GUIGTL power = unit.CurrentPage.GTLViews.Single(g => g.Name == "Power");
 				Assert.True(power.GetHasCommands(unit.Tier, false));
@@ -315,8 +298,8 @@ public class JobTests
 	{
 		using (FrmMain frm = Start("evMRC44"))
 		{
-			IconEditor editor = All(frm).OfType<IconEditor>().Single();
-			ToolStrip bar = All(editor).OfType<ToolStrip>().First();
+			IconEditor editor = FrmMainTests.All(frm).OfType<IconEditor>().Single();
+			ToolStrip bar = FrmMainTests.All(editor).OfType<ToolStrip>().First();
 			bar.Items["tsBtnNew"].PerformClick();
 			bar.Items["tsTxtText"].Text = "TV";
 			string dir = Path.Combine(Path.GetTempPath(), "icons");
@@ -332,14 +315,14 @@ public class JobTests
 					if (modal == null)
 						return;
 					timer.Stop();
-					All(modal).OfType<ComboBox>().First(c => c.Text == "").Text = file;
-					All(modal).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+					FrmMainTests.All(modal).OfType<ComboBox>().First(c => c.Text == "").Text = file;
+					FrmMainTests.All(modal).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
 				};
 				timer.Start();
 				bar.Items["tsBtnSave"].PerformClick();
 			}
 			Assert.True(File.Exists(file));
-			Assert.Equal(dir, All(frm).OfType<Mrc44>().Single().ClientEngine.GUIAppDirectories.GetDirectoryName(AppDirectoryType.appDirMrc));
+			Assert.Equal(dir, FrmMainTests.All(frm).OfType<Mrc44>().Single().ClientEngine.GUIAppDirectories.GetDirectoryName(AppDirectoryType.appDirMrc));
 		}
 	}
 }
