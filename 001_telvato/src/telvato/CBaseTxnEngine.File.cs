@@ -1,6 +1,3 @@
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
-
 namespace telvato
 {
 	/// <summary>The open project as a project file holds it: saving, opening and its bytes.</summary>
@@ -10,12 +7,8 @@ namespace telvato
 		internal byte[] GetProjectData()
 		{
 			TxnManager txnMgr = GetModel();
-			using (MemoryStream stream = new MemoryStream())
-			{
-				lock (txnMgr.Main)
-					new BinaryFormatter().Serialize(stream, txnMgr.ToData());
-				return stream.ToArray();
-			}
+			lock (txnMgr.Main)
+				return ProjectFile.ToBytes(txnMgr.ToData());
 		}
 
 		/// <summary>Saves the open project in the file, which becomes the project's name.</summary>

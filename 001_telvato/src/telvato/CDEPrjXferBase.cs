@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading;
 using telvato.BaseOptions;
@@ -131,7 +130,7 @@ namespace telvato
 		{
 			string message;
 			GUIOptionsSP4 options = (GUIOptionsSP4)((TxnManager)project).Options;
-			byte[] data = bPassword ? Serialize(options.PasswordOptions) : Serialize(options);
+			byte[] data = bPassword ? ProjectFile.ToBytes(options.PasswordOptions) : ProjectFile.ToBytes(options);
 			return Finish(Send(bPassword ? "PASSWORD" : "OPTIONS", data, null, out message), message);
 		}
 
@@ -139,7 +138,7 @@ namespace telvato
 		internal virtual bool TransferRFIrConfig(GUIRFIr rfir)
 		{
 			string message;
-			return Finish(Send("RFIR", Serialize(rfir), null, out message), message);
+			return Finish(Send("RFIR", ProjectFile.ToBytes(rfir), null, out message), message);
 		}
 
 		/// <summary>Starts sending the firmware file (filename) to the running unit.</summary>
@@ -256,15 +255,6 @@ namespace telvato
 				m_pThread.Start();
 			}
 			return bStarted;
-		}
-
-		private static byte[] Serialize(object value)
-		{
-			using (MemoryStream stream = new MemoryStream())
-			{
-				new BinaryFormatter().Serialize(stream, value);
-				return stream.ToArray();
-			}
 		}
 
 		/// <summary>The failures of a port, a device or a file that end a transfer with a message.</summary>

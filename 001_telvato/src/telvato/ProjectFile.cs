@@ -9,20 +9,31 @@ namespace telvato
     /// </summary>
     internal static class ProjectFile
     {
-        internal static void Write(string path, object model)
+        internal static byte[] ToBytes(object model)
         {
-            using (FileStream stream = File.Create(path))
+            using (MemoryStream stream = new MemoryStream())
             {
                 new BinaryFormatter().Serialize(stream, model);
+                return stream.ToArray();
             }
+        }
+
+        internal static object FromBytes(byte[] data)
+        {
+            using (MemoryStream stream = new MemoryStream(data))
+            {
+                return new BinaryFormatter().Deserialize(stream);
+            }
+        }
+
+        internal static void Write(string path, object model)
+        {
+            File.WriteAllBytes(path, ToBytes(model));
         }
 
         internal static object Read(string path)
         {
-            using (FileStream stream = File.OpenRead(path))
-            {
-                return new BinaryFormatter().Deserialize(stream);
-            }
+            return FromBytes(File.ReadAllBytes(path));
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using telvato.ManagedEnums;
 using telvato.marshal;
 
@@ -39,13 +37,7 @@ namespace telvato
 
 		internal static T Clone<T>(T obj)
 		{
-			using (MemoryStream stream = new MemoryStream())
-			{
-				BinaryFormatter formatter = new BinaryFormatter();
-				formatter.Serialize(stream, obj);
-				stream.Position = 0;
-				return (T)formatter.Deserialize(stream);
-			}
+			return (T)ProjectFile.FromBytes(ProjectFile.ToBytes(obj));
 		}
 
 		// --- objects beside the pages: made once, kept in Items so the project file keeps them ---
