@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BaseUnit;
 using telvato;
@@ -37,13 +38,20 @@ namespace DragonGUI
 			m_toolbar.Visible = false;
 		}
 
-		/// <summary>The Editor for an SP LCD project; none for another unit's.</summary>
+		/// <summary>Refuses another unit's project before the open one is given up.</summary>
+		protected override bool OpenProject(string filename)
+		{
+			Type engine = m_engine.GetProjectEngineType(filename);
+			if (engine == null || typeof(CDETxnEngineSP4).IsAssignableFrom(engine) && !typeof(CDETxnEngineXTR39).IsAssignableFrom(engine))
+				return base.OpenProject(filename);
+			MessageBox.Show(this, "The editor opens SP LCD projects only.", m_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			return false;
+		}
+
+		/// <summary>The Editor, for the SP LCD projects alone that OpenProject and New let through.</summary>
 		protected override BaseUnitCtrl CreateUnitCtrl(CBaseTxnEngine engine)
 		{
-			if (engine is CDETxnEngineSP4 && !(engine is CDETxnEngineXTR39))
-				return new Editor.Editor();
-			MessageBox.Show(this, "The editor opens SP LCD projects only.", m_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			return null;
+			return new Editor.Editor();
 		}
 	}
 }

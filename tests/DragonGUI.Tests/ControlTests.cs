@@ -151,6 +151,39 @@ public class ControlTests
 	}
 
 	[Fact]
+	public void Mrc88mOptionsOfferTheMrc88sAndKeepTheXIS100OnItsPortOnOk()
+	{
+		using (Mrc88 unit = Unit<Mrc88>(BaseUnitType.evMRC88m))
+		{
+			GUIOptionsMrc88m options = (GUIOptionsMrc88m)unit.ClientEngine.TxnEngine.GUIOptions;
+			BaseOptions page = unit.OptionsCtrl;
+			using (Show(page))
+			{
+				Assert.NotEmpty(FrmMainTests.All(page).OfType<ComboBox>().Single(c => c.Name == "cmbBackLight").Items);
+				CheckBox hd88 = FrmMainTests.All(page).OfType<CheckBox>().Single(c => c.Name == "chkHD88Enabled");
+				hd88.Checked = true;
+				hd88.Checked = false;
+				FrmMainTests.All(page).OfType<XTXIS100OptionsMrc88m>().Single().Controls.Find("chkEnabled", true).OfType<CheckBox>().Single().Checked = true;
+				Ok(page);
+			}
+			bool bSystemPort = false, bRouterPort = false;
+			int systemPort = 0, routerPort = 0;
+			Assert.True(options.XIS100Settings.Enabled);
+			Assert.True(options.Rs232Options.GetDriverPort(ref bSystemPort, ref systemPort, ref bRouterPort, ref routerPort, DriverType.DRV_XIS100, 0));
+		}
+	}
+
+	[Fact]
+	public void TheMrc88Rs232TabListsItsCommandsByName()
+	{
+		using (Mrc88 unit = Unit<Mrc88>(BaseUnitType.evMRC88))
+		{
+			TreeView list = FrmMainTests.All(unit).OfType<XTRs232Commands>().Single().Controls.OfType<TreeView>().Single();
+			Assert.Equal(Enumerable.Range(1, 16).Select(n => "RS232 Command " + n), list.Nodes.Cast<TreeNode>().Select(node => node.Text));
+		}
+	}
+
+	[Fact]
 	public void SP3BankTrackingIsRefusedWhileTwoSourcesShareABankAndSavedOnceTheyDoNot()
 	{
 		using (SP3 unit = Unit<SP3>(BaseUnitType.LM110))

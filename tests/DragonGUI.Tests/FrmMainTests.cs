@@ -106,13 +106,20 @@ public class FrmMainTests
 		return gtl;
 	}
 
+	/// <summary>A new project of the unit saved under the name in the temp folder; returns the file.</summary>
+	static string SavedProject(BaseUnitType type, string name)
+	{
+		string file = Path.Combine(Path.GetTempPath(), name);
+		CDEGlobalEngine engine = new CDEGlobalEngine();
+		Assert.True(engine.NewProject(type));
+		Assert.True(engine.SaveProject(file));
+		return file;
+	}
+
 	[Fact]
 	public void BothProgramsOpenTheProjectFileNamedAtTheStartAndSaveWritesItBack()
 	{
-		string file = Path.Combine(Path.GetTempPath(), "start.ddp");
-		CDEGlobalEngine engine = new CDEGlobalEngine();
-		Assert.True(engine.NewProject(BaseUnitType.BaseUnitSPLCD39g));
-		Assert.True(engine.SaveProject(file));
+		string file = SavedProject(BaseUnitType.BaseUnitSPLCD39g, "start.ddp");
 		using (FrmMain frm = Start<FrmMain>(file))
 		{
 			Assert.IsType<SP4>(Unit(frm));
@@ -123,6 +130,34 @@ public class FrmMainTests
 		}
 		using (FrmEditorMain frm = Start<FrmEditorMain>(file))
 			Assert.Equal(file, Assert.IsType<DragonGUI.Editor.Editor>(Unit(frm)).ClientEngine.TxnEngine.ProjectName);
+	}
+
+	[Fact]
+	public void TheEditorRefusesAnotherUnitsProjectAndKeepsTheOneOpen()
+	{
+		string file = SavedProject(BaseUnitType.evMRC44, "mrc.ddp");
+		using (FrmEditorMain frm = Start<FrmEditorMain>())
+		{
+			Item(frm.MainMenuStrip, "File", "New").PerformClick();
+			CBaseTxnEngine open = Unit(frm).ClientEngine.TxnEngine;
+			string refusal = null;
+			Answer(delegate(Form dialog)
+			{
+				Button btnOpen = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+				if (btnOpen == null)
+				{
+					refusal = dialog.Text;
+					Click(dialog, "OK");
+					return true;
+				}
+				All(dialog).OfType<ComboBox>().First(c => c.Text == "").Text = file;
+				btnOpen.PerformClick();
+				return false;
+			}, Item(frm.MainMenuStrip, "File", "Open...").PerformClick);
+			Assert.Equal("Dragon Editor", refusal);
+			Assert.Same(open, Unit(frm).ClientEngine.TxnEngine);
+			Assert.NotNull(open.CurrentPage);
+		}
 	}
 
 	[Fact]

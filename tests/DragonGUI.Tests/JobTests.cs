@@ -112,7 +112,9 @@ public class JobTests
 			unit.PageChangedEvent += (s, e) => changed.Add(e.ParentPage);
 			FrmMainTests.Item(RightClick(unit, gtl), "Navigate").PerformClick();
 			Assert.Same(gtl.Page, unit.CurrentPage);
-			FrmMainTests.All(unit).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Home").PerformClick();
+			ToolStripButton btnHome = FrmMainTests.All(unit).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Home");
+			Assert.Equal(255, ((Bitmap)btnHome.Image).GetPixel(8, 8).A);
+			btnHome.PerformClick();
 			Assert.Equal(home, unit.CurrentPage);
 			Assert.Equal(new[] { gtl.Page, home }, changed);
 		}
@@ -181,6 +183,7 @@ public class JobTests
 			FrmMainTests.Item(RightClick(unit, two), "Copy Object").PerformClick();
 			FrmMainTests.Item(RightClick(unit, new Point(200, 150)), "Paste Object").PerformClick();
 			Assert.Equal(4, engine.CurrentPage.GTLViews.Count);
+			Assert.Contains(new Point(200, 150), engine.CurrentPage.GTLViews.Skip(2).Select(g => g.GetCoordinates(false).Location));
 
 			Assert.Equal("Delete", Answer("No", FrmMainTests.Item(RightClick(unit, two), "Delete").PerformClick));
 			Assert.Contains(two, engine.CurrentPage.GTLViews);
@@ -222,10 +225,13 @@ public class JobTests
 			TabPage tab = (TabPage)overview.Parent.Parent;
 			((TabControl)tab.Parent).SelectedTab = tab;
 			TreeView tree = overview.Controls.OfType<TreeView>().Single();
+			GUIGTL button = Button(unit, 100, 100);
+			FrmMainTests.Item(RightClick(unit, button), "Insert New Page").PerformClick();
 			FrmMainTests.Item(RightClick(unit, new Point(5, 5)), "Insert Objects", "Source (Text Only)").PerformClick();
 			GUIGTL source = engine.UniversalPage.GTLViews.Single();
-			ProjectOverviewTreeNode node = (ProjectOverviewTreeNode)tree.Nodes[0].Nodes.Cast<TreeNode>().Single();
-			Assert.Same(source, node.GTL);
+			ProjectOverviewTreeNode[] nodes = tree.Nodes[0].Nodes.Cast<ProjectOverviewTreeNode>().ToArray();
+			Assert.Equal(new[] { source, button }, nodes.Select(n => n.GTL));
+			ProjectOverviewTreeNode node = nodes[0];
 			tree.SelectedNode = node;
 			Assert.Same(source.Page, unit.CurrentPage);
 			tree.SelectedNode = tree.Nodes[0];

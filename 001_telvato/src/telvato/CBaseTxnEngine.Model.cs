@@ -257,6 +257,16 @@ namespace telvato
 			}
 		}
 
+		/// <summary>The project's first page, where Home leads.</summary>
+		public GUIPage HomePage
+		{
+			get
+			{
+				TxnManager txnMgr = GetModel();
+				return txnMgr != null && txnMgr.Pages.Count > 0 ? txnMgr.Pages[0] : null;
+			}
+		}
+
 		private unsafe TxnManager GetModel()
 		{
 			return TxnManager.Of(GetTxnManager());

@@ -129,6 +129,27 @@ namespace telvato
 		}
 
 		/// <summary>
+		/// The class of the engine the project file would open in, the open project left as it is; null when the
+		/// file can't be read or holds no project this program knows (OpenProject then says so).
+		/// </summary>
+		public Type GetProjectEngineType(string filename)
+		{
+			CBaseTxnEngine engine = null;
+			try
+			{
+				ProjectData data = ProjectData.Read(filename);
+				engine = data != null ? CreateEngine(data.BaseUnit) : null;
+			}
+			catch (Exception)
+			{
+			}
+			if (engine == null)
+				return null;
+			engine.ReleaseResources();
+			return engine.GetType();
+		}
+
+		/// <summary>
 		/// Makes the engine the open project's when bSuccess (releasing the one before) and raises ProjectOpenedEvent.
 		/// </summary>
 		private bool SetTxnEngine(CBaseTxnEngine engine, bool bSuccess, BaseUnitType eBaseUnit)

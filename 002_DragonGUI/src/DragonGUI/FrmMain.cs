@@ -237,7 +237,7 @@ namespace DragonGUI
 				ShowProject();
 		}
 
-		protected bool OpenProject(string filename)
+		protected virtual bool OpenProject(string filename)
 		{
 			bool bOpened = m_engine.OpenProject(filename);
 			if (bOpened)

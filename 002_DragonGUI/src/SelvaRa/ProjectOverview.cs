@@ -181,10 +181,9 @@ namespace SelvaRa
             // Clearing first lets this method run again without leaving a duplicate home node.
             tvSources.Nodes.Clear();
 
-            // Add the home node.  This relies on the universal page of the base unit ctrl
-            // being valid, and the "Populate" method needs to be called
-            // to fill in the HomeNode.
-            ProjectOverviewTreeNode homeNode = new ProjectOverviewTreeNode(BaseUnitCtrl.UniversalPage);
+            // Add the home node, for the home page with the universal page's GTLs. The
+            // "Populate" method needs to be called to fill in the HomeNode.
+            ProjectOverviewTreeNode homeNode = new ProjectOverviewTreeNode(BaseUnitCtrl.ClientEngine.TxnEngine.HomePage, BaseUnitCtrl.UniversalPage);
             tvSources.Nodes.Add(homeNode);
             homeNode.Populate();
 

@@ -10,6 +10,7 @@ namespace SelvaRa
     {
         // Members
         private GUIPage m_homePage;
+        private GUIPage m_universalPage;
         private GUIGTL m_GTL;
         private GUIGTL m_source;
 
@@ -34,12 +35,13 @@ namespace SelvaRa
         #region Constructors
 
         /// <summary>
-        /// Home node constructor: carries only a page and no GTL or source, which is what makes
-        /// IsHomePage true.
+        /// Home node constructor: carries the home page, whose children it lists with the universal
+        /// page's, and no GTL or source, which is what makes IsHomePage true.
         /// </summary>
-        public ProjectOverviewTreeNode(GUIPage homePage) : base("Home")
+        public ProjectOverviewTreeNode(GUIPage homePage, GUIPage universalPage) : base("Home")
         {
             m_homePage = homePage;
+            m_universalPage = universalPage;
         }
 
         /// <summary>
@@ -107,7 +109,7 @@ namespace SelvaRa
             }
         }
 
-        // Only the universal page should be the home page of this node.
+        // Only the home node has a home page.
         // Other Source Objects will have GTLs with valid pages, but not
         // home pages.
         public bool IsHomePage
@@ -190,7 +192,7 @@ namespace SelvaRa
             {
                 // Page is not null-checked; a node with no page throws here. A match rebuilds this
                 // node and stops descending into its children.
-                if (Page.Equals(page))
+                if (Page.Equals(page) || page.Equals(m_universalPage))
                 {
                     Populate();
                     return;
@@ -225,6 +227,8 @@ namespace SelvaRa
                     Nodes.Clear();
 
                     List<GUIGTL> GTLs = Page.GTLViews;
+                    if (m_universalPage != null)
+                        GTLs = m_universalPage.GTLViews.Concat(GTLs).ToList();
 
                     if ((GTLs != null) && (GTLs.Count > 0))
                     {

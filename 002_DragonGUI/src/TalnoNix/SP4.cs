@@ -1925,7 +1925,7 @@ namespace TalnoNix
         }
 
         /// <summary>
-        /// Remembers where the canvas was clicked. The insert commands place new objects at this
+        /// Remembers where the canvas was clicked. The insert commands and Paste Object place objects at this
         /// point. A right click also switches the canvas to the canvas context menu before the page
         /// properties and menu state are updated.
         /// </summary>
@@ -1933,6 +1933,7 @@ namespace TalnoNix
         {
             base.Canvas_CanvasMouseDown(sender, e);
             m_cursorLoc = new Point(e.X, e.Y);
+            pasteAt = m_cursorLoc;
             if (e.Button == MouseButtons.Right)
             {
                 SetCanvasCtxMenu();

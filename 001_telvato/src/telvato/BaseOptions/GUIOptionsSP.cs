@@ -318,13 +318,28 @@ namespace telvato.BaseOptions
     }
 
     /// <summary>
-    /// Options of an MRC88m: the name and kind of each source GTL.
+    /// Options of an MRC88m: those of an MRC88, the name and kind of each source GTL and the XIS100's settings.
     /// </summary>
     [Serializable]
-    public partial class GUIOptionsMrc88m : GUIOptionsBase
+    public partial class GUIOptionsMrc88m : GUIOptionsMrc88
     {
         private Dictionary<uint, string> m_sourceNames = new Dictionary<uint, string>();
         private Dictionary<uint, SourceTypes> m_sourceTypes = new Dictionary<uint, SourceTypes>();
+        private GUIIPortSettings m_xis100Settings;
+
+        /// <summary>The XIS100's settings, made when first asked for; its port is the DRV_XIS100 driver's.</summary>
+        public GUIIPortSettings XIS100Settings
+        {
+            get
+            {
+                if (m_xis100Settings == null)
+                {
+                    m_xis100Settings = new GUIIPortSettings();
+                    m_xis100Settings.ZoneAudioInput = new int[0];
+                }
+                return m_xis100Settings;
+            }
+        }
 
         public static uint GetMaxSourceNameLength()
         {

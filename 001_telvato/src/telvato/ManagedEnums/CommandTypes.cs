@@ -84,6 +84,7 @@ namespace telvato.ManagedEnums
         DRV_IPMC,
         SaRs232Driver,
         Monk,
+        DRV_XIS100,
 
         NoDriver = DRV_NONE
     }

@@ -19,4 +19,13 @@ namespace telvato.marshal
 			return Key.ToString();
 		}
 	}
+
+	public partial class GUIRs232
+	{
+		/// <summary>The command's name, which the RS232 list shows.</summary>
+		public override string ToString()
+		{
+			return "RS232 Command " + Key.ToString();
+		}
+	}
 }
