@@ -327,7 +327,7 @@ namespace telvato.BaseOptions
         private Dictionary<uint, SourceTypes> m_sourceTypes = new Dictionary<uint, SourceTypes>();
         private GUIIPortSettings m_xis100Settings;
 
-        /// <summary>The XIS100's settings, made when first asked for; its port is the DRV_XIS100 driver's.</summary>
+        /// <summary>The XIS100's settings, made when first asked for (on source 1, the panel's first); its port is the DRV_XIS100 driver's.</summary>
         public GUIIPortSettings XIS100Settings
         {
             get
@@ -336,6 +336,7 @@ namespace telvato.BaseOptions
                 {
                     m_xis100Settings = new GUIIPortSettings();
                     m_xis100Settings.ZoneAudioInput = new int[0];
+                    m_xis100Settings.Source = 1;
                 }
                 return m_xis100Settings;
             }
