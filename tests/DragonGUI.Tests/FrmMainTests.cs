@@ -126,7 +126,7 @@ public class FrmMainTests
 	}
 
 	[Fact]
-	public void ANewProjectOfEachUnitTypeOpensInItsControlWithItsFormsDocked()
+	public void ANewProjectOfEachUnitTypeOpensInItsControlWithItsTitleItsFormsDockedAndItsGraphicStyles()
 	{
 		using (FrmMain frm = Start<FrmMain>())
 		{
@@ -135,13 +135,16 @@ public class FrmMainTests
 				item.PerformClick();
 				string name = item.Text;
 				Type control = name == "evMRC44" ? typeof(Mrc44) : name.StartsWith("evMRC88") ? typeof(Mrc88)
-					: name.Contains("SPLCD") || name.StartsWith("Gen") ? typeof(SP4) : name.StartsWith("XTR39") ? typeof(XTR39)
+					: name.Contains("SPLCD") ? typeof(SP4) : name == "XTR39" ? typeof(XTR39)
 					: name == "REMOTE_RC68" ? typeof(Rc68) : name == "IRS232" ? typeof(IrRs232) : name == "RS232IR" ? typeof(Rs232Ir)
-					: name == "URC2" || name == "MAC1" ? typeof(Urc2) : typeof(SP3);
+					: name == "URC2" ? typeof(Urc2) : name == "MAC1" ? typeof(XTMac1.Mac1) : typeof(SP3);
 				BaseUnitCtrl unit = Unit(frm);
 				Assert.Equal(control, unit.GetType());
-				Assert.Equal(name, unit.ClientEngine.TxnEngine.BaseUnit.ToString());
+				Assert.Equal(Enum.Parse(typeof(BaseUnitType), name), unit.ClientEngine.TxnEngine.BaseUnit);
 				Assert.All(unit.DockableForms.Cast<Form>(), f => Assert.IsType<TabPage>(f.Parent));
+				Assert.True(frm.Text.StartsWith("Universal Dragon - ") && frm.Text.Length > 19, name + ": " + frm.Text);
+				if (unit is SP4 || unit is SP3 || unit is XTR39)
+					Assert.NotEmpty(All(All(frm).OfType<FenvoDor.FrmGraphics>().Single()).OfType<ComboBox>().Single(c => c.Name == "cmbStyles").Items);
 			}
 		}
 	}

@@ -236,19 +236,16 @@ public class JobTests
 		}
 	}
 
-	[Fact]
-	public void TheAutoBuildWizardImportsTheChosenTemplateAndFillsItFromTheChosenDevice()
+	/// <summary>The template shipped for the unit: a Power button with the keyword POWER.</summary>
+	[Theory]
+	[InlineData("BaseUnitSPLCD39g")]
+	[InlineData("XTR39")]
+	public void TheAutoBuildWizardImportsTheChosenTemplateAndFillsItFromTheChosenDevice(string unitType)
 	{
-		using (FrmMain frm = Start("BaseUnitSPLCD39g"))
+		using (FrmMain frm = Start(unitType))
 		{
 			SP4 unit = Sp4(frm);
 			CDEGlobalEngine client = unit.ClientEngine;
-			CDETxnEngineSP4 source = new CDETxnEngineSP4(BaseUnitType.BaseUnitSPLCD39g, new XTServerHandle());
-			Assert.True(source.NewProject());
-			source.CreateTextGTL(new Point(10, 10), false, false, source.CurrentPage).Name = "Power";
-			string dir = Path.Combine(client.GUIAppDirectories.AppDirectory, "Templates");
-			Directory.CreateDirectory(dir);
-			source.ExportCurrentPage(Path.Combine(dir, "JobTests.ddp"), new Bitmap(8, 8));
 			CDEBCI bci = client.BciEngine;
 			Assert.True(bci.AddBrand("JobTests") && bci.AddComponent("JobTests", "TV"));
 			GUIBCICommand cmd = bci.CreateCommand("JobTests", "TV", "power", CommandDataType.IR, 0);
@@ -272,7 +269,7 @@ public class JobTests
 						next();
 						next();
 						ListView files = FrmMainTests.All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
-						files.Items.Cast<ListViewItem>().Single(i => i.Text == "JobTests").Selected = true;
+						files.Items.Cast<ListViewItem>().Single(i => i.Text == "Power").Selected = true;
 						typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
 							.Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
 						next();
@@ -282,13 +279,11 @@ public class JobTests
 					timer.Start();
 					FrmMainTests.Item(frm.MainMenuStrip, "Unit", "Auto Build...").PerformClick();
 				}
-				GUIGTL power = unit.CurrentPage.GTLViews.Single(g => g.Name == "Power");
-				Assert.True(power.GetHasCommands(unit.Tier, false));
+				Assert.True(unit.CurrentPage.GTLViews.Single().GetHasCommands(unit.Tier, false));
 			}
 			finally
 			{
 				bci.DeleteBrand("JobTests");
-				File.Delete(Path.Combine(dir, "JobTests.ddp"));
 			}
 		}
 	}

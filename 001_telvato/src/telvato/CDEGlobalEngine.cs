@@ -164,7 +164,6 @@ namespace telvato
 				case BaseUnitType.evMRC88mBridge:
 					return new CDETxnEngineMrc88m(eBaseUnit, m_serverHandle);
 				case BaseUnitType.XTR39:
-				case BaseUnitType.XTR39_NONXTP:
 				case BaseUnitType.evXTR:
 					return new CDETxnEngineXTR39(eBaseUnit, m_serverHandle);
 				case BaseUnitType.REMOTE_RC68:

@@ -44,19 +44,15 @@ namespace DragonGUI
 		private GTLViewPropertyGrid m_propGrid;
 		private Button m_btnApply;
 
-		/// <summary>The unit types a new project can be made for; each opens in the control its engine fits.</summary>
-		private static readonly BaseUnitType[] NewUnitTypes = {
-			BaseUnitType.evMRC44, BaseUnitType.evMRC88, BaseUnitType.evMRC88m,
-			BaseUnitType.BaseUnitSPLCD39g, BaseUnitType.BaseUnitSPLCD57g, BaseUnitType.BaseUnitSPLCD64g, BaseUnitType.BaseUnitSPLCD64v,
-			BaseUnitType.Gen2MinLCD, BaseUnitType.Gen2LCD, BaseUnitType.Gen3MinLCD, BaseUnitType.Gen3LCD, BaseUnitType.XTR39,
-			BaseUnitType.XTRCP, BaseUnitType.XTRCS, BaseUnitType.HMCP100, BaseUnitType.XTRCPSmall, BaseUnitType.XTRCPMed,
-			BaseUnitType.XTRCPLarge, BaseUnitType.XTRCPXLarge, BaseUnitType.HMCP400, BaseUnitType.HMCP500, BaseUnitType.Magnum8, BaseUnitType.Waterpad,
-			BaseUnitType.SPLCD39_NONXTP, BaseUnitType.SPLCD39_NONXTP_XCEL, BaseUnitType.SPLCD39_XTP, BaseUnitType.SPLCD39_XTP_XCEL,
-			BaseUnitType.SPLCD64_NONXTP, BaseUnitType.SPLCD64_NONXTP_XCEL, BaseUnitType.SPLCD64_XTP, BaseUnitType.SPLCD64_XTP_XCEL,
-			BaseUnitType.LM110, BaseUnitType.PM110, BaseUnitType.EM110_PM110, BaseUnitType.LM1, BaseUnitType.PM1, BaseUnitType.PM1ex,
-			BaseUnitType.EM1_PM1, BaseUnitType.Designer_LM110, BaseUnitType.Designer_PM110, BaseUnitType.Designer_EM110_PM110,
-			BaseUnitType.XTR39_NONXTP, BaseUnitType.REMOTE_RC68, BaseUnitType.URC2, BaseUnitType.IRS232, BaseUnitType.RS232IR,
-			BaseUnitType.MAC1 };
+		/// <summary>
+		/// The unit types a new project can be made for, each unit under one of its spellings (BaseUnitType); each opens
+		/// in the control its engine fits.
+		/// </summary>
+		private static readonly string[] NewUnitTypes = {
+			"evMRC44", "evMRC88", "evMRC88m", "BaseUnitSPLCD39g", "BaseUnitSPLCD57g", "BaseUnitSPLCD64g", "BaseUnitSPLCD64v", "XTR39",
+			"XTRCP", "XTRCS", "HMCP100", "XTRCPSmall", "XTRCPMed", "XTRCPLarge", "XTRCPXLarge", "HMCP400", "HMCP500", "Magnum8", "Waterpad",
+			"LM110", "PM110", "EM110_PM110", "LM1", "PM1", "PM1ex", "EM1_PM1", "Designer_LM110", "Designer_PM110", "Designer_EM110_PM110",
+			"REMOTE_RC68", "URC2", "IRS232", "RS232IR", "MAC1" };
 
 		/// <summary>The units a project can be recovered from (ProjectRecovery).</summary>
 		private static readonly BaseUnitType[] RecoveryUnitTypes = {
@@ -110,10 +106,10 @@ namespace DragonGUI
 		{
 			ToolStripMenuItem file = AddItem(m_menu.Items, "&File", null);
 			ToolStripMenuItem mnuNew = AddItem(file.DropDownItems, "&New", null);
-			foreach (BaseUnitType type in NewUnitTypes)
+			foreach (string name in NewUnitTypes)
 			{
-				BaseUnitType eBaseUnit = type;
-				AddItem(mnuNew.DropDownItems, eBaseUnit.ToString(), delegate { NewProject(eBaseUnit); });
+				BaseUnitType eBaseUnit = (BaseUnitType)Enum.Parse(typeof(BaseUnitType), name);
+				AddItem(mnuNew.DropDownItems, name, delegate { NewProject(eBaseUnit); });
 			}
 			AddFileItems(file);
 			ToolStripMenuItem recover = AddItem(file.DropDownItems, "&Recover Project", null);
@@ -277,7 +273,7 @@ namespace DragonGUI
 			recovery.RecoverProject(m_engine, eBaseUnit);
 		}
 
-		/// <summary>The control of the unit whose engine it is: MRC88m projects open in Mrc88, Mac1 in Urc2.</summary>
+		/// <summary>The control of the unit whose engine it is: MRC88m projects open in Mrc88.</summary>
 		protected virtual BaseUnitCtrl CreateUnitCtrl(CBaseTxnEngine engine)
 		{
 			if (engine is CDETxnEngineXTR39)
@@ -296,6 +292,8 @@ namespace DragonGUI
 				return new Rs232Ir();
 			if (engine is CDETxnEngineIrRs232)
 				return new IrRs232();
+			if (engine is CDETxnEngineMac1)
+				return new Mac1();
 			return new Urc2();
 		}
 

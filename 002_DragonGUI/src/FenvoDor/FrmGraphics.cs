@@ -180,12 +180,22 @@ namespace FenvoDor
                     case telvato.ManagedEnums.BaseUnitType.XTRCPMed:
                     case telvato.ManagedEnums.BaseUnitType.XTRCPLarge:
                     case telvato.ManagedEnums.BaseUnitType.XTRCPXLarge:
+                    case telvato.ManagedEnums.BaseUnitType.LM110:
+                    case telvato.ManagedEnums.BaseUnitType.PM110:
+                    case telvato.ManagedEnums.BaseUnitType.EM110_PM110:
+                    case telvato.ManagedEnums.BaseUnitType.LM1:
+                    case telvato.ManagedEnums.BaseUnitType.PM1:
+                    case telvato.ManagedEnums.BaseUnitType.PM1ex:
+                    case telvato.ManagedEnums.BaseUnitType.EM1_PM1:
                         dir = appDir + FrmGraphics.SP3PATH;
                         break;
 
                     case telvato.ManagedEnums.BaseUnitType.HMCP400:
                     case telvato.ManagedEnums.BaseUnitType.HMCP500:
                     case telvato.ManagedEnums.BaseUnitType.Magnum8:
+                    case telvato.ManagedEnums.BaseUnitType.Designer_LM110:
+                    case telvato.ManagedEnums.BaseUnitType.Designer_PM110:
+                    case telvato.ManagedEnums.BaseUnitType.Designer_EM110_PM110:
                         dir = appDir + FrmGraphics.SP3REV2PATH;
                         break;
 

@@ -98,6 +98,19 @@ namespace QuasaVo
         #region Public Methods
 
         /// <summary>
+        /// As the control of an RC68 project it works on the open project's engine, and takes the
+        /// unit's name as its title, since the RC68 engine raises no project name. RC68Trigger and
+        /// Rc68Tool set their own engines.
+        /// </summary>
+        public override void Initialize()
+        {
+            if (ClientEngine != null)
+                m_txnEngine = ClientEngine.TxnEngine;
+            base.Initialize();
+            Text = BaseUnitName;
+        }
+
+        /// <summary>
         /// Gets/sets the GTL context menu.
         /// </summary>
         public override ContextMenuStrip GTLContextMenu

@@ -51,7 +51,7 @@ namespace XTSmartpad3
 			get
 			{
 				string returnValue = string.Empty;
-				// Base unit types not listed here give an empty name.
+				// Base unit types not listed here are named by their BaseUnitType spelling.
 				switch (TxnEngine.BaseUnit)
 				{
 				case BaseUnitType.LM110:
@@ -85,6 +85,7 @@ namespace XTSmartpad3
 					returnValue = "EM110 - PM110 (Designer series)";
 					break;
 				default:
+					returnValue = TxnEngine.BaseUnit.ToString();
 					break;
 				}
 

@@ -4,11 +4,7 @@ namespace telvato.ManagedEnums
     {
         BU_Unknown = 0,
         REMOTE_RC68,
-        Gen2MinLCD,
-        Gen2LCD,
         XTR39,
-        Gen3MinLCD,
-        Gen3LCD,
         XTRCP,
         XTRCS,
         HMCP100,
@@ -36,15 +32,11 @@ namespace telvato.ManagedEnums
         evXTR,
         evRF2IR,
         evRF2IR2WAY,
-        SPLCD39_NONXTP,
         SPLCD39_NONXTP_XCEL,
         SPLCD39_XTP,
         SPLCD39_XTP_XCEL,
-        SPLCD64_NONXTP,
         SPLCD64_NONXTP_XCEL,
-        SPLCD64_XTP,
         SPLCD64_XTP_XCEL,
-        XTR39_NONXTP,
         SSP,
         HTD2_Forward_Compatible,
         X11_Forward_Compatible,
@@ -66,7 +58,22 @@ namespace telvato.ManagedEnums
         URC2,
         IRS232,
         RS232IR,
-        MAC1
+        MAC1,
+
+        // Spellings of one unit, one value each: the SP LCD 3.9 is BaseUnitSPLCD39g, Gen2MinLCD and
+        // SPLCD39_NONXTP; the SP LCD 5.7 BaseUnitSPLCD57g and Gen3MinLCD; the SP LCD 6.4
+        // BaseUnitSPLCD64g, Gen2LCD and SPLCD64_NONXTP; the SP LCD 6.4v BaseUnitSPLCD64v, Gen3LCD and
+        // SPLCD64_XTP; the XTR39 XTR39 and XTR39_NONXTP. SPLCD39_XTP and the _XCEL kinds, which no
+        // code tells apart from the first spelling of their size, stay values of their own because
+        // the template list holds them beside it; File > New lists none of them.
+        Gen2MinLCD = BaseUnitSPLCD39g,
+        SPLCD39_NONXTP = BaseUnitSPLCD39g,
+        Gen3MinLCD = BaseUnitSPLCD57g,
+        Gen2LCD = BaseUnitSPLCD64g,
+        SPLCD64_NONXTP = BaseUnitSPLCD64g,
+        Gen3LCD = BaseUnitSPLCD64v,
+        SPLCD64_XTP = BaseUnitSPLCD64v,
+        XTR39_NONXTP = XTR39
     }
 
     /// <summary>EDIT, the default, edits the unit; PLAY tests the macro of each item clicked.</summary>
