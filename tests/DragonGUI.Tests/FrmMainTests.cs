@@ -142,7 +142,7 @@ public class FrmMainTests
 				Assert.Equal(control, unit.GetType());
 				Assert.Equal(Enum.Parse(typeof(BaseUnitType), name), unit.ClientEngine.TxnEngine.BaseUnit);
 				Assert.All(unit.DockableForms.Cast<Form>(), f => Assert.IsType<TabPage>(f.Parent));
-				Assert.True(frm.Text.StartsWith("Universal Dragon - ") && frm.Text.Length > 19, name + ": " + frm.Text);
+				Assert.True(frm.Text.StartsWith("Universal Dragon - ") && frm.Text.Length > "Universal Dragon - ".Length, name + ": " + frm.Text);
 				if (unit is SP4 || unit is SP3 || unit is XTR39)
 					Assert.NotEmpty(All(All(frm).OfType<FenvoDor.FrmGraphics>().Single()).OfType<ComboBox>().Single(c => c.Name == "cmbStyles").Items);
 			}
