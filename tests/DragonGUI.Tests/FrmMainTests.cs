@@ -178,16 +178,48 @@ public class FrmMainTests
 		}
 	}
 
+	/// <summary>The RC68 tool of the window, opened from the Tools menu.</summary>
+	static Rc68Tool Rc68Tool(FrmMain frm)
+	{
+		Item(frm.MainMenuStrip, "Tools", "RC68 Tool").PerformClick();
+		return frm.OwnedForms.SelectMany(All).OfType<Rc68Tool>().Single();
+	}
+
+	/// <summary>A left click on the key's graphic on the unit's canvas.</summary>
+	static void Click(BaseUnitCtrl unit, GUIGTL key)
+	{
+		MinoVel.Graphic g = unit.Canvas.GraphicCollection.Cast<MinoVel.Graphic>().First(x => key.Equals(x.Tag));
+		unit.Canvas.SelectGraphic(g, new MouseEventArgs(MouseButtons.Left, 1, g.X + 1, g.Y + 1, 0));
+	}
+
 	[Fact]
 	public void Rc68ToolKeysAddTheirCommandToTheSelectedButton()
 	{
 		using (FrmMain frm = Start<FrmMain>())
 		{
 			GUIGTL gtl = NewButton(frm);
-			Item(frm.MainMenuStrip, "Tools", "RC68 Tool").PerformClick();
-			Rc68Tool tool = frm.OwnedForms.SelectMany(All).OfType<Rc68Tool>().Single();
-			tool.SelectGTL(null, new GUIGTL(), null, false, false);
-			Assert.True(gtl.GetHasCommands(1, true));
+			Rc68Tool tool = Rc68Tool(frm);
+			GUIGTL key = tool.CurrentPage.GTLViews[4];
+			Click(tool, key);
+			ListView macro = All(Unit(frm).DockableForms.OfType<FrmMacro>().Single()).OfType<ListView>().Single();
+			GUICommandRc68 cmd = (GUICommandRc68)((GUIMacroCommand)macro.Items.Cast<ListViewItem>().Single().Tag).Command;
+			Assert.Equal(key.Key, cmd.RC68CommandCode);
+			Assert.Equal(key.Name, cmd.Name);
+		}
+	}
+
+	[Fact]
+	public void AnOverlayWithoutAFileIsRefusedAndTheKeypadKeepsItsKeys()
+	{
+		using (FrmMain frm = Start<FrmMain>())
+		{
+			Rc68Tool tool = Rc68Tool(frm);
+			Assert.Equal("A", tool.Overlay);
+			List<GUIGTL> keys = tool.CurrentPage.GTLViews;
+			tool.Overlay = "G";
+			Assert.Equal("A", tool.Overlay);
+			Assert.Same(keys, tool.CurrentPage.GTLViews);
+			Assert.Equal(keys.Count, tool.Canvas.GraphicCollection.Count);
 		}
 	}
 
@@ -209,6 +241,27 @@ public class FrmMainTests
 			frm.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Test Macros").PerformClick();
 			unit.SelectGTL(null, gtl, null, false, false);
 			Assert.Equal("IR\npwr", Encoding.ASCII.GetString(device.Tests.Single()));
+		}
+		device.Stop();
+	}
+
+	[Fact]
+	public void TestMacrosSendsTheGroupAndCommandCodesOfAnRc68Command()
+	{
+		StandIn device = StartDevice();
+		using (FrmMain frm = Start<FrmMain>())
+		{
+			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
+			Item(frm.MainMenuStrip, "File", "New", "evMRC44").PerformClick();
+			BaseUnitCtrl unit = Unit(frm);
+			GUIGTL key = unit.CurrentPage.GTLViews[0];
+			Click(unit, key);
+			Rc68Tool tool = Rc68Tool(frm);
+			GUIGTL rc68 = tool.CurrentPage.GTLViews[0];
+			Click(tool, rc68);
+			frm.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Test Macros").PerformClick();
+			Click(unit, key);
+			Assert.Equal(new byte[] { (byte)'I', (byte)'R', (byte)'\n', 1, (byte)rc68.Key }, device.Tests.Single());
 		}
 		device.Stop();
 	}

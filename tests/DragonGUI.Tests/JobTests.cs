@@ -10,11 +10,13 @@ using BaseUnit;
 using DragonGUI;
 using GUICommon;
 using MinoVel;
+using QuasaVo;
 using SelvaRa;
 using TalnoNix;
 using telvato;
 using telvato.ManagedEnums;
 using telvato.marshal;
+using XTUrc2;
 using Xunit;
 using ZenroRa;
 
@@ -323,6 +325,126 @@ public class JobTests
 			}
 			Assert.True(File.Exists(file));
 			Assert.Equal(dir, FrmMainTests.All(frm).OfType<Mrc44>().Single().ClientEngine.GUIAppDirectories.GetDirectoryName(AppDirectoryType.appDirMrc));
+		}
+	}
+
+	[Fact]
+	public void AKeyOfANewMrc44TakesAPaletteCommandInTheChosenZoneAndKeepsIt()
+	{
+		using (FrmMain frm = Start("evMRC44"))
+		{
+			Mrc44 unit = FrmMainTests.All(frm).OfType<Mrc44>().Single();
+			GUIGTL key = unit.CurrentPage.GTLViews.First();
+			Click(unit, key, MouseButtons.Left);
+			RadioButton[] zones = FrmMainTests.All(unit).OfType<XTMrcZones>().Single().Controls.OfType<RadioButton>().ToArray();
+			zones[1].PerformClick();
+			CDEBCI bci = unit.ClientEngine.BciEngine;
+			Assert.True(bci.AddBrand("JobTests") && bci.AddComponent("JobTests", "TV"));
+			GUIBCICommand cmd = bci.CreateCommand("JobTests", "TV", "power", CommandDataType.IR, 0);
+			cmd.IR = Encoding.ASCII.GetBytes("pwr");
+			Assert.True(bci.AddCommand(cmd));
+			try
+			{
+				FrmMainTests.Item(frm.MainMenuStrip, "Tools", "Palette Editor").PerformClick();
+				Form palette = frm.OwnedForms.Single(f => f.GetType().Name == "FrmBCI");
+				TreeView tree = FrmMainTests.All(palette).OfType<TreeView>().Single();
+				TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "JobTests");
+				for (; node.Nodes.Count > 0; node = node.Nodes[0])
+					node.Expand();
+				tree.SelectedNode = node;
+				ListView commands = FrmMainTests.All(palette).OfType<ListView>().Single(l => l.Items.Count > 0);
+				commands.Items[0].Selected = true;
+				typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(commands, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+			}
+			finally
+			{
+				bci.DeleteBrand("JobTests");
+			}
+			ListView macro = FrmMainTests.All(unit.DockableForms.OfType<FrmMacro>().Single()).OfType<ListView>().Single();
+			Assert.Single(macro.Items);
+			zones[0].PerformClick();
+			Assert.Empty(macro.Items);
+			zones[1].PerformClick();
+			Assert.Equal("power", ((GUIMacroCommand)macro.Items.Cast<ListViewItem>().Single().Tag).Command.Name);
+		}
+	}
+
+	[Theory]
+	[InlineData("evMRC44", 4, 8)]
+	[InlineData("evMRC88", 8, 8)]
+	[InlineData("evMRC88m", 8, 8)]
+	[InlineData("URC2", 8, 8)]
+	[InlineData("IRS232", 0, 68)]
+	[InlineData("MAC1", 0, 68)]
+	[InlineData("REMOTE_RC68", 0, 68)]
+	public void ANewKeypadUnitShowsItsSourcesAndTheBankOfTheClickedOneWhoseMacrosDeleteBankClears(string name, int sources, int keys)
+	{
+		using (FrmMain frm = Start(name))
+		{
+			BaseUnitCtrl unit = FrmMainTests.All(frm).OfType<BaseUnitCtrl>().First();
+			CBaseTxnEngine engine = unit.ClientEngine.TxnEngine;
+			Graphic[] shown = unit.Canvas.GraphicCollection.Cast<Graphic>().ToArray();
+			Assert.Equal(sources + keys, shown.Length);
+			Assert.All(shown, g => Assert.NotNull(((GUIGTL)g.Tag).GetGraphic(0).Image));
+			GUIGTL key = unit.CurrentPage.GTLViews.Last();
+			Click(unit, key, MouseButtons.Left);
+			Assert.Same(key, engine.CurrentGTL);
+			if (sources == 0)
+				return;
+			GUIGTL source = engine.UniversalPage.GTLViews.Last();
+			Click(unit, source, MouseButtons.Left);
+			Assert.Same(source.Page, unit.CurrentPage);
+			key = source.Page.GTLViews.Last();
+			Click(unit, key, MouseButtons.Left);
+			GUICommand cmd = new GUICommand();
+			cmd.Type = CommandDataType.IR;
+			Assert.True(engine.AddCommand(key, unit.Tier, cmd));
+			FrmMainTests.Item(RightClick(unit, source), name == "URC2" ? "Delete Bank" : "Delete Bank (Zone)").PerformClick();
+			Assert.False(key.GetHasCommands(unit.Tier, true));
+		}
+	}
+
+	[Fact]
+	public void AGraphicDroppedOnAKeyOfAnSp3ModuleBecomesItsImage()
+	{
+		using (FrmMain frm = Start("LM110"))
+		{
+			BaseUnitCtrl unit = FrmMainTests.All(frm).OfType<BaseUnitCtrl>().First();
+			ToolStripDropDownItem slot = FrmMainTests.All(unit).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripDropDownItem>()).First(i => i.DropDownItems.Count > 0);
+			Assert.Equal("Module change", Answer("Yes", slot.DropDownItems[0].PerformClick));
+			GUIGTL key = unit.CurrentPage.GTLViews.First();
+			Graphic g = unit.Canvas.GraphicCollection.Cast<Graphic>().First(x => key.Equals(x.Tag));
+			string file = Path.Combine(Path.GetTempPath(), "key.bmp");
+			new Bitmap(8, 8).Save(file);
+			Point at = unit.Canvas.PointToScreen(new Point(g.X + 1, g.Y + 1));
+			DragEventArgs drag = new DragEventArgs(new DataObject(new FenvoDor.CImageThumb(file, new Size(8, 8), FenvoDor.ImageType.Button)), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.None);
+			typeof(Control).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(unit.Canvas, new object[] { drag });
+			Assert.Equal(DragDropEffects.Copy, drag.Effect);
+			typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(unit.Canvas, new object[] { drag });
+			Assert.Equal(new Size(8, 8), key.GetGraphic(0).Image.Size);
+		}
+	}
+
+	[Fact]
+	public void AnRc68KeysMacroPunchedToEveryZoneIsShownInTheZonePickedOnTheStrip()
+	{
+		using (FrmMain frm = Start("evMRC44"))
+		{
+			Mrc44 unit = FrmMainTests.All(frm).OfType<Mrc44>().Single();
+			DevComponents.DotNetBar.TabStrip strip = FrmMainTests.All(unit).OfType<DevComponents.DotNetBar.TabStrip>().First();
+			strip.SelectedTab = strip.Tabs.Cast<DevComponents.DotNetBar.TabItem>().Single(t => t.Text == "RC68");
+			RC68Trigger rc68 = FrmMainTests.All(unit).OfType<RC68Trigger>().Single();
+			GUIGTL key = rc68.CurrentPage.GTLViews[5];
+			Click(rc68, key, MouseButtons.Left);
+			GUICommand cmd = new GUICommand();
+			cmd.Type = CommandDataType.IR;
+			Assert.True(unit.ClientEngine.TxnEngine.AddCommand(unit.SelectedItem, unit.Tier, cmd));
+			Assert.Equal("Punch", Answer("Yes", FrmMainTests.Item(Click(rc68, key, MouseButtons.Right), "Punch").PerformClick));
+			FrmMainTests.All(unit).OfType<XTMrcZones>().Single().Controls.OfType<RadioButton>().ElementAt(2).PerformClick();
+			Assert.Equal(key.Key, ((GUIRC68)unit.SelectedItem).RealCode);
+			ListView macro = FrmMainTests.All(unit.DockableForms.OfType<FrmMacro>().Single()).OfType<ListView>().Single();
+			Assert.Equal(CommandDataType.IR, ((GUIMacroCommand)macro.Items.Cast<ListViewItem>().Single().Tag).Command.Type);
 		}
 	}
 }

@@ -25,6 +25,16 @@ namespace telvato
 			set { m_tier = value; }
 		}
 
+		/// <summary>The RC68 keys, by code.</summary>
+		public SortedDictionary<uint, GUIBase> RC68Objects
+		{
+			get
+			{
+				TxnManager txnMgr = TxnModel;
+				return txnMgr != null ? txnMgr.GetObjects<GUIRC68>(TxnManager.Rc68CodeCount, true, delegate(GUIRC68 rc68, uint code) { rc68.RealCode = code; }) : null;
+			}
+		}
+
 		/// <summary>The GTL selected first; null when none is.</summary>
 		public GUIGTL CurrentGTL
 		{

@@ -104,15 +104,20 @@ namespace telvato
 			return bStatus;
 		}
 
+		/// <summary>The function keys of a keypad unit's bank, and the keys of the RC68 keypad (its codes, 1 on).</summary>
+		private const uint KEYS_PER_BANK = 8, RC68_KEYS = 68;
+
 		/// <summary>A new handle holding the default project of this engine's unit; the caller deletes it.</summary>
 		protected virtual unsafe XTHandle* GetDefaultProjectHandle()
 		{
 			uint zones = this is CDETxnEngineMrc88 ? 8u : this is CDETxnEngineMrc ? 4u : 0u;
-			Size screen = this is CDETxnEngineSP4 ? new Size(320, 240) : Size.Empty;
+			uint sources = this is CDETxnEngineMrc88 || this is CDETxnEngineUrc2 ? 8u : this is CDETxnEngineMrc ? 4u : 0u;
+			uint keys = sources > 0 ? KEYS_PER_BANK : this is CDETxnEngineRc68Remote || this is CDETxnEngineIrRs232 || this is CDETxnEngineMac1 ? RC68_KEYS : 0u;
+			Size screen = this is CDETxnEngineSP4 ? new Size(320, 240) : TxnManager.KeypadSize(sources, keys);
 			Type options = this is CDETxnEngineSP4 ? typeof(GUIOptionsSP4) : this is CDETxnEngineMrc88m ? typeof(GUIOptionsMrc88m) :
 				this is CDETxnEngineMrc88 ? typeof(GUIOptionsMrc88) : this is CDETxnEngineMrc ? typeof(GUIOptionsMrc44) :
 				this is CDETxnEngineRc68Remote ? null : typeof(GUIOptionsBase);
-			return Module1.NewHandle(new TxnCreator(m_eBaseUnit, zones, this is CDETxnEngineRc68Remote, screen, options));
+			return Module1.NewHandle(new TxnCreator(m_eBaseUnit, zones, this is CDETxnEngineRc68Remote, screen, options) { Sources = sources, Keys = keys });
 		}
 
 		/// <summary>Back to the first page, nothing selected, zone 1.</summary>

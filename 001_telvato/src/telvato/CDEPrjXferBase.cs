@@ -167,7 +167,8 @@ namespace telvato
 						if (OnTestMacroTestingOn != null)
 							OnTestMacroTestingOn((uint)i);
 						byte[] head = Encoding.ASCII.GetBytes(commands[i].Type + "\n");
-						byte[] code = commands[i].IR ?? new byte[0];
+						GUICommandRc68 rc68 = commands[i] as GUICommandRc68;
+						byte[] code = rc68 != null ? new byte[] { (byte)rc68.RC68GroupCode, (byte)rc68.RC68CommandCode } : commands[i].IR ?? new byte[0];
 						byte[] data = new byte[head.Length + code.Length];
 						head.CopyTo(data, 0);
 						code.CopyTo(data, head.Length);

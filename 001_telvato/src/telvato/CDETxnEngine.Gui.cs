@@ -11,16 +11,6 @@ namespace telvato
 	/// </summary>
 	public partial class CDETxnEngine
 	{
-		/// <summary>The RC68 keys, by code.</summary>
-		public SortedDictionary<uint, GUIBase> RC68Objects
-		{
-			get
-			{
-				TxnManager txnMgr = TxnModel;
-				return txnMgr != null ? txnMgr.GetObjects<GUIRC68>(TxnManager.Rc68CodeCount, true, delegate(GUIRC68 rc68, uint code) { rc68.RealCode = code; }) : null;
-			}
-		}
-
 		/// <summary>The RS232 trigger objects.</summary>
 		public List<GUIRs232> RS232Objects
 		{

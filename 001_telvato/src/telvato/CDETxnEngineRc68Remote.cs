@@ -205,11 +205,18 @@ namespace telvato
         }
 
         /// <summary>
-        /// Stores the overlay without checking it against IsValidOverlay, then notifies listeners.
+        /// Takes a valid overlay whose file holds a project: its keys become the keypad's, and
+        /// listeners are told. Any other overlay is refused, and the keypad stays as it is.
         /// </summary>
         private void SetCurrentOverlay(string overlay)
         {
+            TxnManager txnMgr = TxnModel;
+            ProjectData data = IsValidOverlay(overlay) && File.Exists(GetOverlayFile(overlay)) ? ProjectData.Read(GetOverlayFile(overlay)) : null;
+            if (txnMgr == null || data == null)
+                return;
+            txnMgr.Load(data);
             m_currentOverlay = overlay;
+            DisplayInitialPage();
 
             if (OverlayChangedEvent != null)
             {

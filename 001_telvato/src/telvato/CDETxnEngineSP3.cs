@@ -100,6 +100,7 @@ namespace telvato
 					GUIGTL key = new GUIGTL();
 					key.SetCoordinates(new Rectangle(left, i * MODULE_HEIGHT / keys, MODULE_WIDTH, MODULE_HEIGHT / keys));
 					key.Page = page;
+					key.AddGraphic(new Bitmap(MODULE_WIDTH, MODULE_HEIGHT / keys));
 					txnMgr.AddGTL(key, page);
 				}
 			}

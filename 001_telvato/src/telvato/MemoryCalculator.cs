@@ -49,7 +49,7 @@ namespace telvato
 		private GUIMemoryCount CountOnce(TxnManager txnMgr)
 		{
 			GUIMemoryCount count = new GUIMemoryCount();
-			bool bScreen = !txnMgr.Creator.ScreenSize.IsEmpty;
+			bool bScreen = !txnMgr.Creator.ScreenSize.IsEmpty && txnMgr.Creator.Keys == 0;
 			uint gtls = 0, macros = 0, commands = 0, macroBytes = 0, graphics = 0, bitmapBytes = 0;
 			lock (txnMgr.Main)
 			{

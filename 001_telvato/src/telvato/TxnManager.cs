@@ -77,6 +77,7 @@ namespace telvato
 			CurrentPage = new GUIPage();
 			CurrentPage.Name = "Home";
 			Pages.Add(CurrentPage);
+			AddKeypad(creator.Sources, creator.Keys);
 		}
 
 		private TxnManager(TxnManager main, Part kind)
@@ -285,6 +286,58 @@ namespace telvato
 		}
 	}
 
+	internal sealed unsafe partial class TxnManager
+	{
+		internal const int KeyWidth = 45, KeyHeight = 18, KeyGap = 4, KeyColumns = 4;
+
+		/// <summary>The screen of a keypad: rows of the source keys above rows of the function keys; empty with no keys.</summary>
+		internal static Size KeypadSize(uint sources, uint keys)
+		{
+			int rows = (int)((sources + KeyColumns - 1) / KeyColumns + (keys + KeyColumns - 1) / KeyColumns);
+			return keys == 0 ? Size.Empty : new Size(KeyGap + KeyColumns * (KeyWidth + KeyGap), KeyGap + rows * (KeyHeight + KeyGap));
+		}
+
+		/// <summary>
+		/// The keys of a keypad unit. The source keys stand on the universal page, shown above every bank; each leads to
+		/// its bank, a page of the function keys at the same places (source 1's is the home page), and tracks the bank
+		/// of its number. With no sources the function keys stand on the home page, keyed 1 on.
+		/// </summary>
+		private void AddKeypad(uint sources, uint keys)
+		{
+			uint first = (sources + KeyColumns - 1) / KeyColumns * KeyColumns;
+			for (uint source = 1; source <= Math.Max(sources, 1); source++)
+			{
+				GUIPage bank = source == 1 ? CurrentPage : NewPage("Source " + source);
+				if (source <= sources)
+				{
+					GUIGTL gtl = AddKey(UniversalPage, "Source " + source, source - 1);
+					gtl.GetGraphic(0).Caption = "SRC" + source;
+					gtl.IsSource = true;
+					gtl.BankNumber = source;
+					gtl.NavigationType = NavigationType.NavigationTypeGotoNew;
+					gtl.Page = bank;
+					if (source == 1)
+						CurrentSource = gtl;
+				}
+				for (uint key = 1; key <= keys; key++)
+					AddKey(bank, "Key " + key, first + key - 1);
+			}
+		}
+
+		/// <summary>A key at the place of the index on the keypad: a blank image of its size, captioned with its name.</summary>
+		private GUIGTL AddKey(GUIPage page, string name, uint index)
+		{
+			GUIGTL gtl = new GUIGTL();
+			gtl.Name = name;
+			gtl.SetCoordinates(new Rectangle(KeyGap + (int)(index % KeyColumns) * (KeyWidth + KeyGap), KeyGap + (int)(index / KeyColumns) * (KeyHeight + KeyGap), KeyWidth, KeyHeight));
+			GUIGraphic graphic = gtl.AddGraphic(new Bitmap(KeyWidth, KeyHeight));
+			graphic.Caption = name;
+			graphic.DrawBorder = true;
+			AddGTL(gtl, page);
+			return gtl;
+		}
+	}
+
 	/// <summary>
 	/// The creator behind a CBaseCreator handle: makes the default project of a unit and knows the unit's sizes.
 	/// </summary>
@@ -295,6 +348,8 @@ namespace telvato
 		internal readonly bool IsRemote;
 		internal readonly Size ScreenSize;
 		internal readonly Type OptionsType;
+		/// <summary>The source keys and the function keys (of each source's bank) of a keypad unit.</summary>
+		internal uint Sources, Keys;
 
 		internal TxnCreator(BaseUnitType baseUnit, uint zonesPerSystem, bool isRemote, Size screenSize, Type optionsType)
 		{

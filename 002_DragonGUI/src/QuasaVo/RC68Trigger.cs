@@ -287,7 +287,9 @@ namespace QuasaVo
         private void UpdateTriggerList()
         {
             // Rebuilt from scratch each time, so keys taken out of the list also drop off the
-            // tree.
+            // tree. Clearing selects other nodes on the way, so the selected key is selected again
+            // at the end.
+            GUIRC68 selected = m_selected;
             tvExpansion.Nodes.Clear();
             tvExpansion.SuspendLayout();
 
@@ -307,6 +309,9 @@ namespace QuasaVo
             }
 
             tvExpansion.ResumeLayout();
+            if (selected != null)
+                foreach (TreeNode node in tvExpansion.Nodes.Find(selected.RealCode.ToString(), false))
+                    tvExpansion.SelectedNode = node;
         }
 
         /// <summary>

@@ -121,12 +121,18 @@ namespace QuasaVo
 
         protected override void InitializeTxnEngine()
         {
+            // A keypad that is the project itself (REMOTE_RC68) has the project's engine.
+            if (m_txnEngine == null && ClientEngine != null)
+                m_txnEngine = ClientEngine.TxnEngine;
             base.InitializeTxnEngine();
 
             // Runs after the base setup so the keypad type is applied to the engine the base has
             // just initialised; it is skipped when the engine is not the RC68 remote engine.
             if (TxnEngineRC68Remote != null)
+            {
                 TxnEngineRC68Remote.CurrentRc68Type = Rc68KeypadType.Rc68Keypad;
+                RC68List = TxnEngineRC68Remote.RC68Objects;
+            }
         }
 
         //  Selects a graphic node and raises corresponding events.

@@ -312,6 +312,7 @@ namespace ZenroRa
 
             this.tabRc68.AttachedControl = this.m_rc68Ctrl;
             this.Controls.Add(this.m_rc68Ctrl);
+            this.m_rc68Ctrl.UpdateMacroSymbols();
         }
 
         protected override void Dispose(bool disposing)
@@ -805,6 +806,9 @@ namespace ZenroRa
             // because RC68 macros are kept per zone, and the symbols are redrawn so the marks
             // match the new zone.
             this.xtMrcZones.SelectedZone = (int)zone;
+            // The zone is the tier of the keys' and the RC68 keys' macros.
+            this.Tier = zone;
+            this.m_rc68Ctrl.Tier = zone;
             if (TxnEngineMRC != null)
             {
                 this.m_rc68Ctrl.RC68List = TxnEngineMRC.RC68Objects;
