@@ -209,7 +209,7 @@ public class FrmMainTests
 	}
 
 	[Fact]
-	public void AnOverlayWithoutAFileIsRefusedAndTheKeypadKeepsItsKeys()
+	public void AnOverlayThatDoesNotExistIsRefusedAndTheKeypadKeepsItsKeys()
 	{
 		using (FrmMain frm = Start<FrmMain>())
 		{

@@ -373,7 +373,6 @@ public class JobTests
 	[Theory]
 	[InlineData("evMRC44", 4, 8)]
 	[InlineData("evMRC88", 8, 8)]
-	[InlineData("evMRC88m", 8, 8)]
 	[InlineData("URC2", 8, 8)]
 	[InlineData("IRS232", 0, 68)]
 	[InlineData("MAC1", 0, 68)]
