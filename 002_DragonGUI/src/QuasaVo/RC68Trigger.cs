@@ -287,9 +287,9 @@ namespace QuasaVo
         private void UpdateTriggerList()
         {
             // Rebuilt from scratch each time, so keys taken out of the list also drop off the
-            // tree. Clearing selects other nodes on the way, so the selected key is selected again
-            // at the end.
-            GUIRC68 selected = m_selected;
+            // tree. Clearing selects the nodes after the selected one in turn, so the rebuild
+            // raises no selection, and the selected key's node is selected again at the end.
+            tvExpansion.AfterSelect -= new TreeViewEventHandler(this.tvExpansion_AfterSelect);
             tvExpansion.Nodes.Clear();
             tvExpansion.SuspendLayout();
 
@@ -309,9 +309,10 @@ namespace QuasaVo
             }
 
             tvExpansion.ResumeLayout();
-            if (selected != null)
-                foreach (TreeNode node in tvExpansion.Nodes.Find(selected.RealCode.ToString(), false))
+            if (m_selected != null)
+                foreach (TreeNode node in tvExpansion.Nodes.Find(m_selected.RealCode.ToString(), false))
                     tvExpansion.SelectedNode = node;
+            tvExpansion.AfterSelect += new TreeViewEventHandler(this.tvExpansion_AfterSelect);
         }
 
         /// <summary>
