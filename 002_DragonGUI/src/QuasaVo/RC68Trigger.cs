@@ -287,7 +287,9 @@ namespace QuasaVo
         private void UpdateTriggerList()
         {
             // Rebuilt from scratch each time, so keys taken out of the list also drop off the
-            // tree.
+            // tree. Clearing selects the nodes after the selected one in turn, so the rebuild
+            // raises no selection, and the selected key's node is selected again at the end.
+            tvExpansion.AfterSelect -= new TreeViewEventHandler(this.tvExpansion_AfterSelect);
             tvExpansion.Nodes.Clear();
             tvExpansion.SuspendLayout();
 
@@ -307,6 +309,10 @@ namespace QuasaVo
             }
 
             tvExpansion.ResumeLayout();
+            if (m_selected != null)
+                foreach (TreeNode node in tvExpansion.Nodes.Find(m_selected.RealCode.ToString(), false))
+                    tvExpansion.SelectedNode = node;
+            tvExpansion.AfterSelect += new TreeViewEventHandler(this.tvExpansion_AfterSelect);
         }
 
         /// <summary>
