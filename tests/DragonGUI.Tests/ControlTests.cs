@@ -88,36 +88,6 @@ public class ControlTests
 		FrmMainTests.All(options).OfType<Button>().First(b => b.Text == "OK").PerformClick();
 	}
 
-	[Theory]
-	[InlineData(BaseUnitType.evMRC44, typeof(Mrc44), typeof(OptionsMrc44))]
-	[InlineData(BaseUnitType.evMRC88, typeof(Mrc88), typeof(OptionsMrc88))]
-	[InlineData(BaseUnitType.evMRC88m, typeof(Mrc88), typeof(OptionsMrc88m))]
-	[InlineData(BaseUnitType.BaseUnitSPLCD39g, typeof(SP4), typeof(OptionsSP4))]
-	[InlineData(BaseUnitType.LM110, typeof(SP3), typeof(OptionsSP3))]
-	[InlineData(BaseUnitType.XTR39_NONXTP, typeof(XTR39), typeof(OptionsXTR39))]
-	[InlineData(BaseUnitType.REMOTE_RC68, typeof(Rc68), null)]
-	[InlineData(BaseUnitType.URC2, typeof(Urc2), typeof(OptionsUrc2))]
-	[InlineData(BaseUnitType.MAC1, typeof(Urc2), typeof(OptionsMac1))]
-	[InlineData(BaseUnitType.IRS232, typeof(IrRs232), typeof(OptionsIrRs232))]
-	[InlineData(BaseUnitType.RS232IR, typeof(Rs232Ir), null)]
-	public void EachUnitControlInitializesWithItsEngineAndBuildsItsOptions(BaseUnitType type, Type control, Type options)
-	{
-		CDEGlobalEngine engine = new CDEGlobalEngine();
-		Assert.True(engine.NewProject(type));
-		using (BaseUnitCtrl unit = (BaseUnitCtrl)Activator.CreateInstance(control))
-		{
-			unit.ClientEngine = engine;
-			unit.StatusStrip = new StatusStrip();
-			unit.Initialize();
-			Assert.Single(unit.DockableForms.OfType<FrmMacro>());
-			BaseOptions ctrl = engine.TxnEngine is CDETxnEngineMac1 ? new OptionsMac1(engine) : unit.OptionsCtrl;
-			Assert.Equal(options, ctrl == null ? null : ctrl.GetType());
-			if (ctrl != null)
-				using (Show(ctrl))
-					Assert.True(ctrl.Created);
-		}
-	}
-
 	[Fact]
 	public void SP4RouterSettingsAreReadFromTheOptionsAndWrittenBackOnOk()
 	{

@@ -86,6 +86,15 @@ public class FrmMainTests
 		timer.Stop();
 	}
 
+	/// <summary>Clicks the window's OK button once it is enabled; returns whether it was.</summary>
+	static bool Ok(Form dialog)
+	{
+		Button btnOk = All(dialog).OfType<Button>().First(b => b.Text == "OK");
+		if (btnOk.Enabled)
+			btnOk.PerformClick();
+		return btnOk.Enabled;
+	}
+
 	static StandIn StartDevice()
 	{
 		StandIn device = new StandIn(0, null);
@@ -112,6 +121,7 @@ public class FrmMainTests
 		string file = Path.Combine(Path.GetTempPath(), "start.ddp");
 		CDEGlobalEngine engine = new CDEGlobalEngine();
 		Assert.True(engine.NewProject(BaseUnitType.BaseUnitSPLCD39g));
+		engine.TxnEngine.CurrentPage.Name = "Lounge";
 		Assert.True(engine.SaveProject(file));
 		using (FrmMain frm = Start<FrmMain>(file))
 		{
@@ -122,7 +132,11 @@ public class FrmMainTests
 			Assert.True(File.Exists(file));
 		}
 		using (FrmEditorMain frm = Start<FrmEditorMain>(file))
-			Assert.Equal(file, Assert.IsType<DragonGUI.Editor.Editor>(Unit(frm)).ClientEngine.TxnEngine.ProjectName);
+		{
+			CBaseTxnEngine opened = Assert.IsType<DragonGUI.Editor.Editor>(Unit(frm)).ClientEngine.TxnEngine;
+			Assert.Equal(file, opened.ProjectName);
+			Assert.Equal("Lounge", opened.CurrentPage.Name);
+		}
 	}
 
 	[Fact]
@@ -142,6 +156,14 @@ public class FrmMainTests
 				Assert.Equal(control, unit.GetType());
 				Assert.Equal(name, unit.ClientEngine.TxnEngine.BaseUnit.ToString());
 				Assert.All(unit.DockableForms.Cast<Form>(), f => Assert.IsType<TabPage>(f.Parent));
+				bool? built = null;
+				Answer(delegate(Form dialog)
+				{
+					built = All(dialog).OfType<BaseOptions>().Single().Created;
+					dialog.Close();
+					return true;
+				}, Item(frm.MainMenuStrip, "Unit", "Options...").PerformClick);
+				Assert.Equal(control == typeof(Rc68) || control == typeof(Rs232Ir) ? (bool?)null : true, built);
 			}
 		}
 	}
@@ -222,19 +244,72 @@ public class FrmMainTests
 			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
 			NewButton(frm);
 			CBaseTxnEngine engine = Unit(frm).ClientEngine.TxnEngine;
-			Func<Form, bool> ok = delegate(Form dialog)
-			{
-				Button btnOk = All(dialog).OfType<Button>().First(b => b.Text == "OK");
-				if (btnOk.Enabled)
-					btnOk.PerformClick();
-				return btnOk.Enabled;
-			};
 			foreach (string item in new[] { "Transfer Project", "Transfer Options", "Transfer Password" })
-				Answer(ok, Item(frm.MainMenuStrip, "Unit", item).PerformClick);
+				Answer(Ok, Item(frm.MainMenuStrip, "Unit", item).PerformClick);
 			Assert.Equal(new[] { "OPTIONS", "PASSWORD", "PROJECT" }, device.Stored.Keys.OrderBy(k => k));
-			Answer(ok, Item(frm.MainMenuStrip, "File", "Recover Project", "X9").PerformClick);
+			Answer(Ok, Item(frm.MainMenuStrip, "File", "Recover Project", "X9").PerformClick);
 			Assert.NotSame(engine, Unit(frm).ClientEngine.TxnEngine);
 			Assert.IsType<SP4>(Unit(frm));
+		}
+		device.Stop();
+	}
+
+	[Fact]
+	public void TheFirmwareFileChosenForTheUnitIsKeptByIt()
+	{
+		StandIn device = StartDevice();
+		string file = Path.Combine(Path.GetTempPath(), "mrc44.fdl");
+		File.WriteAllBytes(file, new byte[] { 0x46, 0x44, 0x00, 0xFF, 0x0A });
+		using (FrmMain frm = Start<FrmMain>())
+		{
+			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
+			Answer(delegate(Form dialog)
+			{
+				if (dialog is GUICommon.FrmCommProgress)
+					Ok(dialog);
+				else
+				{
+					All(dialog).OfType<ComboBox>().First(c => c.Text == "").Text = file;
+					All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+				}
+				return false;
+			}, Item(frm.MainMenuStrip, "Tools", "Firmware Update", "evMRC44", "Warm Upload").PerformClick);
+			Assert.Equal(File.ReadAllBytes(file), device.Stored["FIRMWARE"]);
+		}
+		device.Stop();
+	}
+
+	[Fact]
+	public void TheRf2IrConfigurationEditedInTheXtr39OptionsIsKeptByTheUnit()
+	{
+		StandIn device = StartDevice();
+		using (FrmMain frm = Start<FrmMain>())
+		{
+			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
+			Item(frm.MainMenuStrip, "File", "New", "XTR39").PerformClick();
+			bool sent = false;
+			int waits = 0;
+			Answer(delegate(Form dialog)
+			{
+				OptionsXTR39 options = All(dialog).OfType<OptionsXTR39>().FirstOrDefault();
+				if (options == null)
+					return Ok(dialog) && false;
+				if (sent)
+				{
+					// The transfer's own windows are answered above; the options close once the unit holds the configuration.
+					if (device.Stored.ContainsKey("RFIR") || ++waits > 200)
+						Click(dialog, "OK");
+					return waits > 200 || device.Stored.ContainsKey("RFIR");
+				}
+				sent = true;
+				All(options).OfType<XTNameId>().Single().CurrentIDName = "Lounge";
+				Button transfer = All(options).OfType<Button>().First(b => b.Text == "Transfer Configuration");
+				((TabControl)transfer.Parent.Parent).SelectedTab = (TabPage)transfer.Parent;
+				dialog.BeginInvoke((Action)transfer.PerformClick);
+				return false;
+			}, Item(frm.MainMenuStrip, "Unit", "Options...").PerformClick);
+			GUIRFIr rfir = (GUIRFIr)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream(device.Stored["RFIR"]));
+			Assert.Equal("Lounge", rfir.Name);
 		}
 		device.Stop();
 	}

@@ -254,6 +254,7 @@ public class JobTests
 			GUIBCICommand cmd = bci.CreateCommand("JobTests", "TV", "power", CommandDataType.IR, 0);
 			cmd.IR = Encoding.ASCII.GetBytes("pwr");
 			Assert.True(bci.AddCommand(cmd));
+			bool backShowsBrands = false;
 			try
 			{
 				using (Timer timer = new Timer())
@@ -270,6 +271,9 @@ public class JobTests
 						ComboBox brands = FrmMainTests.All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests"));
 						brands.SelectedItem = "JobTests";
 						next();
+						FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "< Back").PerformClick();
+						backShowsBrands = brands.Visible;
+						next();
 						next();
 						ListView files = FrmMainTests.All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
 						files.Items.Cast<ListViewItem>().Single(i => i.Text == "JobTests").Selected = true;
@@ -284,6 +288,7 @@ public class JobTests
 				}
 				GUIGTL power = unit.CurrentPage.GTLViews.Single(g => g.Name == "Power");
 				Assert.True(power.GetHasCommands(unit.Tier, false));
+				Assert.True(backShowsBrands);
 			}
 			finally
 			{

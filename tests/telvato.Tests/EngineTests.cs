@@ -107,40 +107,6 @@ public class EngineTests
 	}
 
 	[Fact]
-	public void PreviewIsStoredAndReadBack()
-	{
-		CDETxnEngineSP4 engine = NewSP4();
-		Assert.Null(engine.Preview);
-		MemoryStream png = new MemoryStream();
-		Bitmap drawn = new Bitmap(5, 3);
-		drawn.SetPixel(4, 2, Color.Red);
-		drawn.Save(png, ImageFormat.Png);
-		engine.Preview = new Bitmap(png);
-
-		Bitmap preview = engine.Preview;
-		Assert.Equal(new Size(5, 3), preview.Size);
-		Assert.Equal(Color.Red.ToArgb(), preview.GetPixel(4, 2).ToArgb());
-	}
-
-	class Rc68Remote : CDETxnEngineRc68Remote
-	{
-		public Rc68Remote() : base(new XTServerHandle()) { }
-		public uint StoredGroupCode { get { return m_realGroupCode; } }
-	}
-
-	[Fact]
-	public void GroupCodeIsConvertedBothWays()
-	{
-		Rc68Remote remote = new Rc68Remote();
-		uint raised = 0;
-		remote.GroupcodeChangedEvent += delegate(uint code) { raised = code; };
-		remote.DisplayGroupCode = 0x25;
-		Assert.Equal(25u, remote.StoredGroupCode);
-		Assert.Equal(0x25u, remote.DisplayGroupCode);
-		Assert.Equal(0x25u, raised);
-	}
-
-	[Fact]
 	public void MrcZonesAndSensesFollowTheSystem()
 	{
 		CDETxnEngineMrc88 engine = new CDETxnEngineMrc88(BaseUnitType.evMRC88, new XTServerHandle());

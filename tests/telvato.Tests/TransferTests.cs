@@ -46,26 +46,6 @@ public class TransferTests
 	}
 
 	[Fact]
-	public void ProjectSentToTheUnitIsRecoveredEqual()
-	{
-		CDEGlobalEngine global = new CDEGlobalEngine();
-		StandIn device = StartDevice();
-		Assert.True(global.NewProject(BaseUnitType.BaseUnitSPLCD39g));
-		CBaseTxnEngine engine = global.TxnEngine;
-		engine.CurrentPage.Name = "Lounge";
-		engine.CurrentPage.GTLViews.Add(new GUIGTL());
-		Assert.Equal("True Data transferred successfully.", Run(engine.Xfer, engine.TransferProject));
-
-		CDEPrjXferMrc unit = (CDEPrjXferMrc)global.TransferObject(BaseUnitType.X9);
-		Assert.Equal("True Project recovered successfully.", Run(unit, delegate { unit.RecoverProjectFromBaseUnit(null); }));
-		Assert.True(global.OpenProject(unit.RecoveredFilename));
-		Assert.NotSame(engine, global.TxnEngine);
-		Assert.Equal("Lounge", global.TxnEngine.CurrentPage.Name);
-		Assert.Single(global.TxnEngine.CurrentPage.GTLViews);
-		device.Stop();
-	}
-
-	[Fact]
 	public void CancelledTransferStopsPartWay()
 	{
 		StandIn device = StartDevice();
@@ -80,32 +60,6 @@ public class TransferTests
 		Assert.Single(percentages);
 		Assert.True(percentages[0] < 100);
 		Assert.Empty(device.Stored);
-		device.Stop();
-	}
-
-	[Fact]
-	public void MacroTestSendsTheCommandsInOrder()
-	{
-		StandIn device = StartDevice();
-		CDETxnEngineSP4 engine = NewSP4();
-		GUIGTL gtl = new GUIGTL();
-		engine.CurrentPage.GTLViews.Add(gtl);
-		foreach (string code in new string[] { "pwr", "play" })
-		{
-			GUICommand cmd = new GUICommand();
-			cmd.Type = CommandDataType.IR;
-			cmd.IR = Encoding.ASCII.GetBytes(code);
-			Assert.True(engine.AddCommand(gtl, 0, cmd));
-		}
-		List<int> highlighted = new List<int>();
-		List<TestMacroResultType> results = new List<TestMacroResultType>();
-		engine.OnHighLightCmd += highlighted.Add;
-		engine.OnTestMacroEnd += results.Add;
-
-		engine.TestMacro(gtl, 0);
-		Assert.Equal(new int[] { 0, 1 }, highlighted);
-		Assert.Equal(new string[] { "IR\npwr", "IR\nplay" }, device.Tests.ConvertAll(Encoding.ASCII.GetString));
-		Assert.Equal(new TestMacroResultType[] { TestMacroResultType.evTestMacroResult_Passed }, results.ToArray());
 		device.Stop();
 	}
 

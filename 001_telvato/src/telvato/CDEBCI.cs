@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.Sockets;
 using System.Text;
 using telvato.marshal;
 using telvato.ManagedEnums;
@@ -163,8 +162,7 @@ namespace telvato
             }
             catch (Exception e)
             {
-                if (!(e is IOException || e is SocketException || e is TimeoutException ||
-                      e is UnauthorizedAccessException || e is InvalidOperationException))
+                if (!CDEPrjXferBase.IsPortError(e))
                     throw;
                 RaiseError("The learning device failed: " + e.Message);
                 return null;

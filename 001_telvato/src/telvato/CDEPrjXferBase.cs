@@ -176,8 +176,10 @@ namespace telvato
 				}
 				return true;
 			}
-			catch (Exception e) when (IsPortError(e))
+			catch (Exception e)
 			{
+				if (!IsPortError(e))
+					throw;
 				return false;
 			}
 		}
@@ -224,8 +226,10 @@ namespace telvato
 					message = "Data transferred successfully.";
 				}
 			}
-			catch (Exception e) when (IsPortError(e))
+			catch (Exception e)
 			{
+				if (!IsPortError(e))
+					throw;
 				message = ERROR_MESSAGE + "\n" + e.Message;
 			}
 			finally
@@ -258,7 +262,7 @@ namespace telvato
 		}
 
 		/// <summary>The failures of a port, a device or a file that end a transfer with a message.</summary>
-		protected static bool IsPortError(Exception e)
+		protected internal static bool IsPortError(Exception e)
 		{
 			return e is IOException || e is SocketException || e is TimeoutException ||
 				e is UnauthorizedAccessException || e is InvalidOperationException;
@@ -322,8 +326,10 @@ namespace telvato
 					m_recoveredFilename = filename;
 					bStatus = true;
 				}
-				catch (Exception e) when (IsPortError(e))
+				catch (Exception e)
 				{
+					if (!IsPortError(e))
+						throw;
 					message = ERROR_MESSAGE + "\n" + e.Message;
 				}
 				RaiseSendDataFinished(bStatus, message);
@@ -350,8 +356,10 @@ namespace telvato
 			{
 				m_port.Open();
 			}
-			catch (Exception e) when (IsPortError(e))
+			catch (Exception e)
 			{
+				if (!IsPortError(e))
+					throw;
 				m_port = null;
 			}
 		}

@@ -6,11 +6,11 @@ namespace telvato
 	/// <summary>Stands in for native addresses: a pointer to a native type is a small number naming a managed object.</summary>
 	public static unsafe class HandleTable
 	{
-		private static readonly List<object> s_objects = new List<object> { null };
+		private static readonly List<object> m_objects = new List<object> { null };
 
-		private static readonly Dictionary<object, int> s_handles = new Dictionary<object, int>(new RefComparer());
+		private static readonly Dictionary<object, int> m_handles = new Dictionary<object, int>(new RefComparer());
 
-		private static readonly Stack<int> s_free = new Stack<int>();
+		private static readonly Stack<int> m_free = new Stack<int>();
 
 		public static void* Add(object target)
 		{
@@ -18,21 +18,22 @@ namespace telvato
 			{
 				return null;
 			}
-			lock (s_objects)
+			lock (m_objects)
 			{
-				if (!s_handles.TryGetValue(target, out var handle))
+				int handle;
+				if (!m_handles.TryGetValue(target, out handle))
 				{
-					if (s_free.Count > 0)
+					if (m_free.Count > 0)
 					{
-						handle = s_free.Pop();
-						s_objects[handle] = target;
+						handle = m_free.Pop();
+						m_objects[handle] = target;
 					}
 					else
 					{
-						handle = s_objects.Count;
-						s_objects.Add(target);
+						handle = m_objects.Count;
+						m_objects.Add(target);
 					}
-					s_handles[target] = handle;
+					m_handles[target] = handle;
 				}
 				return (void*)handle;
 			}
@@ -41,22 +42,22 @@ namespace telvato
 		public static object Get(void* handle)
 		{
 			int num = (int)handle;
-			lock (s_objects)
+			lock (m_objects)
 			{
-				return (num > 0 && num < s_objects.Count) ? s_objects[num] : null;
+				return (num > 0 && num < m_objects.Count) ? m_objects[num] : null;
 			}
 		}
 
 		public static void Remove(void* handle)
 		{
 			int num = (int)handle;
-			lock (s_objects)
+			lock (m_objects)
 			{
-				if (num > 0 && num < s_objects.Count && s_objects[num] != null)
+				if (num > 0 && num < m_objects.Count && m_objects[num] != null)
 				{
-					s_handles.Remove(s_objects[num]);
-					s_objects[num] = null;
-					s_free.Push(num);
+					m_handles.Remove(m_objects[num]);
+					m_objects[num] = null;
+					m_free.Push(num);
 				}
 			}
 		}

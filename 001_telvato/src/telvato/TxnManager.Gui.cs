@@ -27,8 +27,7 @@ namespace telvato
 		internal const uint Rs232ObjectCount = 16;
 		internal const uint GenericButtonCount = 16;
 
-		/// <summary>The banks a source GTL can track.</summary>
-		internal const uint BankCount = 8;
+		internal const uint BankCount = BaseOptions.GUIBank.BankCount;
 
 		internal GUIGTL CurrentSource;
 		internal readonly Stack<GUIPage> History = new Stack<GUIPage>();

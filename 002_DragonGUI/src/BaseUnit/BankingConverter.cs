@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using telvato.BaseOptions;
 
 namespace BaseUnit
 {
@@ -8,8 +9,6 @@ namespace BaseUnit
 	/// </summary>
 	public class BankingConverter : StringConverter
 	{
-		private const uint BankCount = 8;
-
 		public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
 		{
 			return true;
@@ -22,9 +21,9 @@ namespace BaseUnit
 
 		public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
-			string[] names = new string[BankCount + 1];
+			string[] names = new string[GUIBank.BankCount + 1];
 			names[0] = "None";
-			for (uint bank = 1; bank <= BankCount; bank++)
+			for (uint bank = 1; bank <= GUIBank.BankCount; bank++)
 			{
 				names[bank] = "Bank " + bank;
 			}

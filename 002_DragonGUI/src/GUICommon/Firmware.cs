@@ -177,8 +177,8 @@ namespace GUICommon
 					break;
 			}
 
-			// An unmatched unit type leaves the folder name empty, so the path ends at
-			// "...\Firmware\" and the dialog opens in the shared firmware root.
+			// An unmatched unit type leaves the folder name empty, so the path is the Firmware
+			// folder itself and the dialog opens in the shared firmware root.
 			return System.IO.Path.Combine(System.IO.Path.Combine(m_engine.GUIAppDirectories.AppDirectory, "Firmware"), strDirectory);
 		}
 

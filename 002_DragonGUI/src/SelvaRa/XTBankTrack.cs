@@ -32,7 +32,7 @@ namespace SelvaRa
 			}
 		}
 
-		private const uint BankCount = 8;
+		private const uint BankCount = GUIBank.BankCount;
 		private Label[] m_labels;
 		private ComboBox[] m_banks;
 		private bool m_changeConflictingSourcesColor;

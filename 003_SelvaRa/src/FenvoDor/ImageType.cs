@@ -13,7 +13,15 @@ namespace FenvoDor
         Pip        = 3,
         ImageList  = 4,
         // The names the GUI files use for the kinds above; IR images come from no viewer here.
-        Image = ImageList, IR = 5, internalSourceImage = Source, ImageTypeSinglePage = Background, ImageTypeButton = Button,
-        ImageTypeSourceKey = Source, ImageTypeImageList = ImageList, eImageBackground = Background, eImageSingleState = Button, eImagesMultiState = Source
+        Image = ImageList,
+        IR = 5,
+        internalSourceImage = Source,
+        ImageTypeSinglePage = Background,
+        ImageTypeButton = Button,
+        ImageTypeSourceKey = Source,
+        ImageTypeImageList = ImageList,
+        eImageBackground = Background,
+        eImageSingleState = Button,
+        eImagesMultiState = Source
     };
 }

@@ -488,8 +488,16 @@ namespace MinoVel
             DoNotDrawBorder = 0x0080,
             DrawMacroSymbol = 0x0100,
             // The names the GUI files use for the flags above, and two flags only they use.
-            invisible = Invisible, resizable = Resizeable, ResizableFlag = Resizeable, moveable = MoveByDragging, MoveableFlag = MoveByDragging,
-            selectable = Selectable, hasMacro = DrawMacroSymbol, HasMacro = DrawMacroSymbol, staticItem = 0x0200, eBehaviorBindToParentOnly = 0x0400,
+            invisible = Invisible,
+            resizable = Resizeable,
+            ResizableFlag = Resizeable,
+            moveable = MoveByDragging,
+            MoveableFlag = MoveByDragging,
+            selectable = Selectable,
+            hasMacro = DrawMacroSymbol,
+            HasMacro = DrawMacroSymbol,
+            staticItem = 0x0200,
+            eBehaviorBindToParentOnly = 0x0400,
             /// <summary>
             /// All leaves out DoNotDrawBorder, so a new graphic draws its border; it includes
             /// Invisible and SnapsToGrid, which nothing shown here reads.

@@ -124,37 +124,141 @@ namespace SelvaRa
             }
         }
 
-        public string BackButtonText { get { return m_back.Text; } set { m_back.Text = value ?? "< Back"; } }
-        public string NextButtonText { get { return m_next.Text; } set { m_next.Text = value ?? "Next >"; } }
-        public string FinishButtonText { get { return m_finish.Text; } set { m_finish.Text = value ?? "Finish"; } }
-        public string CancelButtonText { get { return m_cancel.Text; } set { m_cancel.Text = value ?? "Cancel"; } }
-        public string HelpButtonText { get { return m_help.Text; } set { m_help.Text = value ?? "Help"; } }
+        public string BackButtonText
+        {
+            get { return m_back.Text; }
+            set { m_back.Text = value ?? "< Back"; }
+        }
+        public string NextButtonText
+        {
+            get { return m_next.Text; }
+            set { m_next.Text = value ?? "Next >"; }
+        }
+        public string FinishButtonText
+        {
+            get { return m_finish.Text; }
+            set { m_finish.Text = value ?? "Finish"; }
+        }
+        public string CancelButtonText
+        {
+            get { return m_cancel.Text; }
+            set { m_cancel.Text = value ?? "Cancel"; }
+        }
+        public string HelpButtonText
+        {
+            get { return m_help.Text; }
+            set { m_help.Text = value ?? "Help"; }
+        }
 
-        public int BackButtonWidth { get { return m_back.Width; } set { m_back.Width = value > 0 ? value : DefaultButtonWidth; } }
-        public int NextButtonWidth { get { return m_next.Width; } set { m_next.Width = value > 0 ? value : DefaultButtonWidth; } }
-        public int FinishButtonWidth { get { return m_finish.Width; } set { m_finish.Width = value > 0 ? value : DefaultButtonWidth; } }
-        public int CancelButtonWidth { get { return m_cancel.Width; } set { m_cancel.Width = value > 0 ? value : DefaultButtonWidth; } }
-        public int HelpButtonWidth { get { return m_help.Width; } set { m_help.Width = value > 0 ? value : DefaultButtonWidth; } }
+        public int BackButtonWidth
+        {
+            get { return m_back.Width; }
+            set { m_back.Width = value > 0 ? value : DefaultButtonWidth; }
+        }
+        public int NextButtonWidth
+        {
+            get { return m_next.Width; }
+            set { m_next.Width = value > 0 ? value : DefaultButtonWidth; }
+        }
+        public int FinishButtonWidth
+        {
+            get { return m_finish.Width; }
+            set { m_finish.Width = value > 0 ? value : DefaultButtonWidth; }
+        }
+        public int CancelButtonWidth
+        {
+            get { return m_cancel.Width; }
+            set { m_cancel.Width = value > 0 ? value : DefaultButtonWidth; }
+        }
+        public int HelpButtonWidth
+        {
+            get { return m_help.Width; }
+            set { m_help.Width = value > 0 ? value : DefaultButtonWidth; }
+        }
 
-        public int BackButtonTabIndex { get { return m_back.TabIndex; } set { m_back.TabIndex = value; } }
-        public int NextButtonTabIndex { get { return m_next.TabIndex; } set { m_next.TabIndex = value; } }
-        public int FinishButtonTabIndex { get { return m_finish.TabIndex; } set { m_finish.TabIndex = value; } }
-        public int CancelButtonTabIndex { get { return m_cancel.TabIndex; } set { m_cancel.TabIndex = value; } }
-        public int HelpButtonTabIndex { get { return m_help.TabIndex; } set { m_help.TabIndex = value; } }
+        public int BackButtonTabIndex
+        {
+            get { return m_back.TabIndex; }
+            set { m_back.TabIndex = value; }
+        }
+        public int NextButtonTabIndex
+        {
+            get { return m_next.TabIndex; }
+            set { m_next.TabIndex = value; }
+        }
+        public int FinishButtonTabIndex
+        {
+            get { return m_finish.TabIndex; }
+            set { m_finish.TabIndex = value; }
+        }
+        public int CancelButtonTabIndex
+        {
+            get { return m_cancel.TabIndex; }
+            set { m_cancel.TabIndex = value; }
+        }
+        public int HelpButtonTabIndex
+        {
+            get { return m_help.TabIndex; }
+            set { m_help.TabIndex = value; }
+        }
 
-        public bool BackButtonTabStop { get { return m_back.TabStop; } set { m_back.TabStop = value; } }
-        public bool NextButtonTabStop { get { return m_next.TabStop; } set { m_next.TabStop = value; } }
-        public bool FinishButtonTabStop { get { return m_finish.TabStop; } set { m_finish.TabStop = value; } }
-        public bool CancelButtonTabStop { get { return m_cancel.TabStop; } set { m_cancel.TabStop = value; } }
-        public bool HelpButtonTabStop { get { return m_help.TabStop; } set { m_help.TabStop = value; } }
+        public bool BackButtonTabStop
+        {
+            get { return m_back.TabStop; }
+            set { m_back.TabStop = value; }
+        }
+        public bool NextButtonTabStop
+        {
+            get { return m_next.TabStop; }
+            set { m_next.TabStop = value; }
+        }
+        public bool FinishButtonTabStop
+        {
+            get { return m_finish.TabStop; }
+            set { m_finish.TabStop = value; }
+        }
+        public bool CancelButtonTabStop
+        {
+            get { return m_cancel.TabStop; }
+            set { m_cancel.TabStop = value; }
+        }
+        public bool HelpButtonTabStop
+        {
+            get { return m_help.TabStop; }
+            set { m_help.TabStop = value; }
+        }
 
-        public bool BackButtonCausesValidation { get { return m_back.CausesValidation; } set { m_back.CausesValidation = value; } }
-        public bool NextButtonCausesValidation { get { return m_next.CausesValidation; } set { m_next.CausesValidation = value; } }
-        public bool FinishButtonCausesValidation { get { return m_finish.CausesValidation; } set { m_finish.CausesValidation = value; } }
-        public bool CancelButtonCausesValidation { get { return m_cancel.CausesValidation; } set { m_cancel.CausesValidation = value; } }
-        public bool HelpButtonCausesValidation { get { return m_help.CausesValidation; } set { m_help.CausesValidation = value; } }
+        public bool BackButtonCausesValidation
+        {
+            get { return m_back.CausesValidation; }
+            set { m_back.CausesValidation = value; }
+        }
+        public bool NextButtonCausesValidation
+        {
+            get { return m_next.CausesValidation; }
+            set { m_next.CausesValidation = value; }
+        }
+        public bool FinishButtonCausesValidation
+        {
+            get { return m_finish.CausesValidation; }
+            set { m_finish.CausesValidation = value; }
+        }
+        public bool CancelButtonCausesValidation
+        {
+            get { return m_cancel.CausesValidation; }
+            set { m_cancel.CausesValidation = value; }
+        }
+        public bool HelpButtonCausesValidation
+        {
+            get { return m_help.CausesValidation; }
+            set { m_help.CausesValidation = value; }
+        }
 
-        public bool HelpButtonVisible { get { return m_helpButtonVisible; } set { m_helpButtonVisible = value; UpdateData(); } }
+        public bool HelpButtonVisible
+        {
+            get { return m_helpButtonVisible; }
+            set { m_helpButtonVisible = value; UpdateData(); }
+        }
         /// <summary>
         /// Shows Finish on every page, not only where the page enables it.
         /// </summary>
@@ -204,11 +308,31 @@ namespace SelvaRa
             set { m_headerHeight = value > 0 ? value : 60; m_header.Height = m_headerHeight; }
         }
 
-        public int HeaderTitleIndent { get { return m_title.Left; } set { m_title.Left = value > 0 ? value : 10; } }
-        public int HeaderDescriptionIndent { get { return m_description.Left; } set { m_description.Left = value > 0 ? value : 20; } }
-        public Image HeaderImage { get { return m_headerImage.Image; } set { m_headerImage.Image = value; } }
-        public Size HeaderImageSize { get { return m_headerImage.Size; } set { m_headerImage.Size = value; } }
-        public bool HeaderImageVisible { get { return m_headerImage.Visible; } set { m_headerImage.Visible = value; } }
+        public int HeaderTitleIndent
+        {
+            get { return m_title.Left; }
+            set { m_title.Left = value > 0 ? value : 10; }
+        }
+        public int HeaderDescriptionIndent
+        {
+            get { return m_description.Left; }
+            set { m_description.Left = value > 0 ? value : 20; }
+        }
+        public Image HeaderImage
+        {
+            get { return m_headerImage.Image; }
+            set { m_headerImage.Image = value; }
+        }
+        public Size HeaderImageSize
+        {
+            get { return m_headerImage.Size; }
+            set { m_headerImage.Size = value; }
+        }
+        public bool HeaderImageVisible
+        {
+            get { return m_headerImage.Visible; }
+            set { m_headerImage.Visible = value; }
+        }
 
         #endregion
 

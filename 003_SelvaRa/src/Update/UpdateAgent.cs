@@ -147,9 +147,11 @@ namespace Update
         {
             try
             {
-                WebRequest http;
+                HttpWebRequest http;
 
-                http = WebRequest.Create(UpdateFile);
+                // WebRequest.Create returns an HttpWebRequest only for http and https addresses;
+                // any other scheme throws on the cast and the catch below ends the check silently.
+                http = (HttpWebRequest)WebRequest.Create(UpdateFile);
                 if (http != null)
                 {
                     WebResponse response = http.GetResponse();

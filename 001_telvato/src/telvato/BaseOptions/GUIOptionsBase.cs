@@ -133,6 +133,9 @@ namespace telvato.BaseOptions
     [Serializable]
     public partial class GUIBank
     {
+        /// <summary>The banks a source GTL can track.</summary>
+        public const uint BankCount = 8;
+
         private uint m_sourceLevel;
         private uint m_bank;
 

@@ -36,7 +36,7 @@ namespace telvato.BaseOptions
     [Serializable]
     public partial class GUIOptionsSP4 : GUIOptionsBase
     {
-        private const uint ROUTER_PORT_COUNT = 8;
+        internal const uint ROUTER_PORT_COUNT = 8;
 
         private DisplayOrientationType m_displayOrientation = DisplayOrientationType.Up;
         private StatusLineRoleType m_statusLineRole = StatusLineRoleType.Input;

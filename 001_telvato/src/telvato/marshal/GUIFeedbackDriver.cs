@@ -12,7 +12,7 @@ namespace telvato.marshal
     [Serializable]
     public partial class GUIFeedbackDriver
     {
-        private static readonly int[] s_frequencies = new int[] { 1, 2, 5, 10, 30, 60 };
+        private static readonly int[] m_frequencies = new int[] { 1, 2, 5, 10, 30, 60 };
 
         private uint m_feedbackType;
         private uint m_target;
@@ -31,7 +31,7 @@ namespace telvato.marshal
             get
             {
                 ArrayList list = new ArrayList();
-                foreach (int frequency in s_frequencies)
+                foreach (int frequency in m_frequencies)
                 {
                     list.Add(new GUITimeSetting(frequency));
                 }

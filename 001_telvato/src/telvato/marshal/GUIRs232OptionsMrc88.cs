@@ -13,8 +13,6 @@ namespace telvato.marshal
     [Serializable]
     public partial class GUIRs232OptionsMrc88
     {
-        private const int ROUTER_PORT_COUNT = 8;
-
         [Serializable]
         private class SystemPortOptions
         {
@@ -45,7 +43,7 @@ namespace telvato.marshal
             {
                 m_systemPorts[i] = new SystemPortOptions();
                 m_systemPorts[i].Settings.Port = (uint)i;
-                for (uint port = 1; port <= ROUTER_PORT_COUNT; port++)
+                for (uint port = 1; port <= BaseOptions.GUIOptionsSP4.ROUTER_PORT_COUNT; port++)
                 {
                     GUIRs232Settings settings = new GUIRs232Settings();
                     settings.Port = port;

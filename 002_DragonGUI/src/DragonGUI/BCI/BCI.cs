@@ -16,7 +16,13 @@ namespace DragonGUI.BCI
         /// <summary>
         /// Record and test change what a left click in the command list does.
         /// </summary>
-        public enum ModeType { evRecord, evTest, evNone, evLearn = evRecord };
+        public enum ModeType
+        {
+            evRecord,
+            evTest,
+            evNone,
+            evLearn = evRecord
+        };
 
         /// <summary>
         /// Indices into ilBci. The value -1 shows no image.
