@@ -222,15 +222,18 @@ public class FrmMainTests
 			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
 			GUIGTL gtl = NewButton(frm);
 			BaseUnitCtrl unit = Unit(frm);
-			GUICommand cmd = new GUICommand();
-			cmd.Type = CommandDataType.IR;
-			cmd.IR = Encoding.ASCII.GetBytes("pwr");
-			Assert.True(unit.ClientEngine.TxnEngine.AddCommand(gtl, 1, cmd));
+			foreach (string code in new[] { "pwr", "play" })
+			{
+				GUICommand cmd = new GUICommand();
+				cmd.Type = CommandDataType.IR;
+				cmd.IR = Encoding.ASCII.GetBytes(code);
+				Assert.True(unit.ClientEngine.TxnEngine.AddCommand(gtl, 1, cmd));
+			}
 			unit.SelectGTL(null, gtl, null, false, false);
 			Assert.Empty(device.Tests);
 			frm.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).First(b => b.Text == "Test Macros").PerformClick();
 			unit.SelectGTL(null, gtl, null, false, false);
-			Assert.Equal("IR\npwr", Encoding.ASCII.GetString(device.Tests.Single()));
+			Assert.Equal(new[] { "IR\npwr", "IR\nplay" }, device.Tests.ConvertAll(Encoding.ASCII.GetString));
 		}
 		device.Stop();
 	}
@@ -293,13 +296,17 @@ public class FrmMainTests
 			{
 				OptionsXTR39 options = All(dialog).OfType<OptionsXTR39>().FirstOrDefault();
 				if (options == null)
-					return Ok(dialog) && false;
+				{
+					Ok(dialog);
+					return false;
+				}
 				if (sent)
 				{
 					// The transfer's own windows are answered above; the options close once the unit holds the configuration.
-					if (device.Stored.ContainsKey("RFIR") || ++waits > 200)
+					bool done = device.Stored.ContainsKey("RFIR") || ++waits > 200;
+					if (done)
 						Click(dialog, "OK");
-					return waits > 200 || device.Stored.ContainsKey("RFIR");
+					return done;
 				}
 				sent = true;
 				All(options).OfType<XTNameId>().Single().CurrentIDName = "Lounge";
