@@ -259,6 +259,7 @@ public class JobTests
 			GUIBCICommand cmd = bci.CreateCommand("JobTests", "TV", "power", CommandDataType.IR, 0);
 			cmd.IR = Encoding.ASCII.GetBytes("pwr");
 			Assert.True(bci.AddCommand(cmd));
+			bool backShowsBrands = false;
 			try
 			{
 				using (Timer timer = new Timer())
@@ -275,6 +276,9 @@ public class JobTests
 						ComboBox brands = FrmMainTests.All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests"));
 						brands.SelectedItem = "JobTests";
 						next();
+						FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "< Back").PerformClick();
+						backShowsBrands = brands.Visible;
+						next();
 						next();
 						ListView files = FrmMainTests.All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
 						files.Items.Cast<ListViewItem>().Single(i => i.Text == "Power").Selected = true;
@@ -288,6 +292,7 @@ public class JobTests
 					FrmMainTests.Item(frm.MainMenuStrip, "Unit", "Auto Build...").PerformClick();
 				}
 				Assert.True(unit.CurrentPage.GTLViews.Single().GetHasCommands(unit.Tier, false));
+				Assert.True(backShowsBrands);
 			}
 			finally
 			{
