@@ -284,10 +284,7 @@ namespace telvato
 					items.Add(item);
 			return items;
 		}
-	}
 
-	internal sealed unsafe partial class TxnManager
-	{
 		internal const int KeyWidth = 45, KeyHeight = 18, KeyGap = 4, KeyColumns = 4;
 
 		/// <summary>The screen of a keypad: rows of the source keys above rows of the function keys; empty with no keys.</summary>

@@ -134,9 +134,6 @@ namespace QuasaVo
 
         protected override void InitializeTxnEngine()
         {
-            // A keypad that is the project itself (REMOTE_RC68) has the project's engine.
-            if (m_txnEngine == null && ClientEngine != null)
-                m_txnEngine = ClientEngine.TxnEngine;
             base.InitializeTxnEngine();
 
             // Runs after the base setup so the keypad type is applied to the engine the base has
