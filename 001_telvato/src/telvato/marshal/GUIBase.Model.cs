@@ -15,7 +15,11 @@ namespace telvato.marshal
 
 		internal IEnumerable<List<GUIMacroCommand>> Macros
 		{
-			get { return m_macros.Values; }
+			get
+			{
+				lock (m_macros)
+					return new List<List<GUIMacroCommand>>(m_macros.Values);
+			}
 		}
 	}
 }

@@ -26,17 +26,21 @@ namespace telvato.marshal
         }
 
         /// <summary>
-        /// The macro of the given tier; created empty on first use.
+        /// The macro of the given tier; created empty on first use (under a lock, as the memory count reads the
+        /// macros on its own thread).
         /// </summary>
         internal List<GUIMacroCommand> GetMacro(uint tier)
         {
-            List<GUIMacroCommand> macro;
-            if (!m_macros.TryGetValue(tier, out macro))
+            lock (m_macros)
             {
-                macro = new List<GUIMacroCommand>();
-                m_macros.Add(tier, macro);
+                List<GUIMacroCommand> macro;
+                if (!m_macros.TryGetValue(tier, out macro))
+                {
+                    macro = new List<GUIMacroCommand>();
+                    m_macros.Add(tier, macro);
+                }
+                return macro;
             }
-            return macro;
         }
 
         /// <summary>
