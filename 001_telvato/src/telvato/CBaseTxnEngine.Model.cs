@@ -140,9 +140,8 @@ namespace telvato
 				if (txnMgr.CurrentPage.IncludeUniversal)
 					gtls.AddRange(txnMgr.UniversalPage.GTLViews);
 				UpdateGTLDisplayArgs args = new UpdateGTLDisplayArgs(gtls, true);
-				if (txnMgr.CurrentPage.BackgroundGraphic != null)
-					args.Background = txnMgr.CurrentPage.BackgroundGraphic.Image;
 				raise_OnUpdateGTLDisplay(this, args);
+				RaiseBackgroundDisplayEvent();
 			}
 		}
 

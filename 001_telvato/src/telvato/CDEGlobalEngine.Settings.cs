@@ -18,7 +18,6 @@ namespace telvato
 
 		private uint m_serialPort = 1;
 		private string m_portName;
-		private bool m_bWarnOnButtonOverlap = true;
 		private bool m_bAutoRecoveryEnabled = true;
 		private uint m_autoRecoveryInterval = 10;
 		private readonly Hashtable m_favorites = new Hashtable();
@@ -74,8 +73,8 @@ namespace telvato
 
 		public bool WarnOnButtonOverlap
 		{
-			get { return m_bWarnOnButtonOverlap; }
-			set { m_bWarnOnButtonOverlap = value; }
+			get { return m_serverHandle.WarnOnButtonOverlap; }
+			set { m_serverHandle.WarnOnButtonOverlap = value; }
 		}
 
 		public bool AutoRecoveryEnabled
@@ -119,7 +118,7 @@ namespace telvato
 			lines.Add("SerialPort=" + m_serialPort);
 			if (m_portName != null)
 				lines.Add("Port=" + m_portName);
-			lines.Add("WarnOnButtonOverlap=" + m_bWarnOnButtonOverlap);
+			lines.Add("WarnOnButtonOverlap=" + WarnOnButtonOverlap);
 			lines.Add("AutoRecoveryEnabled=" + m_bAutoRecoveryEnabled);
 			lines.Add("AutoRecoveryInterval=" + m_autoRecoveryInterval);
 			foreach (DictionaryEntry favorite in m_favorites)
@@ -158,7 +157,7 @@ namespace telvato
 							m_portName = value;
 							break;
 						case "WarnOnButtonOverlap":
-							m_bWarnOnButtonOverlap = Boolean.Parse(value);
+							WarnOnButtonOverlap = Boolean.Parse(value);
 							break;
 						case "AutoRecoveryEnabled":
 							m_bAutoRecoveryEnabled = Boolean.Parse(value);

@@ -112,7 +112,7 @@ namespace telvato
 			{
 				data = ProjectData.Read(filename);
 			}
-			catch (SerializationException)
+			catch (Exception e) when (e is SerializationException || e is IOException || e is UnauthorizedAccessException)
 			{
 			}
 			CBaseTxnEngine engine = data != null ? CreateEngine(data.BaseUnit) : null;

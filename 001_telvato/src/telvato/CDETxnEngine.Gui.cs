@@ -71,7 +71,25 @@ namespace telvato
 					}
 				}
 				raise_OnGTLPropertiesChange(this, new UpdateGTLDisplayArgs(gtls, false));
+				WarnOnOverlap(gtls);
 			}
+		}
+
+		/// <summary>While the overlap warning is on, warns when one of the GTLs covers another GTL shown on the current page.</summary>
+		protected void WarnOnOverlap(List<GUIGTL> gtls)
+		{
+			TxnManager txnMgr = TxnModel;
+			if (txnMgr == null || txnMgr.CurrentPage == null || !m_pServerHandle.WarnOnButtonOverlap)
+				return;
+			List<GUIGTL> shown = new List<GUIGTL>(txnMgr.CurrentPage.GTLViews);
+			shown.AddRange(txnMgr.UniversalPage.GTLViews);
+			foreach (GUIGTL gtl in gtls)
+				foreach (GUIGTL other in shown)
+					if (!gtls.Contains(other) && gtl.GetCoordinates(false).IntersectsWith(other.GetCoordinates(false)))
+					{
+						RaiseOnDisplayWarning("The button " + gtl.Name + " overlaps the button " + other.Name + ".");
+						return;
+					}
 		}
 
 		/// <summary>Shows the GTL's kind and position on the status bar.</summary>

@@ -102,6 +102,7 @@ namespace telvato
 			if (page == CurrentPage || page == UniversalPage)
 				DisplayGTLs(new List<GUIGTL>(new GUIGTL[] { gtl }));
 			CalculateMemory();
+			WarnOnOverlap(new List<GUIGTL>(new GUIGTL[] { gtl }));
 			return gtl;
 		}
 

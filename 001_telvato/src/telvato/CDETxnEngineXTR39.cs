@@ -15,6 +15,7 @@ namespace telvato
 		public event __Delegate_ClientBackgroundImageChanged ClientBackgroundImageChanged;
 
 		private Bitmap m_batteryImage;
+		private Rectangle m_batteryOffset;
 
 		public CDETxnEngineXTR39(BaseUnitType eBaseUnit, XTServerHandle pServerHandle)
 			: base(eBaseUnit, pServerHandle)
@@ -36,6 +37,7 @@ namespace telvato
 		public void SetBatteryInfo(Bitmap image, Rectangle offset)
 		{
 			m_batteryImage = image;
+			m_batteryOffset = offset;
 		}
 
 		/// <summary>Adds a battery meter at the point of the current page.</summary>
@@ -45,7 +47,7 @@ namespace telvato
 			GUIGTL gtl = new GUIGTL();
 			gtl.Name = "Battery";
 			gtl.GraphicType = GraphicType.GTL_BATTERY_METER;
-			gtl.Page = CurrentPage;
+			gtl.LevelOffset = m_batteryOffset;
 			if (m_batteryImage != null)
 				gtl.AddGraphic(m_batteryImage);
 			gtl.SetCoordinates(new Rectangle(topLeft, m_batteryImage != null ? m_batteryImage.Size : Size.Empty));
@@ -60,12 +62,6 @@ namespace telvato
 		{
 			TxnManager txnMgr = Model;
 			return txnMgr != null ? txnMgr.Main.RFIrList : null;
-		}
-
-		/// <summary>Sends the configuration of the RF2IR module (a GUIRFIr) through the unit's transfer object.</summary>
-		public bool TransferRFIrConfig(object rfIr)
-		{
-			return m_pXfer.TransferRFIrConfig((GUIRFIr)rfIr);
 		}
 
 		/// <summary>Shows the first page and gives the client the background of the universal page.</summary>

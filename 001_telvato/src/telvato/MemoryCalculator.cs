@@ -22,6 +22,8 @@ namespace telvato
 		private const uint MacroDataCapacity = 128 * 1024;
 		private const uint KeypadMemCapacity = 256 * 1024;
 		private const uint ScreenMemCapacity = 8 * 1024 * 1024;
+		// The icons a keypad unit holds ("Icons: 12 of 64").
+		private const uint KeypadIconCapacity = 64;
 
 		private volatile bool m_cancelled;
 
@@ -95,9 +97,9 @@ namespace telvato
 			count.MacroDataMemCapacity = MacroDataCapacity;
 			count.GfxDataCount = graphics;
 			count.GfxDataMemCapacity = GtlTableCapacity;
-			count.BitmapDataCount = bScreen ? bitmapBytes : 0u;
-			count.BitmapDataMemCapacity = bScreen ? ScreenMemCapacity - MacroDataCapacity : 0u;
-			count.TotalMemCount = gtls * GtlRecordSize + macros * MacroRecordSize + macroBytes + count.BitmapDataCount;
+			count.BitmapDataCount = bScreen ? bitmapBytes : graphics;
+			count.BitmapDataMemCapacity = bScreen ? ScreenMemCapacity - MacroDataCapacity : KeypadIconCapacity;
+			count.TotalMemCount = gtls * GtlRecordSize + macros * MacroRecordSize + macroBytes + (bScreen ? bitmapBytes : 0u);
 			count.TotalMemCapacity = bScreen ? ScreenMemCapacity : KeypadMemCapacity;
 			return count;
 		}

@@ -10,6 +10,9 @@ namespace telvato
 
 		public bool ToggleFlag { get; set; }
 
+		/// <summary>Whether placing or moving a GTL over another raises the engine's warning.</summary>
+		public bool WarnOnButtonOverlap { get; set; } = true;
+
 		public unsafe CXTSettings* pzOptions
 		{
 			get { return (CXTSettings*)HandleTable.Add(m_settings); }

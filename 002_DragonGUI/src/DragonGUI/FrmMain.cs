@@ -271,8 +271,9 @@ namespace DragonGUI
 			ProjectRecovery recovery = new ProjectRecovery();
 			recovery.ProjectRecoveredEvent += delegate(object sender, bool bSuccess, string filename)
 			{
-				if (bSuccess)
-					OpenProject(filename);
+				// The recovered project has no name yet: Save asks for one.
+				if (bSuccess && OpenProject(filename))
+					m_engine.TxnEngine.ProjectName = String.Empty;
 			};
 			recovery.RecoverProject(m_engine, eBaseUnit);
 		}
@@ -333,6 +334,8 @@ namespace DragonGUI
 				m_unit.UpdatePageProperiesEvent += UpdatePageProperties;
 				m_engine.TxnEngine.OnDisplayWarning += ShowWarning;
 				Text = m_title + " - " + m_unit.Text;
+				// Counted again now that the control listens.
+				m_engine.TxnEngine.CalculateMemory();
 			}
 			m_tabDock.Visible = m_tabDock.TabPages.Count > 0;
 			UpdateMenus();

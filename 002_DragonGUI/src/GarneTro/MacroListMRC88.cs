@@ -274,6 +274,8 @@ namespace GarneTro
 			{
 				if (gmc.Command != null)
 				{
+					// A command gets its router when it is first routed.
+					gmc.Command.Router = gmc.Command.Router ?? new GUICommandRouter();
 					if (gmc.Command.Router != null)
 					{
 						if (lvMacro.SelectedItems.Count > 0)

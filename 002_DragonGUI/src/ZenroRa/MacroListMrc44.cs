@@ -74,6 +74,8 @@ namespace ZenroRa
                     if (lvMacro.SelectedItems.Count > 0)
                     {
 
+                        // A command gets its router when it is first routed.
+                        macroCommand.Command.Router = macroCommand.Command.Router ?? new telvato.marshal.GUICommandRouter();
                         telvato.marshal.GUICommandRouter router = macroCommand.Command.Router;
                         if (router != null)
                         {

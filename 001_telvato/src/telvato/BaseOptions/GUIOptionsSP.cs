@@ -189,7 +189,7 @@ namespace telvato.BaseOptions
     public partial class GUIPasswordOptions
     {
         private bool m_enabled;
-        private string m_password = String.Empty;
+        private string m_password = "0000";
         private uint m_lockTimeout;
 
         public static int MinPasswordLength
@@ -204,7 +204,7 @@ namespace telvato.BaseOptions
         {
             get
             {
-                return 8;
+                return 10;
             }
         }
 

@@ -38,6 +38,7 @@ namespace telvato.marshal
         private bool m_isSource;
         private bool m_isPIP;
         private bool m_isMrc88ObjectEmulation;
+        private Rectangle m_levelOffset;
 
         public uint ObjId
         {
@@ -293,6 +294,21 @@ namespace telvato.marshal
         }
 
         /// <summary>
+        /// Where a battery meter's level shows in its image.
+        /// </summary>
+        public Rectangle LevelOffset
+        {
+            get
+            {
+                return m_levelOffset;
+            }
+            set
+            {
+                m_levelOffset = value;
+            }
+        }
+
+        /// <summary>
         /// The size of the first image as it was added; Empty when there is none.
         /// </summary>
         public Size OriginalSize
@@ -479,6 +495,7 @@ namespace telvato.marshal
                 m_isSource = source.m_isSource;
                 m_isPIP = source.m_isPIP;
                 m_isMrc88ObjectEmulation = source.m_isMrc88ObjectEmulation;
+                m_levelOffset = source.m_levelOffset;
                 m_graphics = new List<GUIGraphic>();
                 foreach (GUIGraphic graphic in source.m_graphics)
                 {

@@ -39,7 +39,7 @@ namespace DragonGUI.BCI
             set
             {
                 m_palettePath = (value != null) ? value : string.Empty;
-                txtFile.Text = Path.Combine(m_palettePath, "Palette.bci");
+                txtFile.Text = Path.Combine(m_palettePath, "Exported Palette.xml");
             }
         }
 
@@ -82,7 +82,7 @@ namespace DragonGUI.BCI
         {
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
-                dlg.Filter = "Palette files (*.bci)|*.bci";
+                dlg.Filter = "Palette files (*.xml)|*.xml";
                 dlg.OverwritePrompt = true;
                 dlg.InitialDirectory = Directory.Exists(m_palettePath) ? m_palettePath : m_startupDirectory;
                 dlg.FileName = Path.GetFileName(txtFile.Text);
