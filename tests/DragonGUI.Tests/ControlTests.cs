@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using CalveRio;
+using DragonGUI.BCI;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -83,6 +84,16 @@ public class ControlTests
 		return title;
 	}
 
+	/// <summary>The macro list of the unit's docked macro form, showing the macro of the GTL, selected on the page shown anew.</summary>
+	static ListView ShowMacro(BaseUnitCtrl unit, GUIGTL gtl)
+	{
+		unit.DisplayInitialPage();
+		unit.SelectGTL(null, gtl, null, false, false);
+		FrmMacro frm = unit.DockableForms.OfType<FrmMacro>().Single();
+		frm.Show();
+		return FrmMainTests.All(frm).OfType<ListView>().Single();
+	}
+
 	static void Ok(Control options)
 	{
 		FrmMainTests.All(options).OfType<Button>().First(b => b.Text == "OK").PerformClick();
@@ -124,14 +135,16 @@ public class ControlTests
 		using (SP4 unit = Unit<SP4>(BaseUnitType.BaseUnitSPLCD39g))
 		{
 			GUIOptionsSP4 options = (GUIOptionsSP4)unit.ClientEngine.TxnEngine.GUIOptions;
-			options.PasswordOptions.Password = "1234";
+			BaseOptions page = unit.OptionsCtrl;
+			using (Show(page))
+				Assert.Null(Dismiss(() => Ok(page)));
 			options.RouterEnabled = true;
 			options.RouterDefaultPortEnabled = true;
 			options.RouterDefaultPort = 3;
 			GUIRs232Settings port2 = options.GetRouterRs232Settings(2);
 			port2.BaudRate = RS232BaudRateType.BaudRate38400;
 			options.SetRouterRs232Settings(2, port2);
-			BaseOptions page = unit.OptionsCtrl;
+			page = unit.OptionsCtrl;
 			using (Show(page))
 			{
 				XTRs232RouterSettings router = FrmMainTests.All(page).OfType<XTRs232RouterSettings>().Single();
@@ -143,8 +156,10 @@ public class ControlTests
 				Assert.Equal(RS232BaudRateType.BaudRate38400, router.eBaudRate);
 				router.eBaudRate = RS232BaudRateType.BaudRate19200;
 				router.DefaultPort = 5;
-				Ok(page);
+				FrmMainTests.All(page).OfType<TextBox>().Single(t => t.Name == "txtPassword").Text = "1234567890";
+				Assert.Null(Dismiss(() => Ok(page)));
 			}
+			Assert.Equal("1234567890", options.PasswordOptions.Password);
 			Assert.Equal(5u, options.RouterDefaultPort);
 			Assert.Equal(RS232BaudRateType.BaudRate19200, options.GetRouterRs232Settings(2).BaudRate);
 		}
@@ -215,6 +230,56 @@ public class ControlTests
 			props["Repeat"].SetValue(bag, "3");
 			Assert.Equal(3, ((GUIMacroCommand)macro.Items[0].Tag).Command.Repeat);
 		}
+	}
+
+	[Fact]
+	public void AZoneOrAPortChosenForAnMrc88MacroCommandRoutesIt()
+	{
+		using (Mrc88 unit = Unit<Mrc88>(BaseUnitType.evMRC88))
+		{
+			CBaseTxnEngine engine = unit.ClientEngine.TxnEngine;
+			GUIGTL gtl = new GUIGTL();
+			gtl.SetCoordinates(new System.Drawing.Rectangle(5, 5, 30, 20));
+			gtl.AddGraphic(new System.Drawing.Bitmap(30, 20));
+			engine.CurrentPage.GTLViews.Add(gtl);
+			foreach (CommandDataType type in new[] { CommandDataType.CDT_COMMAND, CommandDataType.CDT_USER_RS232 })
+			{
+				GUICommand cmd = new GUICommand();
+				cmd.Name = "Power";
+				cmd.Type = type;
+				Assert.True(engine.AddCommand(gtl, 1, cmd));
+			}
+			ListView macro = ShowMacro(unit, gtl);
+			macro.Items[0].Selected = true;
+			((ToolStripComboBox)FrmMainTests.Item(macro.ContextMenuStrip, "IR In Zone").DropDownItems[0]).SelectedIndex = 3;
+			Assert.Equal("Power ->Zne 3", macro.Items[0].Text);
+			macro.Items[0].Selected = false;
+			macro.Items[1].Selected = true;
+			FrmMainTests.Item(macro.ContextMenuStrip, "RS232 Output", "Expanded Port").PerformClick();
+			Assert.Equal(1u, ((GUIMacroCommand)macro.Items[1].Tag).Command.Router.SystemPort);
+		}
+	}
+
+	[Fact]
+	public void AnExportedPaletteImportsBack()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "palette" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		CDEBCI bci = new CDEBCI(dir);
+		Assert.True(bci.AddBrand("RCA") && bci.AddComponent("RCA", "VCR"));
+		using (FrmExportPalette frm = new FrmExportPalette(bci))
+		{
+			frm.PalettePath = dir;
+			frm.Show();
+			FrmMainTests.All(frm).OfType<Button>().Single(b => b.Text == "Export").PerformClick();
+		}
+		bool imported = false;
+		System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
+		bci.ImportBCIProgressEvent += delegate(string file, uint percent, bool success) { imported = success; };
+		bci.ImportBCIFinishEvent += delegate { done.Set(); };
+		bci.ImportBCI(new System.Collections.ArrayList(Directory.GetFiles(dir).Where(f => f != Path.Combine(dir, CDEBCI.PALETTE_FILE)).ToArray()));
+		Assert.True(done.WaitOne(10000));
+		Assert.True(imported);
 	}
 
 	[Fact]

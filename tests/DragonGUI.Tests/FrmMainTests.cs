@@ -71,7 +71,7 @@ public class FrmMainTests
 	}
 
 	/// <summary>Runs the action and lets answer work the modal windows it opens until answer returns true.</summary>
-	static void Answer(Func<Form, bool> answer, Action action)
+	internal static void Answer(Func<Form, bool> answer, Action action)
 	{
 		Timer timer = new Timer();
 		timer.Interval = 50;
@@ -112,10 +112,19 @@ public class FrmMainTests
 		string file = Path.Combine(Path.GetTempPath(), "start.ddp");
 		CDEGlobalEngine engine = new CDEGlobalEngine();
 		Assert.True(engine.NewProject(BaseUnitType.BaseUnitSPLCD39g));
+		engine.TxnEngine.UniversalPage.SetBackground(new Bitmap(320, 240), Size.Empty);
 		Assert.True(engine.SaveProject(file));
+		string title = null;
+		Answer(delegate(Form box) { title = box.Text; box.Close(); return true; }, delegate
+		{
+			using (FrmMain frm = Start<FrmMain>(file + ".missing"))
+				Assert.Empty(All(frm).OfType<BaseUnitCtrl>());
+		});
+		Assert.Equal("Universal Dragon", title);
 		using (FrmMain frm = Start<FrmMain>(file))
 		{
 			Assert.IsType<SP4>(Unit(frm));
+			Assert.NotNull(Unit(frm).Canvas.DropBackgroundImage);
 			Assert.Equal("Universal Dragon - start.ddp - SPLCD 39g", frm.Text);
 			File.Delete(file);
 			Item(frm.MainMenuStrip, "File", "Save").PerformClick();
@@ -142,6 +151,13 @@ public class FrmMainTests
 				Assert.Equal(control, unit.GetType());
 				Assert.Equal(name, unit.ClientEngine.TxnEngine.BaseUnit.ToString());
 				Assert.All(unit.DockableForms.Cast<Form>(), f => Assert.IsType<TabPage>(f.Parent));
+				if (name == "evMRC88")
+				{
+					IEnumerable<string> status = All(frm).OfType<StatusStrip>().Single().Items.Cast<ToolStripItem>().Select(i => i.Text ?? "");
+					for (DateTime until = DateTime.Now.AddSeconds(10); !status.Any(t => t.StartsWith("Icons: ")) && DateTime.Now < until; )
+						Application.DoEvents();
+					Assert.EndsWith(" of 64", status.Single(t => t.StartsWith("Icons: ")));
+				}
 			}
 		}
 	}
@@ -235,6 +251,7 @@ public class FrmMainTests
 			Answer(ok, Item(frm.MainMenuStrip, "File", "Recover Project", "X9").PerformClick);
 			Assert.NotSame(engine, Unit(frm).ClientEngine.TxnEngine);
 			Assert.IsType<SP4>(Unit(frm));
+			Assert.Equal("Universal Dragon - SPLCD 39g", frm.Text);
 		}
 		device.Stop();
 	}
@@ -265,5 +282,35 @@ public class FrmMainTests
 			}, Item(frm.MainMenuStrip, "Favorites", "Add to Favorites...").PerformClick);
 			Assert.Equal("http://localhost/lounge", Item(frm.MainMenuStrip, "Favorites", "Lounge").Tag);
 		}
+	}
+
+	[Fact]
+	public void RF2IRConfigurationIsSentOffTheWindowsThread()
+	{
+		StandIn device = StartDevice();
+		using (FrmMain frm = Start<FrmMain>())
+		{
+			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
+			Item(frm.MainMenuStrip, "File", "New", "XTR39").PerformClick();
+			CBaseTxnEngine engine = Unit(frm).ClientEngine.TxnEngine;
+			int sentOn = 0;
+			bool transferred = false;
+			engine.Xfer.OnSendDataFinished += delegate { sentOn = System.Threading.Thread.CurrentThread.ManagedThreadId; };
+			Answer(delegate(Form dialog)
+			{
+				Button transfer = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Transfer Configuration");
+				Button button = transfer != null && !transferred ? transfer : All(dialog).OfType<Button>().First(b => b.Text == "OK");
+				if (button == transfer)
+					((TabControl)transfer.Parent.Parent).SelectedTab = (TabPage)transfer.Parent;
+				transferred |= button == transfer;
+				// Clicked after the tick, so that the windows it opens get ticks of their own.
+				if (button.Enabled)
+					dialog.BeginInvoke(new Action(button.PerformClick));
+				return false;
+			}, Item(frm.MainMenuStrip, "Unit", "Options...").PerformClick);
+			Assert.True(device.Stored.ContainsKey("RFIR"));
+			Assert.NotEqual(System.Threading.Thread.CurrentThread.ManagedThreadId, sentOn);
+		}
+		device.Stop();
 	}
 }

@@ -33,6 +33,8 @@ public class JobTests
 		frm.InitializeApp(new string[0]);
 		frm.Show();
 		FrmMainTests.Item(frm.MainMenuStrip, "File", "New", unit).PerformClick();
+		// The jobs place objects over each other; the warning that raises has a test of its own.
+		FrmMainTests.All(frm).OfType<BaseUnitCtrl>().First().ClientEngine.WarnOnButtonOverlap = false;
 		return frm;
 	}
 
@@ -44,6 +46,14 @@ public class JobTests
 	static CDETxnEngineSP4 Engine(BaseUnitCtrl unit)
 	{
 		return (CDETxnEngineSP4)unit.ClientEngine.TxnEngine;
+	}
+
+	/// <summary>The engine of the window's SP4 control, its universal page given a background so that the canvas takes its size.</summary>
+	static CDETxnEngineSP4 EngineWithBackground(FrmMain frm)
+	{
+		CDETxnEngineSP4 engine = Engine(Sp4(frm));
+		engine.UniversalPage.SetBackground(new Bitmap(320, 240), engine.DroppableRegion.Size);
+		return engine;
 	}
 
 	/// <summary>A click on the button's graphic; returns the menu the canvas then offers.</summary>
@@ -157,6 +167,51 @@ public class JobTests
 			Assert.True(added.Last().IsPIP);
 			Assert.Equal(new Point(205, 65), added[5].GetCoordinates(false).Location);
 			Assert.Same(added.Last(), unit.SelectedItem);
+		}
+	}
+
+	[Fact]
+	public void AButtonPlacedOrMovedOverAnotherRaisesTheOverlapWarningWhileItIsOn()
+	{
+		using (FrmMain frm = Start("BaseUnitSPLCD39g"))
+		{
+			CDETxnEngineSP4 engine = EngineWithBackground(frm);
+			SP4 unit = Sp4(frm);
+			Button(unit, 100, 100);
+			List<string> warnings = new List<string>();
+			engine.OnDisplayWarning += warnings.Add;
+			using (Timer timer = new Timer())
+			{
+				// Closes the program's message boxes that the warnings open.
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Universal Dragon").ToList())
+						box.Close();
+				};
+				timer.Start();
+				FrmMainTests.Item(RightClick(unit, new Point(95, 95)), "Insert Objects", "Button (Text Only)").PerformClick();
+				Assert.Empty(warnings);
+				unit.ClientEngine.WarnOnButtonOverlap = true;
+				Click(unit, engine.CurrentPage.GTLViews[1], MouseButtons.Left);
+				unit.Canvas.MoveGraphics(unit.Canvas.SelectedGraphicCollection, Keys.Right);
+				FrmMainTests.Item(RightClick(unit, new Point(90, 90)), "Insert Objects", "Button (Text Only)").PerformClick();
+			}
+			Assert.Equal(new[] { "The button Button overlaps the button Button.", "The button Button overlaps the button Button." }, warnings);
+		}
+	}
+
+	[Fact]
+	public void ABatteryMeterKeepsWhereItsLevelShowsAndDoesNotNavigate()
+	{
+		using (FrmMain frm = Start("XTR39"))
+		{
+			CDETxnEngineSP4 engine = EngineWithBackground(frm);
+			SP4 unit = Sp4(frm);
+			FrmMainTests.Item(RightClick(unit, new Point(10, 10)), "Insert Objects", "Battery Status").PerformClick();
+			GUIGTL meter = engine.CurrentPage.GTLViews.Single();
+			Assert.Equal(new Rectangle(1, 1, 3, 1), meter.LevelOffset);
+			Assert.Null(meter.Page);
 		}
 	}
 

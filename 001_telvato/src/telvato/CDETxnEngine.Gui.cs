@@ -61,17 +61,20 @@ namespace telvato
 			TxnManager txnMgr = TxnModel;
 			if (txnMgr != null && gtls != null && topLeftPoints != null)
 			{
+				List<GUIGTL> moved = new List<GUIGTL>();
 				lock (txnMgr.Main)
 				{
 					for (int i = 0; i < gtls.Count && i < topLeftPoints.Length; i++)
 					{
 						Rectangle rect = gtls[i].GetCoordinates(false);
+						if (rect.Location != topLeftPoints[i])
+							moved.Add(gtls[i]);
 						rect.Location = topLeftPoints[i];
 						gtls[i].SetCoordinates(rect, false);
 					}
 				}
 				raise_OnGTLPropertiesChange(this, new UpdateGTLDisplayArgs(gtls, false));
-				WarnOnOverlap(gtls);
+				WarnOnOverlap(moved);
 			}
 		}
 
