@@ -51,17 +51,38 @@ namespace telvato
 			TxnManager txnMgr = TxnModel;
 			if (txnMgr != null && gtls != null && topLeftPoints != null)
 			{
+				List<GUIGTL> moved = new List<GUIGTL>();
 				lock (txnMgr.Main)
 				{
 					for (int i = 0; i < gtls.Count && i < topLeftPoints.Length; i++)
 					{
 						Rectangle rect = gtls[i].GetCoordinates(false);
+						if (rect.Location != topLeftPoints[i])
+							moved.Add(gtls[i]);
 						rect.Location = topLeftPoints[i];
 						gtls[i].SetCoordinates(rect, false);
 					}
 				}
 				raise_OnGTLPropertiesChange(this, new UpdateGTLDisplayArgs(gtls, false));
+				WarnOnOverlap(moved);
 			}
+		}
+
+		/// <summary>While the overlap warning is on, warns when one of the GTLs covers another GTL shown on the current page.</summary>
+		protected void WarnOnOverlap(List<GUIGTL> gtls)
+		{
+			TxnManager txnMgr = TxnModel;
+			if (txnMgr == null || txnMgr.CurrentPage == null || !m_pServerHandle.WarnOnButtonOverlap)
+				return;
+			List<GUIGTL> shown = new List<GUIGTL>(txnMgr.CurrentPage.GTLViews);
+			shown.AddRange(txnMgr.UniversalPage.GTLViews);
+			foreach (GUIGTL gtl in gtls)
+				foreach (GUIGTL other in shown)
+					if (!gtls.Contains(other) && gtl.GetCoordinates(false).IntersectsWith(other.GetCoordinates(false)))
+					{
+						RaiseOnDisplayWarning("The button " + gtl.Name + " overlaps the button " + other.Name + ".");
+						return;
+					}
 		}
 
 		/// <summary>Shows the GTL's kind and position on the status bar.</summary>
