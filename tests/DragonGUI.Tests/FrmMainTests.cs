@@ -401,6 +401,8 @@ public class FrmMainTests
 		{
 			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
 			Item(frm.MainMenuStrip, "File", "New", "XTR39").PerformClick();
+			int sentOn = 0;
+			Unit(frm).ClientEngine.TxnEngine.Xfer.OnSendDataFinished += delegate { sentOn = System.Threading.Thread.CurrentThread.ManagedThreadId; };
 			bool sent = false;
 			int waits = 0;
 			Answer(delegate(Form dialog)
@@ -428,6 +430,7 @@ public class FrmMainTests
 			}, Item(frm.MainMenuStrip, "Unit", "Options...").PerformClick);
 			GUIRFIr rfir = (GUIRFIr)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream(device.Stored["RFIR"]));
 			Assert.Equal("Lounge", rfir.Name);
+			Assert.NotEqual(System.Threading.Thread.CurrentThread.ManagedThreadId, sentOn);
 		}
 		device.Stop();
 	}
@@ -458,35 +461,5 @@ public class FrmMainTests
 			}, Item(frm.MainMenuStrip, "Favorites", "Add to Favorites...").PerformClick);
 			Assert.Equal("http://localhost/lounge", Item(frm.MainMenuStrip, "Favorites", "Lounge").Tag);
 		}
-	}
-
-	[Fact]
-	public void RF2IRConfigurationIsSentOffTheWindowsThread()
-	{
-		StandIn device = StartDevice();
-		using (FrmMain frm = Start<FrmMain>())
-		{
-			DevicePort.DefaultName = "127.0.0.1:" + device.Port;
-			Item(frm.MainMenuStrip, "File", "New", "XTR39").PerformClick();
-			CBaseTxnEngine engine = Unit(frm).ClientEngine.TxnEngine;
-			int sentOn = 0;
-			bool transferred = false;
-			engine.Xfer.OnSendDataFinished += delegate { sentOn = System.Threading.Thread.CurrentThread.ManagedThreadId; };
-			Answer(delegate(Form dialog)
-			{
-				Button transfer = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Transfer Configuration");
-				Button button = transfer != null && !transferred ? transfer : All(dialog).OfType<Button>().First(b => b.Text == "OK");
-				if (button == transfer)
-					((TabControl)transfer.Parent.Parent).SelectedTab = (TabPage)transfer.Parent;
-				transferred |= button == transfer;
-				// Clicked after the tick, so that the windows it opens get ticks of their own.
-				if (button.Enabled)
-					dialog.BeginInvoke(new Action(button.PerformClick));
-				return false;
-			}, Item(frm.MainMenuStrip, "Unit", "Options...").PerformClick);
-			Assert.True(device.Stored.ContainsKey("RFIR"));
-			Assert.NotEqual(System.Threading.Thread.CurrentThread.ManagedThreadId, sentOn);
-		}
-		device.Stop();
 	}
 }
