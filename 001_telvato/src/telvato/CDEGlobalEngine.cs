@@ -107,14 +107,7 @@ namespace telvato
 		/// <summary>Opens the project file; false when it holds no project this program knows.</summary>
 		public bool OpenProject(string filename)
 		{
-			ProjectData data = null;
-			try
-			{
-				data = ProjectData.Read(filename);
-			}
-			catch (Exception e) when (e is SerializationException || e is IOException || e is UnauthorizedAccessException)
-			{
-			}
+			ProjectData data = ReadProject(filename);
 			CBaseTxnEngine engine = data != null ? CreateEngine(data.BaseUnit) : null;
 			return SetTxnEngine(engine, engine != null && engine.OpenProject(data, filename), data != null ? data.BaseUnit : BaseUnitType.BU_Unknown);
 		}
@@ -128,21 +121,33 @@ namespace telvato
 			return true;
 		}
 
+		/// <summary>The project the file holds; null when it can't be read or holds none.</summary>
+		private static ProjectData ReadProject(string filename)
+		{
+			try
+			{
+				return ProjectData.Read(filename);
+			}
+			catch (SerializationException)
+			{
+			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
+			return null;
+		}
+
 		/// <summary>
 		/// The class of the engine the project file would open in, the open project left as it is; null when the
 		/// file can't be read or holds no project this program knows (OpenProject then says so).
 		/// </summary>
 		public Type GetProjectEngineType(string filename)
 		{
-			CBaseTxnEngine engine = null;
-			try
-			{
-				ProjectData data = ProjectData.Read(filename);
-				engine = data != null ? CreateEngine(data.BaseUnit) : null;
-			}
-			catch (Exception)
-			{
-			}
+			ProjectData data = ReadProject(filename);
+			CBaseTxnEngine engine = data != null ? CreateEngine(data.BaseUnit) : null;
 			if (engine == null)
 				return null;
 			engine.ReleaseResources();

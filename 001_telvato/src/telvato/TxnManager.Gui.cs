@@ -27,8 +27,6 @@ namespace telvato
 		internal const uint Rs232ObjectCount = 16;
 		internal const uint GenericButtonCount = 16;
 
-		internal const uint BankCount = BaseOptions.GUIBank.BankCount;
-
 		internal GUIGTL CurrentSource;
 		internal readonly Stack<GUIPage> History = new Stack<GUIPage>();
 		internal Color GridColor = Color.LightGray;
@@ -348,7 +346,7 @@ namespace telvato
 		internal List<GUIBankTrackSP4> GetBanks()
 		{
 			List<GUIBankTrackSP4> banks = new List<GUIBankTrackSP4>();
-			for (uint bank = 1; bank <= BankCount; bank++)
+			for (uint bank = 1; bank <= BaseOptions.GUIBank.BankCount; bank++)
 			{
 				GUIBankTrackSP4 track = new GUIBankTrackSP4();
 				track.BankNumber = bank;

@@ -32,7 +32,6 @@ namespace SelvaRa
 			}
 		}
 
-		private const uint BankCount = GUIBank.BankCount;
 		private Label[] m_labels;
 		private ComboBox[] m_banks;
 		private bool m_changeConflictingSourcesColor;
@@ -160,7 +159,7 @@ namespace SelvaRa
 				cmb.Size = new Size(80, 21);
 				cmb.TabIndex = i;
 				cmb.Items.Add("None");
-				for (uint bank = 1; bank <= BankCount; bank++)
+				for (uint bank = 1; bank <= GUIBank.BankCount; bank++)
 				{
 					cmb.Items.Add("Bank " + bank);
 				}
