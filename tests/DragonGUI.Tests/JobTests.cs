@@ -157,9 +157,8 @@ public class JobTests
 	{
 		using (FrmMain frm = Start("BaseUnitSPLCD39g"))
 		{
+			CDETxnEngineSP4 engine = EngineWithBackground(frm);
 			SP4 unit = Sp4(frm);
-			CDETxnEngineSP4 engine = Engine(unit);
-			engine.UniversalPage.SetBackground(new Bitmap(320, 240), engine.DroppableRegion.Size);
 			string[] items = { "Label", "Button (Text Only)", "Transparent Button", "Text Box", "Horizontal Bar", "Vertical Bar" };
 			for (int i = 0; i <= items.Length; i++)
 			{
@@ -224,9 +223,8 @@ public class JobTests
 	{
 		using (FrmMain frm = Start("BaseUnitSPLCD39g"))
 		{
+			CDETxnEngineSP4 engine = EngineWithBackground(frm);
 			SP4 unit = Sp4(frm);
-			CDETxnEngineSP4 engine = Engine(unit);
-			engine.UniversalPage.SetBackground(new Bitmap(320, 240), engine.DroppableRegion.Size);
 			GUIGTL one = Button(unit, 10, 10), two = Button(unit, 100, 60);
 			RightClick(unit, one);
 			unit.SelectGTL(null, two, null, true, false);
@@ -274,9 +272,8 @@ public class JobTests
 	{
 		using (FrmMain frm = Start("BaseUnitSPLCD39g"))
 		{
+			CDETxnEngineSP4 engine = EngineWithBackground(frm);
 			SP4 unit = Sp4(frm);
-			CDETxnEngineSP4 engine = Engine(unit);
-			engine.UniversalPage.SetBackground(new Bitmap(320, 240), engine.DroppableRegion.Size);
 			GUIPage home = unit.CurrentPage;
 			ProjectOverview overview = FrmMainTests.All(frm).OfType<ProjectOverview>().Single();
 			TabPage tab = (TabPage)overview.Parent.Parent;
