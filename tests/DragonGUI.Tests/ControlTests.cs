@@ -136,7 +136,7 @@ public class ControlTests
 	}
 
 	[Fact]
-	public void Mrc88mOptionsOfferTheMrc88sAndKeepTheXIS100OnItsPortOnOk()
+	public void Mrc88mOptionsOfferTheMrc88sAndKeepTheXIS100OnItsPortAndTheIPortsSourceOnOk()
 	{
 		using (Mrc88 unit = Unit<Mrc88>(BaseUnitType.evMRC88m))
 		{
@@ -149,11 +149,15 @@ public class ControlTests
 				hd88.Checked = true;
 				hd88.Checked = false;
 				FrmMainTests.All(page).OfType<XTXIS100OptionsMrc88m>().Single().Controls.Find("chkEnabled", true).OfType<CheckBox>().Single().Checked = true;
+				XTIPortOptionsMrc88 iPort = FrmMainTests.All(page).OfType<XTIPortOptionsMrc88>().Single();
+				iPort.Controls.Find("chkEnabled", true).OfType<CheckBox>().Single().Checked = true;
+				iPort.Controls.Find("chkSourceConnected", true).OfType<CheckBox>().Single().Checked = true;
 				Ok(page);
 			}
 			bool bSystemPort = false, bRouterPort = false;
 			int systemPort = 0, routerPort = 0;
 			Assert.True(options.XIS100Settings.Enabled);
+			Assert.Equal(1, options.GetIPortSettings(1).Source);
 			Assert.True(options.Rs232Options.GetDriverPort(ref bSystemPort, ref systemPort, ref bRouterPort, ref routerPort, DriverType.DRV_XIS100, 0));
 		}
 	}

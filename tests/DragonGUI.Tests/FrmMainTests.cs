@@ -219,7 +219,7 @@ public class FrmMainTests
 					IEnumerable<string> status = All(frm).OfType<StatusStrip>().Single().Items.Cast<ToolStripItem>().Select(i => i.Text ?? "");
 					for (DateTime until = DateTime.Now.AddSeconds(10); !status.Any(t => t.StartsWith("Icons: ")) && DateTime.Now < until; )
 						Application.DoEvents();
-					Assert.EndsWith(" of 64", status.Single(t => t.StartsWith("Icons: ")));
+					Assert.Equal("Icons: 8 of 64", status.Single(t => t.StartsWith("Icons: ")));
 				}
 			}
 		}

@@ -312,6 +312,7 @@ public class JobTests
 			cmd.IR = Encoding.ASCII.GetBytes("pwr");
 			Assert.True(bci.AddCommand(cmd));
 			bool backShowsBrands = false;
+			string commands = null;
 			try
 			{
 				using (Timer timer = new Timer())
@@ -337,6 +338,7 @@ public class JobTests
 						typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
 							.Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
 						next();
+						commands = FrmMainTests.All(wizard).OfType<ComboBox>().Single(c => c.Name == "cmbCommands").Items.Cast<object>().Single().ToString();
 						next();
 						FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Finish").PerformClick();
 					};
@@ -345,6 +347,7 @@ public class JobTests
 				}
 				Assert.True(unit.CurrentPage.GTLViews.Single().GetHasCommands(unit.Tier, false));
 				Assert.True(backShowsBrands);
+				Assert.Equal("power", commands);
 			}
 			finally
 			{

@@ -22,7 +22,7 @@ namespace telvato
 		private const uint MacroDataCapacity = 128 * 1024;
 		private const uint KeypadMemCapacity = 256 * 1024;
 		private const uint ScreenMemCapacity = 8 * 1024 * 1024;
-		// The icons a keypad unit holds ("Icons: 12 of 64").
+		// The icons a keypad unit holds, one a source key ("Icons: 8 of 64").
 		private const uint KeypadIconCapacity = 64;
 
 		private volatile bool m_cancelled;
@@ -52,7 +52,7 @@ namespace telvato
 		{
 			GUIMemoryCount count = new GUIMemoryCount();
 			bool bScreen = !txnMgr.Creator.ScreenSize.IsEmpty && txnMgr.Creator.Keys == 0;
-			uint gtls = 0, macros = 0, commands = 0, macroBytes = 0, graphics = 0, bitmapBytes = 0;
+			uint gtls = 0, macros = 0, commands = 0, macroBytes = 0, graphics = 0, icons = 0, bitmapBytes = 0;
 			lock (txnMgr.Main)
 			{
 				foreach (GUIBase item in txnMgr.Main.GetAllItems())
@@ -66,6 +66,8 @@ namespace telvato
 						foreach (GUIGraphic graphic in gtl.GetGraphicList())
 						{
 							graphics++;
+							if (gtl.IsSource)
+								icons++;
 							bitmapBytes += BitmapSize(graphic.Image);
 						}
 					}
@@ -97,7 +99,7 @@ namespace telvato
 			count.MacroDataMemCapacity = MacroDataCapacity;
 			count.GfxDataCount = graphics;
 			count.GfxDataMemCapacity = GtlTableCapacity;
-			count.BitmapDataCount = bScreen ? bitmapBytes : graphics;
+			count.BitmapDataCount = bScreen ? bitmapBytes : icons;
 			count.BitmapDataMemCapacity = bScreen ? ScreenMemCapacity - MacroDataCapacity : KeypadIconCapacity;
 			count.TotalMemCount = gtls * GtlRecordSize + macros * MacroRecordSize + macroBytes + (bScreen ? bitmapBytes : 0u);
 			count.TotalMemCapacity = bScreen ? ScreenMemCapacity : KeypadMemCapacity;

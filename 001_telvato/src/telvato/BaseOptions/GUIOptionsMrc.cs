@@ -289,7 +289,7 @@ namespace telvato.BaseOptions
         }
 
         /// <summary>
-        /// The settings of iPort key (1 to 4), made when first asked for.
+        /// The settings of iPort key (1 to 4), made when first asked for (on source 1, the panel's first).
         /// </summary>
         public GUIIPortSettings GetIPortSettings(int key)
         {
@@ -299,6 +299,7 @@ namespace telvato.BaseOptions
                 settings = new GUIIPortSettings();
                 settings.Key = key;
                 settings.ZoneAudioInput = new int[0];
+                settings.Source = 1;
                 m_iPorts.Add(key, settings);
             }
             return settings;

@@ -32,6 +32,12 @@ namespace telvato.marshal
             }
         }
 
+        /// <summary>The command's name, which the palette's lists show.</summary>
+        public override string ToString()
+        {
+            return m_name;
+        }
+
         public string Brand
         {
             get
