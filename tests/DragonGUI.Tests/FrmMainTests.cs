@@ -86,6 +86,13 @@ public class FrmMainTests
 		timer.Stop();
 	}
 
+	/// <summary>Types the file into the file dialog's name, its one editable box, and clicks the button.</summary>
+	internal static void Choose(Form dialog, string file, string button)
+	{
+		All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+		All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+	}
+
 	/// <summary>Clicks the window's OK button once it is enabled; returns whether it was.</summary>
 	static bool Ok(Form dialog)
 	{
@@ -176,8 +183,7 @@ public class FrmMainTests
 					Click(dialog, "OK");
 					return true;
 				}
-				All(dialog).OfType<ComboBox>().First(c => c.Text == "").Text = file;
-				btnOpen.PerformClick();
+				Choose(dialog, file, "Open");
 				return false;
 			}, Item(frm.MainMenuStrip, "File", "Open...").PerformClick);
 			Assert.Equal("Dragon Editor", refusal);
@@ -223,6 +229,20 @@ public class FrmMainTests
 				}
 			}
 		}
+	}
+
+	[Fact]
+	public void AMemoryCountThatEndsAfterItsWindowIsClosedIsDropped()
+	{
+		CBaseTxnEngine engine;
+		using (FrmMain frm = Start<FrmMain>())
+		{
+			Item(frm.MainMenuStrip, "File", "New", "evMRC88").PerformClick();
+			engine = Unit(frm).ClientEngine.TxnEngine;
+		}
+		// Posted to the closed window, the count would throw on its own thread and end the test run.
+		engine.CalculateMemory();
+		System.Threading.Thread.Sleep(500);
 	}
 
 	[Fact]
@@ -383,8 +403,7 @@ public class FrmMainTests
 					Ok(dialog);
 				else
 				{
-					All(dialog).OfType<ComboBox>().First(c => c.Text == "").Text = file;
-					All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+					Choose(dialog, file, "Open");
 				}
 				return false;
 			}, Item(frm.MainMenuStrip, "Tools", "Firmware Update", "evMRC44", "Warm Upload").PerformClick);

@@ -369,21 +369,8 @@ public class JobTests
 			Directory.CreateDirectory(dir);
 			string file = Path.Combine(dir, "tv.bmp");
 			File.Delete(file);
-			using (Timer timer = new Timer())
-			{
-				timer.Interval = 50;
-				timer.Tick += delegate
-				{
-					Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-					if (modal == null)
-						return;
-					timer.Stop();
-					FrmMainTests.All(modal).OfType<ComboBox>().First(c => c.Text == "").Text = file;
-					FrmMainTests.All(modal).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
-				};
-				timer.Start();
-				bar.Items["tsBtnSave"].PerformClick();
-			}
+			// Tried until the dialog takes the name.
+			FrmMainTests.Answer(delegate(Form dialog) { FrmMainTests.Choose(dialog, file, "Save"); return false; }, bar.Items["tsBtnSave"].PerformClick);
 			Assert.True(File.Exists(file));
 			Assert.Equal(dir, FrmMainTests.All(frm).OfType<Mrc44>().Single().ClientEngine.GUIAppDirectories.GetDirectoryName(AppDirectoryType.appDirMrc));
 		}

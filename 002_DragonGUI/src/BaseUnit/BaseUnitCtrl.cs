@@ -1381,7 +1381,7 @@ namespace BaseUnit
 		#region TxnEngine_OnCalculateMemory
 		/// <summary>
 		/// The memory count can come from another thread. In that case the status label update is
-		/// sent to the UI thread with BeginInvoke.
+		/// sent to the UI thread with BeginInvoke; a count that ends after the window has closed is dropped.
 		/// </summary>
 		private void txnEngine_OnCalculateMemory(object sender, MemoryCountArgs args)
 		{
@@ -1389,7 +1389,8 @@ namespace BaseUnit
 			{
 				if (this.InvokeRequired)
 				{
-					BeginInvoke(new UpdateStatusBarMemory(UpdateMemoryCount), new object[] { args.MemoryCount });
+					if (IsHandleCreated)
+						BeginInvoke(new UpdateStatusBarMemory(UpdateMemoryCount), new object[] { args.MemoryCount });
 				}
 				else
 				{
