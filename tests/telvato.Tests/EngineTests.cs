@@ -9,6 +9,9 @@ using telvato.ManagedEnums;
 using telvato.marshal;
 using Xunit;
 
+// The engines share their memory count's recount request, so no two tests count at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class EngineTests
 {
 	static CDETxnEngineSP4 NewSP4()

@@ -268,7 +268,9 @@ namespace telvato
             {
                 // A new calculation thread is started only when none exists or the previous one
                 // has finished. Otherwise the running calculation is cancelled and marked for a
-                // recount.
+                // recount. The thread lets go of m_pCalcMemThread under m_pMutex once it is done,
+                // so a request can't land between its last look at m_bRecount and its end.
+                m_pMutex.WaitOne();
                 if ((m_pCalcMemThread != null && !m_pCalcMemThread.IsAlive) || m_pCalcMemThread == null)
                 {
                     m_pCalcMemThread = new Thread(new ThreadStart(this.CalculateMemoryThread));
@@ -292,6 +294,7 @@ namespace telvato
 
                     m_pMutex.ReleaseMutex();
                 }
+                m_pMutex.ReleaseMutex();
             }
         }
 

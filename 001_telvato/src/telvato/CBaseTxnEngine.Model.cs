@@ -301,7 +301,8 @@ namespace telvato
 
 		/// <summary>
 		/// Counts the project's memory and raises OnCalculateMemory with the count; counts again while an edit
-		/// asked for a recount during the run, and drops a cancelled count.
+		/// asked for a recount during the run, and drops a cancelled count. The last count is raised and the
+		/// thread let go under m_pMutex, so that a later request starts a new thread.
 		/// </summary>
 		private unsafe void CalculateMemoryThread()
 		{
@@ -329,10 +330,13 @@ namespace telvato
 
 				m_pMutex.WaitOne();
 				bRecount = m_bRecount;
+				if (!bRecount)
+				{
+					if (count != null)
+						raise_OnCalculateMemory(this, new MemoryCountArgs(count));
+					m_pCalcMemThread = null;
+				}
 				m_pMutex.ReleaseMutex();
-
-				if (count != null && !bRecount)
-					raise_OnCalculateMemory(this, new MemoryCountArgs(count));
 			}
 			while (bRecount);
 		}
