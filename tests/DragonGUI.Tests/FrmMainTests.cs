@@ -246,6 +246,23 @@ public class FrmMainTests
 	}
 
 	[Fact]
+	public void AMemoryCountThatEndsBeforeTheWindowIsShownIsLeftToTheWindowWhichCountsAgain()
+	{
+		using (FrmMain frm = new FrmMain())
+		{
+			frm.InitializeApp(new[] { SavedProject(BaseUnitType.BaseUnitSPLCD39g, "early.ddp") });
+			IEnumerable<string> status = All(frm).OfType<StatusStrip>().Single().Items.Cast<ToolStripItem>().Select(i => i.Text ?? "");
+			// Set from the count's own thread, the window would be laid out on two threads at once.
+			System.Threading.Thread.Sleep(500);
+			Assert.DoesNotContain(status, t => t.StartsWith("Graphics: "));
+			frm.Show();
+			for (DateTime until = DateTime.Now.AddSeconds(10); !status.Any(t => t.StartsWith("Graphics: ")) && DateTime.Now < until; )
+				Application.DoEvents();
+			Assert.Contains(status, t => t.StartsWith("Graphics: "));
+		}
+	}
+
+	[Fact]
 	public void PropertiesOfTheSelectedButtonAreAppliedFromTheWindow()
 	{
 		using (FrmMain frm = Start<FrmMain>())

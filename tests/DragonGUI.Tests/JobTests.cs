@@ -369,6 +369,9 @@ public class JobTests
 			Directory.CreateDirectory(dir);
 			string file = Path.Combine(dir, "tv.bmp");
 			File.Delete(file);
+			// The dialog starts in a folder without images: Mono's file dialog hangs when it closes while it
+			// draws an image's thumbnail.
+			editor.Directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "no-icons")).FullName;
 			// Tried until the dialog takes the name.
 			FrmMainTests.Answer(delegate(Form dialog) { FrmMainTests.Choose(dialog, file, "Save"); return false; }, bar.Items["tsBtnSave"].PerformClick);
 			Assert.True(File.Exists(file));

@@ -1376,18 +1376,22 @@ namespace BaseUnit
 		private void BaseUnitCtrl_Load(object sender, EventArgs e)
 		{
 			DoubleBuffered = true;
+			// A count that ended before the control had a window was dropped.
+			if (TxnEngine != null)
+				TxnEngine.CalculateMemory();
 		}
 		#endregion Load
 		#region TxnEngine_OnCalculateMemory
 		/// <summary>
 		/// The memory count can come from another thread. In that case the status label update is
-		/// sent to the UI thread with BeginInvoke; a count that ends after the window has closed is dropped.
+		/// sent to the UI thread with BeginInvoke; a count that ends before the window is made or after it has
+		/// closed is dropped (Load counts again).
 		/// </summary>
 		private void txnEngine_OnCalculateMemory(object sender, MemoryCountArgs args)
 		{
 			if (args != null)
 			{
-				if (this.InvokeRequired)
+				if (this.InvokeRequired || !IsHandleCreated)
 				{
 					if (IsHandleCreated)
 						BeginInvoke(new UpdateStatusBarMemory(UpdateMemoryCount), new object[] { args.MemoryCount });
