@@ -1389,12 +1389,11 @@ namespace BaseUnit
 		/// </summary>
 		private void txnEngine_OnCalculateMemory(object sender, MemoryCountArgs args)
 		{
-			if (args != null)
+			if (args != null && IsHandleCreated)
 			{
-				if (this.InvokeRequired || !IsHandleCreated)
+				if (this.InvokeRequired)
 				{
-					if (IsHandleCreated)
-						BeginInvoke(new UpdateStatusBarMemory(UpdateMemoryCount), new object[] { args.MemoryCount });
+					BeginInvoke(new UpdateStatusBarMemory(UpdateMemoryCount), new object[] { args.MemoryCount });
 				}
 				else
 				{
