@@ -332,8 +332,6 @@ namespace DragonGUI
 				m_unit.UpdatePageProperiesEvent += UpdatePageProperties;
 				m_engine.TxnEngine.OnDisplayWarning += ShowWarning;
 				Text = m_title + " - " + m_unit.Text;
-				// Counted again now that the control listens.
-				m_engine.TxnEngine.CalculateMemory();
 			}
 			m_tabDock.Visible = m_tabDock.TabPages.Count > 0;
 			UpdateMenus();
