@@ -1542,10 +1542,9 @@ namespace BaseUnit
             tsRepeat.Enabled            = false;
             tsRepeatTextBox.Visible     = false;
 
-            if (cmdType != CommandDataType.IR)
+            if (cmdType != CommandDataType.IR && TxnEngine != null)
             {
-                // This dereferences TxnEngine without a null check, so a right-click before
-                // ClientEngine is set throws here.
+                // Repeat stays disabled while no ClientEngine is set.
                 tsRepeat.Enabled      = TxnEngine.IsCommandSupported(CommandDataType.Repeat);
                 tsRepeatTextBox.Visible = tsRepeat.Enabled;
             }
