@@ -1568,8 +1568,7 @@ namespace BaseUnit
 		/// Re-picks each button's image from selection and tier: unselected uses image 0, selected
 		/// uses 1, or 2 when the tier is 2. The current source button is then forced to its
 		/// selected image even when it is not in the selection, so the active source stays
-		/// highlighted. This reads TxnEngine.CurrentSourceGTL without a null check, so it must only
-		/// run once an engine is set.
+		/// highlighted. When no engine is set, there is no current source to highlight.
 		/// </summary>
 		protected virtual void UpdateGraphicStateOnCanvas(bool refresh)
 		{
@@ -1587,7 +1586,7 @@ namespace BaseUnit
 					graphic.set_State(Graphic.GraphicStateFlags.Selected, selected);
 				}
 			}
-			GUIGTL sourceGTL = TxnEngine.CurrentSourceGTL;
+			GUIGTL sourceGTL = (TxnEngine != null) ? TxnEngine.CurrentSourceGTL : null;
 			if (sourceGTL != null)
 			{
 				GraphicImage sourceGraphic = FindGraphic(collection, sourceGTL) as GraphicImage;
