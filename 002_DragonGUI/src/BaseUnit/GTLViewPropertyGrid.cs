@@ -1119,6 +1119,10 @@ namespace BaseUnit
 
             // Set the attributes for the drivers
             SetPropertyAttributes(ref m_buttonPropertyBag);
+            SetPropertyAttributes(ref m_textBoxPropertyBag);
+            SetPropertyAttributes(ref m_barPropertyBag);
+            SetPropertyAttributes(ref m_imgListPropertyBag);
+            SetPropertyAttributes(ref m_batteryPropertyBag);
 
             // The source name and type are loaded before the bag is shown, so the grid's first
             // read sees them.
