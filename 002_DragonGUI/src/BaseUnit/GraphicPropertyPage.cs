@@ -93,6 +93,7 @@ namespace BaseUnit
 		{
 			base.OnResize (e);
 			this.ResetImageSize();
+			this.Invalidate();
 		}
 		protected override void OnPaintBackground(System.Windows.Forms.PaintEventArgs e)
 		{
