@@ -523,7 +523,7 @@ namespace DragonGUI.BCI
                 {
                     // filter out UEI commands
                     CommandDataType[] newArray = cmdTypes;
-                    cmdTypes = new CommandDataType[newArray.Length - 1];
+                    cmdTypes = new CommandDataType[newArray.Length - Array.FindAll(newArray, IsUEI).Length];
                     int j = 0;
                     for (int i = 0; i < newArray.Length; i++)
                     {
