@@ -131,14 +131,17 @@ namespace FenvoDor
             {
                 m_eBaseUnit = value;
                 // Order matters: GetDirectoryByBaseUnit also sets m_backgroundsDir, which the
-                // style handler reads when index 0 is selected below. ClientEngine must be set
+                // style handler reads when a style is selected below. ClientEngine must be set
                 // first, or the directory is empty and the style list stays empty.
                 Directory = GetDirectoryByBaseUnit(value);
                 PopulateStyleList();
                 
                 // re-populate styles based on base unit
                 if (cmbStyles.Items.Count > 0)
-                    cmbStyles.SelectedIndex = 0;
+                {
+                    int ndx = m_graphicStyle.Length > 0 ? cmbStyles.FindString(m_graphicStyle) : -1;
+                    cmbStyles.SelectedIndex = ndx < 0 ? 0 : ndx;
+                }
             }
         }
 
