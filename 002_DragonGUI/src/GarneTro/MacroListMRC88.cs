@@ -311,9 +311,8 @@ namespace GarneTro
 			GUIMacroCommand gmc = GetSelectedCommand();
 			if (gmc != null && gmc.Command != null)
 			{
-				// This dereferences TxnEngineMRC88 without a null check, so it needs an MRC88
-				// engine whenever a command is selected.
-				GUIOptionsMrc88 options = TxnEngineMRC88.GUIOptions as GUIOptionsMrc88;
+				// Options are null when the engine is not an MRC88 engine.
+				GUIOptionsMrc88 options = (TxnEngineMRC88 != null) ? TxnEngineMRC88.GUIOptions as GUIOptionsMrc88 : null;
 				GUIRs232OptionsMrc88 rs232Options = null;
 				if (options != null)
 				{
@@ -354,7 +353,7 @@ namespace GarneTro
 						this.tsSourceCombo.Visible = false;
 						// RS232 codes offer zone routing only when the engine says the command
 						// carries zone information.
-						if (this.TxnEngineMRC88.DoesCommandNeedZoneInfo(gmc.Command))
+						if ((this.TxnEngineMRC88 != null) && this.TxnEngineMRC88.DoesCommandNeedZoneInfo(gmc.Command))
 						{
 							this.tsIRInZone.Enabled = !gmc.Command.Default;
 							this.tsIRInZoneCombo.Visible = !gmc.Command.Default;
