@@ -348,11 +348,12 @@ namespace SelvaRa
 				// Raising this flag keeps OnBaudRateChange silent, so setting the value from code
 				// does not fire BaudRateChange.
 				m_updating = true;
-				foreach( XTBaudRate item in cmbBaudRate.Items )
+				foreach( object item in cmbBaudRate.Items )
 				{
-					if(item.eBaudRate == value) 
+					XTBaudRate baud = item as XTBaudRate;
+					if(baud!=null && baud.eBaudRate == value) 
 					{
-						cmbBaudRate.SelectedItem = item;
+						cmbBaudRate.SelectedItem = baud;
 						break;
 					}
 				}
@@ -464,7 +465,7 @@ namespace SelvaRa
 				foreach( object item in cmbStopBits.Items )
 				{
 					XTStopBits stopBit = item as XTStopBits;
-					if(item!=null && stopBit.eStopBits == value) 
+					if(stopBit!=null && stopBit.eStopBits == value) 
 					{
 						cmbStopBits.SelectedItem = stopBit;
 						break;
