@@ -48,7 +48,7 @@ namespace TalnoNix
             if (macroCommand != null && macroCommand.Command != null)
                 cmdType = macroCommand.Command.Type;
 
-            if (cmdType == telvato.ManagedEnums.CommandDataType.GUICmdTypeOutputRoutingHDC && TxnEngineSP4.IsRS232RouterEnabled)
+            if (cmdType == telvato.ManagedEnums.CommandDataType.GUICmdTypeOutputRoutingHDC && TxnEngineSP4 != null && TxnEngineSP4.IsRS232RouterEnabled)
             {
                 tsRouterPort.Enabled = true;
                 tsRouterPortCombo.Visible = true;
