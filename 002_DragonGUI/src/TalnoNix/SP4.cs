@@ -1560,7 +1560,7 @@ namespace TalnoNix
             if (TxnEngineSP4 != null)
             {
                 List<string> words = null;
-                GUIGTL GTL = TxnEngineSP4.AddGTLView(GraphicType.GfxObjTypeUnknown, String.Empty, bmpList, words, location, false, GetDestinationPage(false));
+                GUIGTL GTL = TxnEngineSP4.AddGTLView(GraphicType.GfxObjTypeUnknown, String.Empty, bmpList, words, ChangeCoordinateSystem(location), false, GetDestinationPage(false));
                 GTLAdded(GTL);
             }
         }
@@ -1712,7 +1712,7 @@ namespace TalnoNix
 
         private void AddTextButton(bool source)
         {
-            GUIGTL GTL = TxnEngineSP4.CreateTextGTL(m_cursorLoc, source, false, GetDestinationPage(source));
+            GUIGTL GTL = TxnEngineSP4.CreateTextGTL(ChangeCoordinateSystem(m_cursorLoc), source, false, GetDestinationPage(source));
             GTLAdded(GTL);
         }
 
