@@ -149,12 +149,11 @@ namespace XTXTR39
 		/// <param name="e"></param>
 		protected override void btnOk_Click(object sender, System.EventArgs e)
 		{
-			// With no server options the save is skipped and no error is shown, but the base
-			// handler still runs and closes the dialog.
-			if( ServerOptions != null )
+			// With no server options only the RF2IR changes are saved and no error is shown, but the
+			// base handler still runs and closes the dialog.
+			if( !SaveOptions() && ServerOptions != null )
 			{
-				if( !SaveOptions() )
-					MessageBox.Show(this,"Error setting options","Error!",MessageBoxButtons.OK,MessageBoxIcon.Stop);	
+				MessageBox.Show(this,"Error setting options","Error!",MessageBoxButtons.OK,MessageBoxIcon.Stop);	
 			}
 
 			// Runs even after a failed save, so the dialog closes after the error box.
