@@ -160,8 +160,8 @@ namespace XTXTR39
 
                 if ( buttons != null && buttons.Count > 0 )
                 {
-                    // Items that are not GUIGTL become null in this list, and IsStatic below would
-                    // then throw on them.
+                    // Items that are not GUIGTL become null in this list and are skipped by the
+                    // IsStatic check below.
                     List<GUIGTL> guiGTLs = buttons.ConvertAll<GUIGTL>( delegate( GUIBase item ) { return item as GUIGTL; } );
 
                     // Deletion is all or nothing: one fixed button in the selection blocks the
@@ -170,7 +170,7 @@ namespace XTXTR39
 
                     for ( Int32 i = 0; i < guiGTLs.Count; i++ )
                     {
-                        if ( guiGTLs[i].IsStatic )
+                        if ( guiGTLs[i] != null && guiGTLs[i].IsStatic )
                         {
                             AllButtonsNonStatic = false;
                             break;
