@@ -339,11 +339,16 @@ namespace BinaryEditor
         {
             DataGridViewSelectedCellCollection selectedCells = base.SelectedCells;
             List<byte> data = new List<byte>();
+            List<int> copiedColumns = new List<int>();
             // Selected cells are walked in reverse so the copied bytes come out in column order.
             foreach (DataGridViewCell cell in new IterReverse(selectedCells))
             {
-                // Selecting the trailing empty column indexes past the data and throws.
-                data.Add(this.m_data[cell.ColumnIndex]);
+                // The trailing empty column has no data, and each column is copied once.
+                if (cell.ColumnIndex < this.m_data.Count && !copiedColumns.Contains(cell.ColumnIndex))
+                {
+                    copiedColumns.Add(cell.ColumnIndex);
+                    data.Add(this.m_data[cell.ColumnIndex]);
+                }
             }
             return new DataObject(data);
         }
