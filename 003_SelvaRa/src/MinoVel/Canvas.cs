@@ -704,6 +704,7 @@ namespace MinoVel
                     e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
                     e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
                     e.Graphics.DrawImage(image, this.ClientRectangle);
+                    image.Dispose();
                 }
             }
         }
