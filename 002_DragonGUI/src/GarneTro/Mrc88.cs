@@ -394,13 +394,12 @@ namespace GarneTro
         }
 
         /// <summary>
-        /// Unlike the other members, this dereferences TxnEngineMRC88 without a null check, so it
-        /// throws if the engine is not a CDETxnEngineMrc88.
+        /// No GTL is current when the engine is not a CDETxnEngineMrc88.
         /// </summary>
         protected override void UpdateGTLMenu()
         {
             base.UpdateGTLMenu();
-            GUIGTL gtl = this.TxnEngineMRC88.CurrentGTL;
+            GUIGTL gtl = (this.TxnEngineMRC88 != null) ? this.TxnEngineMRC88.CurrentGTL : null;
             if(gtl != null)
             {
                 // Navigate stays in whatever state it had when no GTL is current; it is only
