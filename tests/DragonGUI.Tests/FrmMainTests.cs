@@ -286,7 +286,7 @@ public class FrmMainTests
 			Item(frm.MainMenuStrip, "File", "New", "MAC1").PerformClick();
 			Answer(delegate(Form dialog)
 			{
-				All(dialog).OfType<BriviLix>().First().GroupCode = 5;
+				All(dialog).OfType<XTGroupCode>().First().GroupCode = 5;
 				Click(dialog, "OK");
 				return true;
 			}, Item(frm.MainMenuStrip, "Unit", "Options...").PerformClick);

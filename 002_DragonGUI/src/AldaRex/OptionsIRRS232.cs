@@ -10,7 +10,7 @@ namespace AldaRex
     private System.ComponentModel.IContainer components = null;
 
     private SelvaRa.SyroLia syroLia;
-    private SelvaRa.BriviLix briviLix;
+    private SelvaRa.XTGroupCode xtGroupCode;
 
     /// <summary>
     /// Parameterless constructor exists only for the designer; it leaves m_options unset, so no
@@ -52,7 +52,7 @@ namespace AldaRex
 
       // Only zone 1 holds the RC68 display group code; other zones are neither shown nor updated
       // by this panel.
-      briviLix.GroupCode = m_options.GetZoneOptions(1).Rc68DisplayGroupCode;
+      xtGroupCode.GroupCode = m_options.GetZoneOptions(1).Rc68DisplayGroupCode;
     }
 
     private void DisplayRs232Settings()
@@ -75,7 +75,7 @@ namespace AldaRex
     private void InitRc68CodeControl()
     {
       // Display the current group code, if any.
-      briviLix.GroupCode = m_options.GetZoneOptions(1).Rc68DisplayGroupCode;
+      xtGroupCode.GroupCode = m_options.GetZoneOptions(1).Rc68DisplayGroupCode;
     }
 
     private void InitRs232Control()
@@ -113,7 +113,7 @@ namespace AldaRex
     private void InitializeComponent()
     {
       this.syroLia = new SelvaRa.SyroLia();
-      this.briviLix = new SelvaRa.BriviLix();
+      this.xtGroupCode = new SelvaRa.XTGroupCode();
       this.SuspendLayout();
       // 
       // syroLia
@@ -149,22 +149,22 @@ namespace AldaRex
                                                                                                telvato.ManagedEnums.RS232StopBitsType.RS232StopBitsTwo};
       this.syroLia.TabIndex = 19;
       // 
-      // briviLix
+      // xtGroupCode
       // 
-      this.briviLix.Caption = "Group Code";
-      this.briviLix.GroupCode = 0;
-      this.briviLix.Location = new System.Drawing.Point(28, 5);
-      this.briviLix.Name = "briviLix";
-      this.briviLix.Size = new System.Drawing.Size(197, 80);
-      this.briviLix.TabIndex = 20;
+      this.xtGroupCode.Caption = "Group Code";
+      this.xtGroupCode.GroupCode = 0;
+      this.xtGroupCode.Location = new System.Drawing.Point(28, 5);
+      this.xtGroupCode.Name = "xtGroupCode";
+      this.xtGroupCode.Size = new System.Drawing.Size(197, 80);
+      this.xtGroupCode.TabIndex = 20;
       // 
       // OptionsIrRs232
       // 
       this.Controls.Add(this.syroLia);
-      this.Controls.Add(this.briviLix);
+      this.Controls.Add(this.xtGroupCode);
       this.Name = "OptionsIrRs232";
       this.Size = new System.Drawing.Size(253, 340);
-      this.Controls.SetChildIndex(this.briviLix, 0);
+      this.Controls.SetChildIndex(this.xtGroupCode, 0);
       this.Controls.SetChildIndex(this.syroLia, 0);
       this.ResumeLayout(false);
 
@@ -193,7 +193,7 @@ namespace AldaRex
     {
       if (m_options != null)
       {
-        m_options.GetZoneOptions(1).Rc68DisplayGroupCode = briviLix.GroupCode;
+        m_options.GetZoneOptions(1).Rc68DisplayGroupCode = xtGroupCode.GroupCode;
       }
     }
 

@@ -120,7 +120,7 @@ namespace QuasaVo
 				// Selecting the combo item raises SelectedValueChanged. That handler does nothing
 				// when the type already equals the engine's CurrentRc68Type.
 				CurrentKeypadType = TxnEngineRC68Tool.CurrentRc68Type;
-				briviLix.GroupCode = TxnEngineRC68Tool.DisplayGroupCode;
+				xtGroupCode.GroupCode = TxnEngineRC68Tool.DisplayGroupCode;
 				UpdateCaption();
 			}
 		}
@@ -239,7 +239,7 @@ namespace QuasaVo
 			this.pnlOptionsTools = new System.Windows.Forms.Panel();
 			this.grpOverlay = new System.Windows.Forms.GroupBox();
 			this.lblOverlay = new System.Windows.Forms.Label();
-			this.briviLix = new SelvaRa.BriviLix();
+			this.xtGroupCode = new SelvaRa.XTGroupCode();
 			this.grpModel = new System.Windows.Forms.GroupBox();
 			this.cmbModel = new System.Windows.Forms.ComboBox();
 			this.btnDefault = new System.Windows.Forms.Button();
@@ -268,7 +268,7 @@ namespace QuasaVo
 			// 
 			this.pnlOptionsTools.Anchor = System.Windows.Forms.AnchorStyles.None;
 			this.pnlOptionsTools.Controls.Add(this.grpOverlay);
-			this.pnlOptionsTools.Controls.Add(this.briviLix);
+			this.pnlOptionsTools.Controls.Add(this.xtGroupCode);
 			this.pnlOptionsTools.Controls.Add(this.grpModel);
 			this.pnlOptionsTools.Controls.Add(this.btnDefault);
 			this.pnlOptionsTools.Location = new System.Drawing.Point(20, 37);
@@ -298,15 +298,15 @@ namespace QuasaVo
 			this.lblOverlay.Text = "A";
 			this.lblOverlay.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
-			// briviLix
+			// xtGroupCode
 			// 
-			this.briviLix.Caption = "Group Code";
-			this.briviLix.GroupCode = ((uint)(0u));
-			this.briviLix.Location = new System.Drawing.Point(6, 8);
-			this.briviLix.Name = "briviLix";
-			this.briviLix.Size = new System.Drawing.Size(140, 81);
-			this.briviLix.TabIndex = 0;
-			this.briviLix.GroupCodeChangedEvent += new SelvaRa.BriviLix.Delegate_GroupCode(this.briviLix_GroupCodeChangedEvent);
+			this.xtGroupCode.Caption = "Group Code";
+			this.xtGroupCode.GroupCode = ((uint)(0u));
+			this.xtGroupCode.Location = new System.Drawing.Point(6, 8);
+			this.xtGroupCode.Name = "xtGroupCode";
+			this.xtGroupCode.Size = new System.Drawing.Size(140, 81);
+			this.xtGroupCode.TabIndex = 0;
+			this.xtGroupCode.GroupCodeChangedEvent += new SelvaRa.XTGroupCode.Delegate_GroupCode(this.xtGroupCode_GroupCodeChangedEvent);
 			// 
 			// grpModel
 			// 
@@ -411,13 +411,13 @@ namespace QuasaVo
 		private System.Windows.Forms.Panel pnlOptionsTools;
 		private System.Windows.Forms.ComboBox cmbModel;
 		private System.Windows.Forms.Button btnDefault;
-		private SelvaRa.BriviLix briviLix;
+		private SelvaRa.XTGroupCode xtGroupCode;
 		private DevComponents.DotNetBar.TabStrip tabCtrl;
 
 
 		private void Rc68Tool_Load(object sender, System.EventArgs e)
 		{
-			briviLix.Text = "Group Code";
+			xtGroupCode.Text = "Group Code";
 			// This requires the panel to already be parented when it loads, and it fills the
 			// parent's full client height.
 			Height = Parent.ClientSize.Height;
@@ -465,7 +465,7 @@ namespace QuasaVo
 			if (TxnEngineRC68Tool != null)
 			{
 				string caption = CDETxnEngineRc68Remote.GetRc68KeypadName(TxnEngineRC68Tool.CurrentRc68Type) +
-					" (Code Group " + Convert.ToString(briviLix.GroupCode, 16).ToUpper() + " )";
+					" (Code Group " + Convert.ToString(xtGroupCode.GroupCode, 16).ToUpper() + " )";
 				this.Text = caption;
 			}
 		}
@@ -474,14 +474,14 @@ namespace QuasaVo
 		{
 			// The equality check stops a loop. Setting the control's GroupCode may raise
 			// GroupCodeChangedEvent, which would write back to the engine.
-			if (groupCode != briviLix.GroupCode)
+			if (groupCode != xtGroupCode.GroupCode)
 			{
-				briviLix.GroupCode = groupCode;
+				xtGroupCode.GroupCode = groupCode;
 				UpdateCaption();
 			}
 		}
 
-		private void briviLix_GroupCodeChangedEvent(uint code)
+		private void xtGroupCode_GroupCodeChangedEvent(uint code)
 		{
 			// This is the mirror guard: the engine is written only when the value really differs.
 			if ((TxnEngineRC68Tool != null) && (TxnEngineRC68Tool.DisplayGroupCode != code))

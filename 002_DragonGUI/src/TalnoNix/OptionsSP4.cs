@@ -246,11 +246,11 @@ namespace TalnoNix
     {
       get
       {
-        return briviLix.GroupCode;
+        return xtGroupCode.GroupCode;
       }
       set
       {
-        briviLix.GroupCode = value;
+        xtGroupCode.GroupCode = value;
       }
     }
     private uint Rc68BankTrackGroupCode
@@ -419,7 +419,7 @@ namespace TalnoNix
     private void InitializeComponent()
     {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptionsSP4));
-      this.xtRc68BankTrack = new SelvaRa.BriviLix();
+      this.xtRc68BankTrack = new SelvaRa.XTGroupCode();
       this.grpBackLight = new System.Windows.Forms.GroupBox();
       this.cmbBackLight = new System.Windows.Forms.ComboBox();
       this.grpDisplayOrientation = new System.Windows.Forms.GroupBox();
@@ -431,7 +431,7 @@ namespace TalnoNix
       this.grpLed = new System.Windows.Forms.GroupBox();
       this.cbTrackLed = new System.Windows.Forms.CheckBox();
       this.grpGroupCode = new System.Windows.Forms.GroupBox();
-      this.briviLix = new SelvaRa.BriviLix();
+      this.xtGroupCode = new SelvaRa.XTGroupCode();
       this.pnlSettings = new System.Windows.Forms.Panel();
       this.grpPassword = new System.Windows.Forms.GroupBox();
       this.pnlPwdSettings = new System.Windows.Forms.Panel();
@@ -569,7 +569,7 @@ namespace TalnoNix
       // 
       // grpGroupCode
       // 
-      this.grpGroupCode.Controls.Add(this.briviLix);
+      this.grpGroupCode.Controls.Add(this.xtGroupCode);
       this.grpGroupCode.Controls.Add(this.xtRc68BankTrack);
       this.grpGroupCode.Location = new System.Drawing.Point(11, 166);
       this.grpGroupCode.Name = "grpGroupCode";
@@ -578,14 +578,14 @@ namespace TalnoNix
       this.grpGroupCode.TabStop = false;
       this.grpGroupCode.Text = "RC68";
       // 
-      // briviLix
+      // xtGroupCode
       // 
-      this.briviLix.Caption = "";
-      this.briviLix.GroupCode = 0;
-      this.briviLix.Location = new System.Drawing.Point(27, 13);
-      this.briviLix.Name = "briviLix";
-      this.briviLix.Size = new System.Drawing.Size(104, 75);
-      this.briviLix.TabIndex = 11;
+      this.xtGroupCode.Caption = "";
+      this.xtGroupCode.GroupCode = 0;
+      this.xtGroupCode.Location = new System.Drawing.Point(27, 13);
+      this.xtGroupCode.Name = "xtGroupCode";
+      this.xtGroupCode.Size = new System.Drawing.Size(104, 75);
+      this.xtGroupCode.TabIndex = 11;
       // 
       // pnlSettings
       // 
@@ -851,12 +851,12 @@ namespace TalnoNix
     protected System.Windows.Forms.RadioButton rbtnLineRoleOuput;
     protected System.Windows.Forms.RadioButton rbtnLineRoleInput;
     protected System.Windows.Forms.GroupBox grpLed;
-    protected SelvaRa.BriviLix xtRc68BankTrack;
+    protected SelvaRa.XTGroupCode xtRc68BankTrack;
     protected System.Windows.Forms.ComboBox cmbBackLight;
     protected System.Windows.Forms.GroupBox grpGroupCode;
     protected System.Windows.Forms.Panel pnlSettings;
     private System.ComponentModel.IContainer components;
-    protected SelvaRa.BriviLix briviLix;
+    protected SelvaRa.XTGroupCode xtGroupCode;
 
 
     private MRC88Emulation mrc88Emulation;
@@ -903,7 +903,7 @@ namespace TalnoNix
     private void InitBankTracking()
     {
       xtRc68BankTrack.Caption = "Bank Tracking";
-      briviLix.Caption = "System";
+      xtGroupCode.Caption = "System";
     }
 
     private void SavePasswordOptions()

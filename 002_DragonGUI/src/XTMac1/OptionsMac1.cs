@@ -32,14 +32,14 @@ namespace XTMac1
 
         private void DisplayOptions()
         {
-            briviLix.GroupCode = m_options.GetZoneOptions(1).Rc68DisplayGroupCode;
+            xtGroupCode.GroupCode = m_options.GetZoneOptions(1).Rc68DisplayGroupCode;
         }
 
         private void UpdateOptions()
         {
             if (null != m_options)
             {
-                m_options.GetZoneOptions(1).Rc68DisplayGroupCode = briviLix.GroupCode;
+                m_options.GetZoneOptions(1).Rc68DisplayGroupCode = xtGroupCode.GroupCode;
             }
         }
 

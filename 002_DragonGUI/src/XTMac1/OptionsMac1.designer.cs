@@ -28,28 +28,28 @@ namespace XTMac1
         /// </summary>
         private void InitializeComponent()
         {
-            this.briviLix = new SelvaRa.BriviLix();
+            this.xtGroupCode = new SelvaRa.XTGroupCode();
             this.SuspendLayout();
             // 
-            // briviLix
+            // xtGroupCode
             // 
-            this.briviLix.Caption = "Group Code";
-            this.briviLix.Location = new System.Drawing.Point(32, 8);
-            this.briviLix.Name = "briviLix";
-            this.briviLix.Size = new System.Drawing.Size(112, 88);
-            this.briviLix.TabIndex = 19;
+            this.xtGroupCode.Caption = "Group Code";
+            this.xtGroupCode.Location = new System.Drawing.Point(32, 8);
+            this.xtGroupCode.Name = "xtGroupCode";
+            this.xtGroupCode.Size = new System.Drawing.Size(112, 88);
+            this.xtGroupCode.TabIndex = 19;
             // 
             // OptionsMac1
             // 
-            this.Controls.Add(this.briviLix);
+            this.Controls.Add(this.xtGroupCode);
             this.Name = "OptionsMac1";
             this.Size = new System.Drawing.Size(176, 160);
-            this.Controls.SetChildIndex(this.briviLix, 0);
+            this.Controls.SetChildIndex(this.xtGroupCode, 0);
             this.ResumeLayout(false);
         }
 
         #endregion
 
-        private SelvaRa.BriviLix briviLix;
+        private SelvaRa.XTGroupCode xtGroupCode;
     }
 }

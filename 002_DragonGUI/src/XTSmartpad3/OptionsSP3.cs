@@ -30,7 +30,7 @@ namespace XTSmartpad3
 		/// that address.
 		/// </summary>
 		SelvaRa.XTBankTrack.BankingState[] m_bankingState = new SelvaRa.XTBankTrack.BankingState[GUIOptionsSP3.LastKeypadAddress + 1]; 
-		SelvaRa.BriviLix rc68GroupCode;
+		SelvaRa.XTGroupCode rc68GroupCode;
 		#endregion
 
 		#region Construction and Destruction
@@ -219,7 +219,7 @@ namespace XTSmartpad3
 			this.grpBankTrack = new System.Windows.Forms.GroupBox();
 			this.bnkTracking = new SelvaRa.XTBankTrack();
 			this.label1 = new System.Windows.Forms.Label();
-			this.rc68GroupCode = new SelvaRa.BriviLix();
+			this.rc68GroupCode = new SelvaRa.XTGroupCode();
 			((System.ComponentModel.ISupportInitialize)(this.udKeypadAddress)).BeginInit();
 			this.grpBankTrack.SuspendLayout();
 			this.SuspendLayout();

@@ -12,7 +12,7 @@ namespace XTUrc2
 	/// </summary>
 	public class OptionsUrc2 : BaseUnit.BaseOptions
 	{
-        private BriviLix rc68GroupCode;
+        private XTGroupCode rc68GroupCode;
         private GroupBox grpBankTrack;
         private XTBankTrack bnkTracking;
         private GroupBox grpSleepTimeOut;
@@ -73,7 +73,7 @@ namespace XTUrc2
 		/// the contents of this method with the code editor.
 		/// </summary>
 		private void InitializeComponent() {
-            this.rc68GroupCode = new SelvaRa.BriviLix();
+            this.rc68GroupCode = new SelvaRa.XTGroupCode();
             this.grpBankTrack = new System.Windows.Forms.GroupBox();
             this.bnkTracking = new SelvaRa.XTBankTrack();
             this.grpSleepTimeOut = new System.Windows.Forms.GroupBox();

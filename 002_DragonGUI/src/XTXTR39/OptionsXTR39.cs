@@ -19,7 +19,7 @@ namespace XTXTR39
 		private System.Windows.Forms.TabPage tpRFIr;
 		private XTRFIrSettings RFIrSettings;
 		private System.Windows.Forms.TabPage tpBanking;
-		private BriviLix briviLix;
+		private XTGroupCode xtGroupCode;
 		private System.Windows.Forms.TabControl tabOptions;
 		private System.Windows.Forms.Button btnXferRFConfig;
 		private System.ComponentModel.Container components = null;
@@ -79,11 +79,11 @@ namespace XTXTR39
 		{
 			get
 			{
-				return this.briviLix.GroupCode;
+				return this.xtGroupCode.GroupCode;
 			}
 			set
 			{
-				 briviLix.GroupCode = value;
+				 xtGroupCode.GroupCode = value;
 			}
 		}
 		#endregion
@@ -104,7 +104,7 @@ namespace XTXTR39
 				telvato.BaseOptions.GUIZoneOptionsSP4 zoneOptions = ServerOptions.GetZoneOptions( 1 ) as 
 					telvato.BaseOptions.GUIZoneOptionsSP4;
 				if( zoneOptions != null )
-					zoneOptions.BankTrackDisplayRc68Code = briviLix.GroupCode;
+					zoneOptions.BankTrackDisplayRc68Code = xtGroupCode.GroupCode;
 				// Reports success once server options exist, even when zone 1 is missing or not
 				// the SP4 type and nothing was written.
 				res = true;
@@ -124,7 +124,7 @@ namespace XTXTR39
 				telvato.BaseOptions.GUIZoneOptionsSP4 zoneOptions = ServerOptions.GetZoneOptions( 1 ) as 
 					telvato.BaseOptions.GUIZoneOptionsSP4;
 				if( zoneOptions != null )
-					briviLix.GroupCode = zoneOptions.BankTrackDisplayRc68Code;
+					xtGroupCode.GroupCode = zoneOptions.BankTrackDisplayRc68Code;
 			}
 		}
 		#endregion
@@ -256,7 +256,7 @@ namespace XTXTR39
             this.tpRFIr = new System.Windows.Forms.TabPage();
             this.RFIrSettings = new XTXTR39.XTRFIrSettings();
             this.tpBanking = new System.Windows.Forms.TabPage();
-            this.briviLix = new SelvaRa.BriviLix();
+            this.xtGroupCode = new SelvaRa.XTGroupCode();
             this.tabOptions = new System.Windows.Forms.TabControl();
             this.btnXferRFConfig = new System.Windows.Forms.Button();
             this.tpRFIr.SuspendLayout();
@@ -286,7 +286,7 @@ namespace XTXTR39
             // 
             // tpBanking
             // 
-            this.tpBanking.Controls.Add(this.briviLix);
+            this.tpBanking.Controls.Add(this.xtGroupCode);
             this.tpBanking.Location = new System.Drawing.Point(4, 22);
             this.tpBanking.Name = "tpBanking";
             this.tpBanking.Padding = new System.Windows.Forms.Padding(3);
@@ -295,14 +295,14 @@ namespace XTXTR39
             this.tpBanking.Text = "Bank Tracking";
             this.tpBanking.UseVisualStyleBackColor = true;
             // 
-            // briviLix
+            // xtGroupCode
             // 
-            this.briviLix.Caption = "Bank Track Group Code";
-            this.briviLix.GroupCode = ((uint)(0u));
-            this.briviLix.Location = new System.Drawing.Point(67, 95);
-            this.briviLix.Name = "briviLix";
-            this.briviLix.Size = new System.Drawing.Size(138, 134);
-            this.briviLix.TabIndex = 21;
+            this.xtGroupCode.Caption = "Bank Track Group Code";
+            this.xtGroupCode.GroupCode = ((uint)(0u));
+            this.xtGroupCode.Location = new System.Drawing.Point(67, 95);
+            this.xtGroupCode.Name = "xtGroupCode";
+            this.xtGroupCode.Size = new System.Drawing.Size(138, 134);
+            this.xtGroupCode.TabIndex = 21;
             // 
             // tabOptions
             // 

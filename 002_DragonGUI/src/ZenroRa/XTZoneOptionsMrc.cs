@@ -15,7 +15,7 @@ namespace ZenroRa
         private IContainer components;
 
         protected XTMrcZones xtMrcZones;
-        protected BriviLix briviLix;
+        protected XTGroupCode xtGroupCode;
 
         protected Panel pnlGrouping;
         protected Label lblZoneName;
@@ -94,11 +94,11 @@ namespace ZenroRa
         {
             get
             {
-                return briviLix.GroupCode;
+                return xtGroupCode.GroupCode;
             }
             set
             {
-                briviLix.GroupCode = value;
+                xtGroupCode.GroupCode = value;
             }
         }
 
@@ -185,7 +185,7 @@ namespace ZenroRa
             this.pnlGrouping = new System.Windows.Forms.Panel();
             this.txtZoneName = new System.Windows.Forms.TextBox();
             this.lblZoneName = new System.Windows.Forms.Label();
-            this.briviLix = new SelvaRa.BriviLix();
+            this.xtGroupCode = new SelvaRa.XTGroupCode();
             this.xtMrcZones = new ZenroRa.XTMrcZones();
             this.pnlGrouping.SuspendLayout();
             this.SuspendLayout();
@@ -196,7 +196,7 @@ namespace ZenroRa
             | System.Windows.Forms.AnchorStyles.Right)));
             this.pnlGrouping.Controls.Add(this.lblZoneName);
             this.pnlGrouping.Controls.Add(this.txtZoneName);
-            this.pnlGrouping.Controls.Add(this.briviLix);
+            this.pnlGrouping.Controls.Add(this.xtGroupCode);
             this.pnlGrouping.Location = new System.Drawing.Point(3, 33);
             this.pnlGrouping.Name = "pnlGrouping";
             this.pnlGrouping.Size = new System.Drawing.Size(230, 111);
@@ -224,16 +224,16 @@ namespace ZenroRa
             this.lblZoneName.Text = "Zone Name:";
             this.lblZoneName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // briviLix
+            // xtGroupCode
             // 
-            this.briviLix.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.xtGroupCode.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.briviLix.Caption = "Group Code";
-            this.briviLix.GroupCode = ((uint)(0));
-            this.briviLix.Location = new System.Drawing.Point(10, 32);
-            this.briviLix.Name = "briviLix";
-            this.briviLix.Size = new System.Drawing.Size(212, 71);
-            this.briviLix.TabIndex = 25;
+            this.xtGroupCode.Caption = "Group Code";
+            this.xtGroupCode.GroupCode = ((uint)(0));
+            this.xtGroupCode.Location = new System.Drawing.Point(10, 32);
+            this.xtGroupCode.Name = "xtGroupCode";
+            this.xtGroupCode.Size = new System.Drawing.Size(212, 71);
+            this.xtGroupCode.TabIndex = 25;
             // 
             // xtMrcZones
             // 

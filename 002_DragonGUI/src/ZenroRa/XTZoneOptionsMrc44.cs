@@ -49,10 +49,10 @@ namespace ZenroRa
             // 
             this.xtMrcZones.Size = new System.Drawing.Size(311, 27);
             // 
-            // briviLix
+            // xtGroupCode
             // 
-            this.briviLix.Location = new System.Drawing.Point(9, 34);
-            this.briviLix.Size = new System.Drawing.Size(273, 71);
+            this.xtGroupCode.Location = new System.Drawing.Point(9, 34);
+            this.xtGroupCode.Size = new System.Drawing.Size(273, 71);
             // 
             // pnlGrouping
             // 
@@ -62,7 +62,7 @@ namespace ZenroRa
             this.pnlGrouping.Size = new System.Drawing.Size(294, 296);
             this.pnlGrouping.Controls.SetChildIndex(this.txtZoneName, 0);
             this.pnlGrouping.Controls.SetChildIndex(this.lblZoneName, 0);
-            this.pnlGrouping.Controls.SetChildIndex(this.briviLix, 0);
+            this.pnlGrouping.Controls.SetChildIndex(this.xtGroupCode, 0);
             this.pnlGrouping.Controls.SetChildIndex(this.grpKeypadContrast, 0);
             // 
             // txtZoneName

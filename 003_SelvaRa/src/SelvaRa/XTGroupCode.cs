@@ -7,7 +7,7 @@ namespace SelvaRa
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
-    public class BriviLix : UserControl
+    public class XTGroupCode : UserControl
     {
         private ComboBox cmbGroupCode1;
         private GroupBox grbGroupCode;
@@ -17,7 +17,7 @@ namespace SelvaRa
         [Browsable(true)]
         public event Delegate_GroupCode GroupCodeChangedEvent;
 
-        public BriviLix()
+        public XTGroupCode()
         {
             this.InitializeComponent();
         }
@@ -77,7 +77,7 @@ namespace SelvaRa
             this.grbGroupCode.TabStop = false;
             this.grbGroupCode.Text = "Group Code";
             base.Controls.Add(this.grbGroupCode);
-            base.Name = "BriviLix";
+            base.Name = "XTGroupCode";
             base.Size = new Size(0x6a, 0x48);
             this.grbGroupCode.ResumeLayout(false);
             base.ResumeLayout(false);
