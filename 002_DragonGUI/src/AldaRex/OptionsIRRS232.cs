@@ -9,7 +9,7 @@ namespace AldaRex
   {
     private System.ComponentModel.IContainer components = null;
 
-    private SelvaRa.SyroLia syroLia;
+    private SelvaRa.XTRs232PortSettings xtRs232PortSettings;
     private SelvaRa.XTGroupCode xtGroupCode;
 
     /// <summary>
@@ -66,10 +66,10 @@ namespace AldaRex
       if (rs232Settings == null)
         return;
 
-      syroLia.eBaudRate = rs232Settings.BaudRate;
-      syroLia.eDataBits = rs232Settings.DataBits;
-      syroLia.eParity = rs232Settings.Parity;
-      syroLia.eStopBits = rs232Settings.StopBits;
+      xtRs232PortSettings.eBaudRate = rs232Settings.BaudRate;
+      xtRs232PortSettings.eDataBits = rs232Settings.DataBits;
+      xtRs232PortSettings.eParity = rs232Settings.Parity;
+      xtRs232PortSettings.eStopBits = rs232Settings.StopBits;
     }
 
     private void InitRc68CodeControl()
@@ -82,10 +82,10 @@ namespace AldaRex
     {
       if (m_options != null)
       {
-        syroLia.SupportedBaudRates = m_options.SupportedRs232BaudRates;
-        syroLia.SupportedDataBits = m_options.SupportedRs232DataBits;
-        syroLia.SupportedParities = m_options.SupportedRs232ParityTypes;
-        syroLia.SupportedStopBits = m_options.SupportedRS232StopBits;
+        xtRs232PortSettings.SupportedBaudRates = m_options.SupportedRs232BaudRates;
+        xtRs232PortSettings.SupportedDataBits = m_options.SupportedRs232DataBits;
+        xtRs232PortSettings.SupportedParities = m_options.SupportedRs232ParityTypes;
+        xtRs232PortSettings.SupportedStopBits = m_options.SupportedRS232StopBits;
       }
     }
 
@@ -112,20 +112,20 @@ namespace AldaRex
     /// </summary>
     private void InitializeComponent()
     {
-      this.syroLia = new SelvaRa.SyroLia();
+      this.xtRs232PortSettings = new SelvaRa.XTRs232PortSettings();
       this.xtGroupCode = new SelvaRa.XTGroupCode();
       this.SuspendLayout();
       // 
-      // syroLia
+      // xtRs232PortSettings
       // 
-      this.syroLia.eBaudRate = ((telvato.ManagedEnums.RS232BaudRateType)(9600));
-      this.syroLia.eDataBits = ((telvato.ManagedEnums.RS232DataBitsType)(8));
-      this.syroLia.eParity = ((telvato.ManagedEnums.RS232ParityType)(0));
-      this.syroLia.eStopBits = ((telvato.ManagedEnums.RS232StopBitsType)(0));
-      this.syroLia.Location = new System.Drawing.Point(19, 94);
-      this.syroLia.Name = "syroLia";
-      this.syroLia.Size = new System.Drawing.Size(215, 185);
-      this.syroLia.SupportedBaudRates = new telvato.ManagedEnums.RS232BaudRateType[] {
+      this.xtRs232PortSettings.eBaudRate = ((telvato.ManagedEnums.RS232BaudRateType)(9600));
+      this.xtRs232PortSettings.eDataBits = ((telvato.ManagedEnums.RS232DataBitsType)(8));
+      this.xtRs232PortSettings.eParity = ((telvato.ManagedEnums.RS232ParityType)(0));
+      this.xtRs232PortSettings.eStopBits = ((telvato.ManagedEnums.RS232StopBitsType)(0));
+      this.xtRs232PortSettings.Location = new System.Drawing.Point(19, 94);
+      this.xtRs232PortSettings.Name = "xtRs232PortSettings";
+      this.xtRs232PortSettings.Size = new System.Drawing.Size(215, 185);
+      this.xtRs232PortSettings.SupportedBaudRates = new telvato.ManagedEnums.RS232BaudRateType[] {
                                                                                                 telvato.ManagedEnums.RS232BaudRateType.RS232BaudRate110Bps,
                                                                                                 telvato.ManagedEnums.RS232BaudRateType.RS232BaudRate300Bps,
                                                                                                 telvato.ManagedEnums.RS232BaudRateType.RS232BaudRate1200Bps,
@@ -135,19 +135,19 @@ namespace AldaRex
                                                                                                 telvato.ManagedEnums.RS232BaudRateType.RS232BaudRate19200Bps,
                                                                                                 telvato.ManagedEnums.RS232BaudRateType.RS232BaudRate38400Bps,
                                                                                                 telvato.ManagedEnums.RS232BaudRateType.RS232BaudRate57600Bps};
-      this.syroLia.SupportedDataBits = new telvato.ManagedEnums.RS232DataBitsType[] {
+      this.xtRs232PortSettings.SupportedDataBits = new telvato.ManagedEnums.RS232DataBitsType[] {
                                                                                                telvato.ManagedEnums.RS232DataBitsType.RS232DataBitsSeven,
                                                                                                telvato.ManagedEnums.RS232DataBitsType.RS232DataBitsEight,
                                                                                                telvato.ManagedEnums.RS232DataBitsType.RS232DataBits9Bit,
                                                                                                telvato.ManagedEnums.RS232DataBitsType.RS232DataBits16Bit};
-      this.syroLia.SupportedParities = new telvato.ManagedEnums.RS232ParityType[] {
+      this.xtRs232PortSettings.SupportedParities = new telvato.ManagedEnums.RS232ParityType[] {
                                                                                              telvato.ManagedEnums.RS232ParityType.RS232ParityTypeNone,
                                                                                              telvato.ManagedEnums.RS232ParityType.RS232ParityTypeOdd,
                                                                                              telvato.ManagedEnums.RS232ParityType.RS232ParityTypeEven};
-      this.syroLia.SupportedStopBits = new telvato.ManagedEnums.RS232StopBitsType[] {telvato.ManagedEnums.RS232StopBitsType.RS232StopBitsOne,
+      this.xtRs232PortSettings.SupportedStopBits = new telvato.ManagedEnums.RS232StopBitsType[] {telvato.ManagedEnums.RS232StopBitsType.RS232StopBitsOne,
                                                                                                telvato.ManagedEnums.RS232StopBitsType.RS232StopBitsOnePointFive,
                                                                                                telvato.ManagedEnums.RS232StopBitsType.RS232StopBitsTwo};
-      this.syroLia.TabIndex = 19;
+      this.xtRs232PortSettings.TabIndex = 19;
       // 
       // xtGroupCode
       // 
@@ -160,12 +160,12 @@ namespace AldaRex
       // 
       // OptionsIrRs232
       // 
-      this.Controls.Add(this.syroLia);
+      this.Controls.Add(this.xtRs232PortSettings);
       this.Controls.Add(this.xtGroupCode);
       this.Name = "OptionsIrRs232";
       this.Size = new System.Drawing.Size(253, 340);
       this.Controls.SetChildIndex(this.xtGroupCode, 0);
-      this.Controls.SetChildIndex(this.syroLia, 0);
+      this.Controls.SetChildIndex(this.xtRs232PortSettings, 0);
       this.ResumeLayout(false);
 
     }
@@ -181,10 +181,10 @@ namespace AldaRex
       // from m_options.
       telvato.marshal.GUIRs232Settings rs232Settings = new telvato.marshal.GUIRs232Settings();
 
-      rs232Settings.StopBits = syroLia.eStopBits;
-      rs232Settings.Parity = syroLia.eParity;
-      rs232Settings.BaudRate = syroLia.eBaudRate;
-      rs232Settings.DataBits = syroLia.eDataBits;
+      rs232Settings.StopBits = xtRs232PortSettings.eStopBits;
+      rs232Settings.Parity = xtRs232PortSettings.eParity;
+      rs232Settings.BaudRate = xtRs232PortSettings.eBaudRate;
+      rs232Settings.DataBits = xtRs232PortSettings.eDataBits;
 
       m_options.Rs232Settings = rs232Settings;
     }

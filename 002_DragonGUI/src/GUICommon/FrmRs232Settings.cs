@@ -10,7 +10,7 @@ namespace GUICommon
 	/// </summary>
 	public class FrmRs232Settings : FrmOkCancel
 	{
-		private SelvaRa.SyroLia syroLia;
+		private SelvaRa.XTRs232PortSettings xtRs232PortSettings;
 		private GUIRs232Settings m_settings;
 
 		public FrmRs232Settings()
@@ -26,10 +26,10 @@ namespace GUICommon
 				m_settings = value;
 				if (m_settings != null)
 				{
-					syroLia.eBaudRate = m_settings.BaudRate;
-					syroLia.eDataBits = m_settings.DataBits;
-					syroLia.eParity = m_settings.Parity;
-					syroLia.eStopBits = m_settings.StopBits;
+					xtRs232PortSettings.eBaudRate = m_settings.BaudRate;
+					xtRs232PortSettings.eDataBits = m_settings.DataBits;
+					xtRs232PortSettings.eParity = m_settings.Parity;
+					xtRs232PortSettings.eStopBits = m_settings.StopBits;
 				}
 			}
 		}
@@ -40,25 +40,25 @@ namespace GUICommon
 			{
 				m_settings = new GUIRs232Settings();
 			}
-			m_settings.BaudRate = syroLia.eBaudRate;
-			m_settings.DataBits = syroLia.eDataBits;
-			m_settings.Parity = syroLia.eParity;
-			m_settings.StopBits = syroLia.eStopBits;
+			m_settings.BaudRate = xtRs232PortSettings.eBaudRate;
+			m_settings.DataBits = xtRs232PortSettings.eDataBits;
+			m_settings.Parity = xtRs232PortSettings.eParity;
+			m_settings.StopBits = xtRs232PortSettings.eStopBits;
 			this.DialogResult = DialogResult.OK;
 		}
 
 		private void InitializeComponent()
 		{
-			this.syroLia = new SelvaRa.SyroLia();
+			this.xtRs232PortSettings = new SelvaRa.XTRs232PortSettings();
 			this.SuspendLayout();
 			// 
-			// syroLia
+			// xtRs232PortSettings
 			// 
-			this.syroLia.Location = new System.Drawing.Point(0, 0);
-			this.syroLia.Name = "syroLia";
-			this.syroLia.Size = new System.Drawing.Size(238, 173);
-			this.syroLia.TabIndex = 0;
-			InitializeDialog("RS232 Settings", new System.Drawing.Size(240, 210), new System.Drawing.Point(77, 180), new EventHandler(this.btnOk_Click), true, this.syroLia);
+			this.xtRs232PortSettings.Location = new System.Drawing.Point(0, 0);
+			this.xtRs232PortSettings.Name = "xtRs232PortSettings";
+			this.xtRs232PortSettings.Size = new System.Drawing.Size(238, 173);
+			this.xtRs232PortSettings.TabIndex = 0;
+			InitializeDialog("RS232 Settings", new System.Drawing.Size(240, 210), new System.Drawing.Point(77, 180), new EventHandler(this.btnOk_Click), true, this.xtRs232PortSettings);
 			this.ResumeLayout(false);
 		}
 	}

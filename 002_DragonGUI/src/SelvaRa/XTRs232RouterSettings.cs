@@ -13,7 +13,7 @@ namespace SelvaRa
 	/// router is enabled, one of the router's ports. The boxes' values are written back into the
 	/// shown settings when another port is picked and whenever the settings are read.
 	/// </summary>
-	public class XTRs232RouterSettings : SyroLia
+	public class XTRs232RouterSettings : XTRs232PortSettings
 	{
 		private Label lblDriver;
 		private ComboBox cmbDriver;

@@ -64,48 +64,48 @@ namespace TalnoNix
         if (TxnEngine != null)
         {
           // The driver list is only offered when an engine can supply its supported drivers.
-          syroLia.SupportedDrivers = TxnEngine.SupportedRs232Drivers;
-          syroLia.ShowDriverList = true;
+          xtRs232RouterSettings.SupportedDrivers = TxnEngine.SupportedRs232Drivers;
+          xtRs232RouterSettings.ShowDriverList = true;
         }
         else
         {
-          syroLia.ShowDriverList = false;
+          xtRs232RouterSettings.ShowDriverList = false;
         }
       }
     }
     private void UpdatedSupportedRs232Settings()
     {
-      syroLia.SupportedBaudRates = Options.SupportedRs232BaudRates;
+      xtRs232RouterSettings.SupportedBaudRates = Options.SupportedRs232BaudRates;
 
       // The SaRs232Driver allows only 38400 baud, 7 data bits, odd parity and 1 stop bit. The
       // lists are narrowed to those values, and the values are then forced, replacing any earlier
       // choice.
-      if (syroLia.CurrentDriver == DriverType.SaRs232Driver)
+      if (xtRs232RouterSettings.CurrentDriver == DriverType.SaRs232Driver)
       {
-        syroLia.SupportedDataBits = new RS232DataBitsType[] { RS232DataBitsType.Seven };
-        syroLia.SupportedParities = new RS232ParityType[] { RS232ParityType.Odd };
-        syroLia.SupportedStopBits = new RS232StopBitsType[] { RS232StopBitsType.One };
+        xtRs232RouterSettings.SupportedDataBits = new RS232DataBitsType[] { RS232DataBitsType.Seven };
+        xtRs232RouterSettings.SupportedParities = new RS232ParityType[] { RS232ParityType.Odd };
+        xtRs232RouterSettings.SupportedStopBits = new RS232StopBitsType[] { RS232StopBitsType.One };
 
-        syroLia.eBaudRate = RS232BaudRateType.BaudRate38400;
-        syroLia.eDataBits = RS232DataBitsType.Seven;
-        syroLia.eParity = RS232ParityType.Odd;
-        syroLia.eStopBits = RS232StopBitsType.One;
+        xtRs232RouterSettings.eBaudRate = RS232BaudRateType.BaudRate38400;
+        xtRs232RouterSettings.eDataBits = RS232DataBitsType.Seven;
+        xtRs232RouterSettings.eParity = RS232ParityType.Odd;
+        xtRs232RouterSettings.eStopBits = RS232StopBitsType.One;
       }
       else
       {
-        syroLia.SupportedDataBits = Options.SupportedRs232DataBits;
-        syroLia.SupportedParities = Options.SupportedRs232ParityTypes;
-        syroLia.SupportedStopBits = Options.SupportedRS232StopBits;
+        xtRs232RouterSettings.SupportedDataBits = Options.SupportedRs232DataBits;
+        xtRs232RouterSettings.SupportedParities = Options.SupportedRs232ParityTypes;
+        xtRs232RouterSettings.SupportedStopBits = Options.SupportedRS232StopBits;
         // For the other drivers, the supported lists are widened first. The control's active
         // setting is then copied back so the current selection stays as it was.
-        telvato.marshal.GUIRs232Settings settings = syroLia.GetActiveSetting();
-        syroLia.eBaudRate = settings.BaudRate;
-        syroLia.eDataBits = settings.DataBits;
-        syroLia.eParity = settings.Parity;
-        syroLia.eStopBits = settings.StopBits;
+        telvato.marshal.GUIRs232Settings settings = xtRs232RouterSettings.GetActiveSetting();
+        xtRs232RouterSettings.eBaudRate = settings.BaudRate;
+        xtRs232RouterSettings.eDataBits = settings.DataBits;
+        xtRs232RouterSettings.eParity = settings.Parity;
+        xtRs232RouterSettings.eStopBits = settings.StopBits;
       }      
     }
-    private void syroLia_DriverChangedEvent(object sender, EventArgs e)
+    private void xtRs232RouterSettings_DriverChangedEvent(object sender, EventArgs e)
     {
       UpdatedSupportedRs232Settings();
     }
@@ -441,7 +441,7 @@ namespace TalnoNix
       this.label2 = new System.Windows.Forms.Label();
       this.chkPasswordEnabled = new System.Windows.Forms.CheckBox();
       this.pnlRs232Settings = new System.Windows.Forms.Panel();
-      this.syroLia = new SelvaRa.XTRs232RouterSettings();
+      this.xtRs232RouterSettings = new SelvaRa.XTRs232RouterSettings();
       this.pnlMrc88Emulation = new System.Windows.Forms.Panel();
       this.mrc88Emulation = new TalnoNix.MRC88Emulation();
       this.tabControl = new System.Windows.Forms.TabControl();
@@ -673,30 +673,30 @@ namespace TalnoNix
       // 
       // pnlRs232Settings
       // 
-      this.pnlRs232Settings.Controls.Add(this.syroLia);
+      this.pnlRs232Settings.Controls.Add(this.xtRs232RouterSettings);
       this.pnlRs232Settings.Dock = System.Windows.Forms.DockStyle.Fill;
       this.pnlRs232Settings.Location = new System.Drawing.Point(3, 3);
       this.pnlRs232Settings.Name = "pnlRs232Settings";
       this.pnlRs232Settings.Size = new System.Drawing.Size(283, 343);
       this.pnlRs232Settings.TabIndex = 22;
       // 
-      // syroLia
+      // xtRs232RouterSettings
       // 
-      this.syroLia.CurrentDriver = telvato.ManagedEnums.DriverType.NoDriver;
-      this.syroLia.DefaultPort = ((uint)(1u));
-      this.syroLia.eBaudRate = telvato.ManagedEnums.RS232BaudRateType.BaudRate9600;
-      this.syroLia.eDataBits = telvato.ManagedEnums.RS232DataBitsType.Eight;
-      this.syroLia.eParity = telvato.ManagedEnums.RS232ParityType.None;
-      this.syroLia.eStopBits = telvato.ManagedEnums.RS232StopBitsType.One;
-      this.syroLia.Location = new System.Drawing.Point(17, 3);
-      this.syroLia.Name = "syroLia";
-      this.syroLia.RouterDefaultPortEnabled = true;
-      this.syroLia.RouterEnabled = false;
-      this.syroLia.Rs232RouterSettings = ((System.Collections.ArrayList)(resources.GetObject("syroLia.Rs232RouterSettings")));
-      this.syroLia.Rs232Settings = null;
-      this.syroLia.ShowDriverList = false;
-      this.syroLia.Size = new System.Drawing.Size(245, 337);
-      this.syroLia.SupportedBaudRates = new telvato.ManagedEnums.RS232BaudRateType[] {
+      this.xtRs232RouterSettings.CurrentDriver = telvato.ManagedEnums.DriverType.NoDriver;
+      this.xtRs232RouterSettings.DefaultPort = ((uint)(1u));
+      this.xtRs232RouterSettings.eBaudRate = telvato.ManagedEnums.RS232BaudRateType.BaudRate9600;
+      this.xtRs232RouterSettings.eDataBits = telvato.ManagedEnums.RS232DataBitsType.Eight;
+      this.xtRs232RouterSettings.eParity = telvato.ManagedEnums.RS232ParityType.None;
+      this.xtRs232RouterSettings.eStopBits = telvato.ManagedEnums.RS232StopBitsType.One;
+      this.xtRs232RouterSettings.Location = new System.Drawing.Point(17, 3);
+      this.xtRs232RouterSettings.Name = "xtRs232RouterSettings";
+      this.xtRs232RouterSettings.RouterDefaultPortEnabled = true;
+      this.xtRs232RouterSettings.RouterEnabled = false;
+      this.xtRs232RouterSettings.Rs232RouterSettings = ((System.Collections.ArrayList)(resources.GetObject("xtRs232RouterSettings.Rs232RouterSettings")));
+      this.xtRs232RouterSettings.Rs232Settings = null;
+      this.xtRs232RouterSettings.ShowDriverList = false;
+      this.xtRs232RouterSettings.Size = new System.Drawing.Size(245, 337);
+      this.xtRs232RouterSettings.SupportedBaudRates = new telvato.ManagedEnums.RS232BaudRateType[] {
         telvato.ManagedEnums.RS232BaudRateType.BaudRate110,
         telvato.ManagedEnums.RS232BaudRateType.BaudRate300,
         telvato.ManagedEnums.RS232BaudRateType.BaudRate1200,
@@ -707,23 +707,23 @@ namespace TalnoNix
         telvato.ManagedEnums.RS232BaudRateType.BaudRate38400,
         telvato.ManagedEnums.RS232BaudRateType.BaudRate57600,
         telvato.ManagedEnums.RS232BaudRateType.BaudRate115200};
-      this.syroLia.SupportedDataBits = new telvato.ManagedEnums.RS232DataBitsType[] {
+      this.xtRs232RouterSettings.SupportedDataBits = new telvato.ManagedEnums.RS232DataBitsType[] {
         telvato.ManagedEnums.RS232DataBitsType.Five,
         telvato.ManagedEnums.RS232DataBitsType.Six,
         telvato.ManagedEnums.RS232DataBitsType.Seven,
         telvato.ManagedEnums.RS232DataBitsType.Eight};
-      this.syroLia.SupportedDrivers = null;
-      this.syroLia.SupportedParities = new telvato.ManagedEnums.RS232ParityType[] {
+      this.xtRs232RouterSettings.SupportedDrivers = null;
+      this.xtRs232RouterSettings.SupportedParities = new telvato.ManagedEnums.RS232ParityType[] {
         telvato.ManagedEnums.RS232ParityType.None,
         telvato.ManagedEnums.RS232ParityType.Even,
         telvato.ManagedEnums.RS232ParityType.Odd};
-      this.syroLia.SupportedStopBits = new telvato.ManagedEnums.RS232StopBitsType[] {
+      this.xtRs232RouterSettings.SupportedStopBits = new telvato.ManagedEnums.RS232StopBitsType[] {
         telvato.ManagedEnums.RS232StopBitsType.One,
         telvato.ManagedEnums.RS232StopBitsType.OnePointFive,
         telvato.ManagedEnums.RS232StopBitsType.Two};
-      this.syroLia.SystemPort = ((uint)(0u));
-      this.syroLia.TabIndex = 21;
-      this.syroLia.DriverChangedEvent += new System.EventHandler(this.syroLia_DriverChangedEvent);
+      this.xtRs232RouterSettings.SystemPort = ((uint)(0u));
+      this.xtRs232RouterSettings.TabIndex = 21;
+      this.xtRs232RouterSettings.DriverChangedEvent += new System.EventHandler(this.xtRs232RouterSettings_DriverChangedEvent);
       // 
       // pnlMrc88Emulation
       // 
@@ -860,7 +860,7 @@ namespace TalnoNix
 
 
     private MRC88Emulation mrc88Emulation;
-    protected SelvaRa.XTRs232RouterSettings syroLia;
+    protected SelvaRa.XTRs232RouterSettings xtRs232RouterSettings;
     protected System.Windows.Forms.CheckBox cbTrackLed;
     private System.Windows.Forms.Panel pnlRs232Settings;
     private System.Windows.Forms.Panel pnlMrc88Emulation;
@@ -939,11 +939,11 @@ namespace TalnoNix
     {
       if (m_optionsSP4 != null)
       {
-        m_optionsSP4.RouterEnabled = syroLia.RouterEnabled;
-        m_optionsSP4.RouterDefaultPortEnabled = syroLia.RouterDefaultPortEnabled;
-        m_optionsSP4.RouterDefaultPort = syroLia.DefaultPort;
+        m_optionsSP4.RouterEnabled = xtRs232RouterSettings.RouterEnabled;
+        m_optionsSP4.RouterDefaultPortEnabled = xtRs232RouterSettings.RouterDefaultPortEnabled;
+        m_optionsSP4.RouterDefaultPort = xtRs232RouterSettings.DefaultPort;
 
-        ArrayList settings = syroLia.Rs232RouterSettings;
+        ArrayList settings = xtRs232RouterSettings.Rs232RouterSettings;
 
         foreach (System.Object x in settings)
         {
@@ -961,7 +961,7 @@ namespace TalnoNix
     {
       if (m_optionsSP4 != null)
       {
-        m_optionsSP4.Rs232Settings = syroLia.Rs232Settings;
+        m_optionsSP4.Rs232Settings = xtRs232RouterSettings.Rs232Settings;
         SaveRs232RouterOptions();
       }
     }
@@ -970,9 +970,9 @@ namespace TalnoNix
     {
       if (m_optionsSP4 != null)
       {
-        syroLia.Rs232Settings = m_optionsSP4.Rs232Settings;
+        xtRs232RouterSettings.Rs232Settings = m_optionsSP4.Rs232Settings;
         ReadRs232RouterOptions();
-        syroLia.UpdateDisplay();
+        xtRs232RouterSettings.UpdateDisplay();
       }
     }
     private void ReadRs232RouterOptions()
@@ -994,10 +994,10 @@ namespace TalnoNix
           }
         }
 
-        syroLia.Rs232RouterSettings = arrayList;
-        syroLia.DefaultPort = m_optionsSP4.RouterDefaultPort;
-        syroLia.RouterDefaultPortEnabled = m_optionsSP4.RouterDefaultPortEnabled;
-        syroLia.RouterEnabled = m_optionsSP4.RouterEnabled;
+        xtRs232RouterSettings.Rs232RouterSettings = arrayList;
+        xtRs232RouterSettings.DefaultPort = m_optionsSP4.RouterDefaultPort;
+        xtRs232RouterSettings.RouterDefaultPortEnabled = m_optionsSP4.RouterDefaultPortEnabled;
+        xtRs232RouterSettings.RouterEnabled = m_optionsSP4.RouterEnabled;
       }
     }
 

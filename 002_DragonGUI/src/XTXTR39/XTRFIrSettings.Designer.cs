@@ -17,20 +17,20 @@ namespace XTXTR39
 
         private void InitializeComponent()
         {
-            this.syroLia = new SelvaRa.SyroLia();
+            this.xtRs232PortSettings = new SelvaRa.XTRs232PortSettings();
             this.nameId = new SelvaRa.XTNameId();
             this.SuspendLayout();
             // 
-            // syroLia
+            // xtRs232PortSettings
             // 
-            this.syroLia.eBaudRate = telvato.ManagedEnums.RS232BaudRateType.Baud_9600;
-            this.syroLia.eDataBits = telvato.ManagedEnums.RS232DataBitsType.Data_8;
-            this.syroLia.eParity = telvato.ManagedEnums.RS232ParityType.None;
-            this.syroLia.eStopBits = telvato.ManagedEnums.RS232StopBitsType.Stop_1;
-            this.syroLia.Location = new System.Drawing.Point(5, 77);
-            this.syroLia.Name = "syroLia";
-            this.syroLia.Size = new System.Drawing.Size(238, 171);
-            this.syroLia.SupportedBaudRates = new telvato.ManagedEnums.RS232BaudRateType[] {
+            this.xtRs232PortSettings.eBaudRate = telvato.ManagedEnums.RS232BaudRateType.Baud_9600;
+            this.xtRs232PortSettings.eDataBits = telvato.ManagedEnums.RS232DataBitsType.Data_8;
+            this.xtRs232PortSettings.eParity = telvato.ManagedEnums.RS232ParityType.None;
+            this.xtRs232PortSettings.eStopBits = telvato.ManagedEnums.RS232StopBitsType.Stop_1;
+            this.xtRs232PortSettings.Location = new System.Drawing.Point(5, 77);
+            this.xtRs232PortSettings.Name = "xtRs232PortSettings";
+            this.xtRs232PortSettings.Size = new System.Drawing.Size(238, 171);
+            this.xtRs232PortSettings.SupportedBaudRates = new telvato.ManagedEnums.RS232BaudRateType[] {
         telvato.ManagedEnums.RS232BaudRateType.Baud_110,
         telvato.ManagedEnums.RS232BaudRateType.Baud_300,
         telvato.ManagedEnums.RS232BaudRateType.Baud_1200,
@@ -41,21 +41,21 @@ namespace XTXTR39
         telvato.ManagedEnums.RS232BaudRateType.Baud_38400,
         telvato.ManagedEnums.RS232BaudRateType.Baud_57600,
         telvato.ManagedEnums.RS232BaudRateType.Baud_115200};
-            this.syroLia.SupportedDataBits = new telvato.ManagedEnums.RS232DataBitsType[] {
+            this.xtRs232PortSettings.SupportedDataBits = new telvato.ManagedEnums.RS232DataBitsType[] {
         telvato.ManagedEnums.RS232DataBitsType.Data_1,
         telvato.ManagedEnums.RS232DataBitsType.Data_2,
         telvato.ManagedEnums.RS232DataBitsType.Data_4,
         telvato.ManagedEnums.RS232DataBitsType.Data_8};
-            this.syroLia.SupportedParities = new telvato.ManagedEnums.RS232ParityType[] {
+            this.xtRs232PortSettings.SupportedParities = new telvato.ManagedEnums.RS232ParityType[] {
         telvato.ManagedEnums.RS232ParityType.None,
         telvato.ManagedEnums.RS232ParityType.Odd,
         telvato.ManagedEnums.RS232ParityType.Even};
-            this.syroLia.SupportedStopBits = new telvato.ManagedEnums.RS232StopBitsType[] {
+            this.xtRs232PortSettings.SupportedStopBits = new telvato.ManagedEnums.RS232StopBitsType[] {
         telvato.ManagedEnums.RS232StopBitsType.Stop_1,
         telvato.ManagedEnums.RS232StopBitsType.Stop_1_5,
         telvato.ManagedEnums.RS232StopBitsType.Stop_2};
-            this.syroLia.TabIndex = 28;
-            this.syroLia.Load += new System.EventHandler(this.syroLia_Load);
+            this.xtRs232PortSettings.TabIndex = 28;
+            this.xtRs232PortSettings.Load += new System.EventHandler(this.xtRs232PortSettings_Load);
             // 
             // nameId
             // 
@@ -75,7 +75,7 @@ namespace XTXTR39
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.syroLia);
+            this.Controls.Add(this.xtRs232PortSettings);
             this.Controls.Add(this.nameId);
             this.Name = "XTRFIrSettings";
             this.Size = new System.Drawing.Size(248, 256);
@@ -85,6 +85,6 @@ namespace XTXTR39
         #endregion
 
         private SelvaRa.XTNameId nameId;
-        private SelvaRa.SyroLia syroLia;
+        private SelvaRa.XTRs232PortSettings xtRs232PortSettings;
     }
 }

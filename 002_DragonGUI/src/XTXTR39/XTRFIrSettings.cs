@@ -133,10 +133,10 @@ namespace XTXTR39
                 {
                     // The controls are filled from the cached state rather than the receiver, so
                     // edits survive switching to another ID and back.
-                    syroLia.eBaudRate = state.RS232Settings.BaudRate;
-                    syroLia.eDataBits = state.RS232Settings.DataBits;
-                    syroLia.eStopBits = state.RS232Settings.StopBits;
-                    syroLia.eParity = state.RS232Settings.Parity;
+                    xtRs232PortSettings.eBaudRate = state.RS232Settings.BaudRate;
+                    xtRs232PortSettings.eDataBits = state.RS232Settings.DataBits;
+                    xtRs232PortSettings.eStopBits = state.RS232Settings.StopBits;
+                    xtRs232PortSettings.eParity = state.RS232Settings.Parity;
                     nameId.CurrentIDName = state.Name;
                 }
             }
@@ -169,10 +169,10 @@ namespace XTXTR39
                 if (state != null)
                 {
                     GUIRs232Settings RS232Settings = new GUIRs232Settings();
-                    RS232Settings.BaudRate = syroLia.eBaudRate;
-                    RS232Settings.DataBits = syroLia.eDataBits;
-                    RS232Settings.Parity = syroLia.eParity;
-                    RS232Settings.StopBits = syroLia.eStopBits;
+                    RS232Settings.BaudRate = xtRs232PortSettings.eBaudRate;
+                    RS232Settings.DataBits = xtRs232PortSettings.eDataBits;
+                    RS232Settings.Parity = xtRs232PortSettings.eParity;
+                    RS232Settings.StopBits = xtRs232PortSettings.eStopBits;
 
                     state.RS232Settings = RS232Settings;
                     state.Name = nameId.CurrentIDName;
@@ -236,10 +236,10 @@ namespace XTXTR39
 
         #endregion /event handlers
 
-        private void syroLia_Load(object sender, EventArgs e)
+        private void xtRs232PortSettings_Load(object sender, EventArgs e)
         {
             // The data-bits value cannot be edited, so it stays as loaded from the state.
-            syroLia.cmbDataBits.Enabled = false;
+            xtRs232PortSettings.cmbDataBits.Enabled = false;
         }
     }
 }

@@ -6,10 +6,10 @@ using telvato.ManagedEnums;
 
 namespace SelvaRa
 {
-	public class SyroLia : UserControl
+	public class XTRs232PortSettings : UserControl
 	{
 		#region constructor and initialization
-			public SyroLia()
+			public XTRs232PortSettings()
 		{
 			// The child controls must exist before InitGuiItems fills them.
 			InitializeComponent();
@@ -203,10 +203,10 @@ namespace SelvaRa
 			this.gbSettings.TabStop = false;
 			this.gbSettings.Text = "Settings";
 			// 
-			// SyroLia
+			// XTRs232PortSettings
 			// 
 			this.Controls.Add(this.gbSettings);
-			this.Name = "SyroLia";
+			this.Name = "XTRs232PortSettings";
 			this.Size = new System.Drawing.Size(238, 173);
 			this.gbSettings.ResumeLayout(false);
 			this.gbSettings.PerformLayout();
