@@ -39,7 +39,7 @@ namespace GarneTro
         protected XTRs232RouterSettings xtRs232PrimaryPort;
         protected System.Windows.Forms.TabPage tpDebounce;
         protected System.Windows.Forms.Panel pnlDebounceSettings;
-        protected MeltaTroMrc88 meltaTroMrc88;
+        protected XTDebounceSettingsMrc88 xtDebounceSettingsMrc88;
         protected System.Windows.Forms.TabPage tpZoneSettings;
         protected XTZoneOptionsMrc88 zoneOptions;
         protected System.Windows.Forms.TabPage tpZoneLinking;
@@ -257,7 +257,7 @@ namespace GarneTro
 				this.xtMonitorLockout.ReadSettings(this.m_optionsMrc88.MonitorLockoutOptions);
 				this.pagingOptions.ReadOptions(this.m_optionsMrc88.PagingOptions);
 				ReadRs232Options();
-				this.meltaTroMrc88.ReadDebounceSettings(this.m_optionsMrc88);
+				this.xtDebounceSettingsMrc88.ReadDebounceSettings(this.m_optionsMrc88);
 				ReadZoneOptions();
                 ReadIPortOptions();
 			}
@@ -412,7 +412,7 @@ namespace GarneTro
 					if(bSuccess)
 						bSuccess = SaveSourceComponentOptions();
 
-					this.meltaTroMrc88.SaveDebounceSettings(m_optionsMrc88);
+					this.xtDebounceSettingsMrc88.SaveDebounceSettings(m_optionsMrc88);
 				}
 			}
 			return bSuccess;
@@ -765,7 +765,7 @@ namespace GarneTro
             this.xtRs232PrimaryPort = new SelvaRa.XTRs232RouterSettings();
             this.tpDebounce = new System.Windows.Forms.TabPage();
             this.pnlDebounceSettings = new System.Windows.Forms.Panel();
-            this.meltaTroMrc88 = new GarneTro.MeltaTroMrc88();
+            this.xtDebounceSettingsMrc88 = new GarneTro.XTDebounceSettingsMrc88();
             this.tpZoneSettings = new System.Windows.Forms.TabPage();
             this.zoneOptions = new GarneTro.XTZoneOptionsMrc88();
             this.tpPaging = new System.Windows.Forms.TabPage();
@@ -1423,20 +1423,20 @@ namespace GarneTro
             // pnlDebounceSettings
             // 
             this.pnlDebounceSettings.BackColor = System.Drawing.SystemColors.Control;
-            this.pnlDebounceSettings.Controls.Add(this.meltaTroMrc88);
+            this.pnlDebounceSettings.Controls.Add(this.xtDebounceSettingsMrc88);
             this.pnlDebounceSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlDebounceSettings.Location = new System.Drawing.Point(0, 0);
             this.pnlDebounceSettings.Name = "pnlDebounceSettings";
             this.pnlDebounceSettings.Size = new System.Drawing.Size(192, 74);
             this.pnlDebounceSettings.TabIndex = 29;
             // 
-            // meltaTroMrc88
+            // xtDebounceSettingsMrc88
             // 
-            this.meltaTroMrc88.BackColor = System.Drawing.Color.Transparent;
-            this.meltaTroMrc88.Location = new System.Drawing.Point(159, 65);
-            this.meltaTroMrc88.Name = "meltaTroMrc88";
-            this.meltaTroMrc88.Size = new System.Drawing.Size(206, 356);
-            this.meltaTroMrc88.TabIndex = 28;
+            this.xtDebounceSettingsMrc88.BackColor = System.Drawing.Color.Transparent;
+            this.xtDebounceSettingsMrc88.Location = new System.Drawing.Point(159, 65);
+            this.xtDebounceSettingsMrc88.Name = "xtDebounceSettingsMrc88";
+            this.xtDebounceSettingsMrc88.Size = new System.Drawing.Size(206, 356);
+            this.xtDebounceSettingsMrc88.TabIndex = 28;
             // 
             // tpZoneSettings
             // 

@@ -34,7 +34,7 @@ namespace ZenroRa
         private XTZoneOptionsMrc44 zoneOptions;
         private CDETxnEngineMrc m_txnEngineMrc;
         private Panel pnlDebouncesettings;
-        private MeltaTro meltaTro;
+        private XTDebounceSettings xtDebounceSettings;
         private TabControl tabControl;
         private TabPage tpController;
         private TabPage tpDebounce;
@@ -234,7 +234,7 @@ namespace ZenroRa
 
                 xtMonitorLockout.ReadSettings(m_optionsMrc44.MonitorLockoutOptions);
             
-                meltaTro.ReadDebounceSettings(m_optionsMrc44);
+                xtDebounceSettings.ReadDebounceSettings(m_optionsMrc44);
             }
         }
 
@@ -269,7 +269,7 @@ namespace ZenroRa
 
                     xtMonitorLockout.SaveSettings(m_optionsMrc44.MonitorLockoutOptions);
                 
-                    meltaTro.SaveDebounceSettings(m_optionsMrc44);
+                    xtDebounceSettings.SaveDebounceSettings(m_optionsMrc44);
                     
                     // Zone settings are written last. The expanded zones exist in zoneOptions only
                     // while expanded mode is on, so only the zones shown at save time are copied
@@ -330,7 +330,7 @@ namespace ZenroRa
             this.grpBox = new System.Windows.Forms.GroupBox();
             this.cmbBackLight = new System.Windows.Forms.ComboBox();
             this.pnlDebouncesettings = new System.Windows.Forms.Panel();
-            this.meltaTro = new MeltaTro();
+            this.xtDebounceSettings = new XTDebounceSettings();
             this.pnlMonitorLockout = new System.Windows.Forms.Panel();
             this.xtMonitorLockout = new SelvaRa.XTMonitorLockout();
             this.pnlZoneLinking = new System.Windows.Forms.Panel();
@@ -495,19 +495,19 @@ namespace ZenroRa
             // pnlDebouncesettings
             // 
             this.pnlDebouncesettings.BackColor = System.Drawing.SystemColors.Control;
-            this.pnlDebouncesettings.Controls.Add(this.meltaTro);
+            this.pnlDebouncesettings.Controls.Add(this.xtDebounceSettings);
             this.pnlDebouncesettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlDebouncesettings.Location = new System.Drawing.Point(3, 3);
             this.pnlDebouncesettings.Name = "pnlDebouncesettings";
             this.pnlDebouncesettings.Size = new System.Drawing.Size(410, 374);
             this.pnlDebouncesettings.TabIndex = 25;
             // 
-            // meltaTro
+            // xtDebounceSettings
             // 
-            this.meltaTro.Location = new System.Drawing.Point(75, 79);
-            this.meltaTro.Name = "meltaTro";
-            this.meltaTro.Size = new System.Drawing.Size(260, 216);
-            this.meltaTro.TabIndex = 0;
+            this.xtDebounceSettings.Location = new System.Drawing.Point(75, 79);
+            this.xtDebounceSettings.Name = "xtDebounceSettings";
+            this.xtDebounceSettings.Size = new System.Drawing.Size(260, 216);
+            this.xtDebounceSettings.TabIndex = 0;
             // 
             // pnlMonitorLockout
             // 

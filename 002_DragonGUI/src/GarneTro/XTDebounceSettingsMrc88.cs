@@ -6,9 +6,9 @@ namespace GarneTro
     using BaseUnit;
     
     /// <summary>
-    /// Summary description for MeltaTroMrc88.
+    /// Summary description for XTDebounceSettingsMrc88.
     /// </summary>
-    public class MeltaTroMrc88 : ZenroRa.MeltaTro
+    public class XTDebounceSettingsMrc88 : ZenroRa.XTDebounceSettings
     {
         /// <summary>
         /// Inputs 5 to 8 use the same 1 to 5 range, a default of 3 and a LargeChange of 2, matching
@@ -28,7 +28,7 @@ namespace GarneTro
         /// The base constructor builds sense inputs 1 to 4 first; InitializeComponent here adds 5
         /// to 8 to that base panel.
         /// </summary>
-        public MeltaTroMrc88()
+        public XTDebounceSettingsMrc88()
         {
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
@@ -192,10 +192,10 @@ namespace GarneTro
             this.trkDebounce_5.TickStyle = System.Windows.Forms.TickStyle.TopLeft;
             this.trkDebounce_5.Value = 3;
             // 
-            // MeltaTroMrc88
+            // XTDebounceSettingsMrc88
             // 
             this.BackColor = System.Drawing.SystemColors.Control;
-            this.Name = "MeltaTroMrc88";
+            this.Name = "XTDebounceSettingsMrc88";
             this.Size = new System.Drawing.Size(222, 363);
             this.pnlDebouncesettings.ResumeLayout(false);
             this.pnlDebouncesettings.PerformLayout();

@@ -12,7 +12,7 @@ namespace ZenroRa
     /// Panel of four debounce sliders. Each slider and its label are tied to a sense input by the
     /// number after the underscore in their names.
     /// </summary>
-    public class MeltaTro : UserControl
+    public class XTDebounceSettings : UserControl
     {
         #region Private Data
         protected System.Windows.Forms.Panel pnlDebouncesettings;
@@ -28,7 +28,7 @@ namespace ZenroRa
         #endregion
 
         #region Constructors and (Dis)Posers
-        public MeltaTro ( )
+        public XTDebounceSettings ( )
         {
             InitializeComponent ( );
         }
@@ -174,12 +174,12 @@ namespace ZenroRa
             this.trkDebounce_1.TickStyle = System.Windows.Forms.TickStyle.TopLeft;
             this.trkDebounce_1.Value = 3;
             // 
-            // MeltaTro
+            // XTDebounceSettings
             // 
             this.Controls.Add(this.pnlDebouncesettings);
-            this.Name = "MeltaTro";
+            this.Name = "XTDebounceSettings";
             this.Size = new System.Drawing.Size(224, 185);
-            this.Layout += new System.Windows.Forms.LayoutEventHandler(this.MeltaTroMrc44_Layout);
+            this.Layout += new System.Windows.Forms.LayoutEventHandler(this.XTDebounceSettings_Layout);
             this.pnlDebouncesettings.ResumeLayout(false);
             this.pnlDebouncesettings.PerformLayout();
             ( ( System.ComponentModel.ISupportInitialize ) ( this.trkDebounce_4 ) ).EndInit();
@@ -197,7 +197,7 @@ namespace ZenroRa
         /// Recenters the debounce panel inside this control on every layout pass, so it stays
         /// centred when the control is resized.
         /// </summary>
-        private void MeltaTroMrc44_Layout(object sender, LayoutEventArgs e)
+        private void XTDebounceSettings_Layout(object sender, LayoutEventArgs e)
         {
             IxneVo.CenterControl(pnlDebouncesettings, this);
         }
