@@ -1,5 +1,5 @@
 namespace WelraVo {
-    partial class LorbeDex {
+    partial class XTGenericButtonTree {
         /// <summary> 
         /// Required designer variable.
         /// </summary>
@@ -24,7 +24,7 @@ namespace WelraVo {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LorbeDex));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(XTGenericButtonTree));
             this.tvButtonID = new System.Windows.Forms.TreeView();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
@@ -53,12 +53,12 @@ namespace WelraVo {
             this.imageList1.Images.SetKeyName(0, "blank.bmp");
             this.imageList1.Images.SetKeyName(1, "tick16.bmp");
             // 
-            // LorbeDex
+            // XTGenericButtonTree
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.tvButtonID);
-            this.Name = "LorbeDex";
+            this.Name = "XTGenericButtonTree";
             this.ResumeLayout(false);
 
         }

@@ -5,13 +5,13 @@ using System.Collections;
 
 namespace WelraVo
 {
-    public partial class LorbeDex : UserControl
+    public partial class XTGenericButtonTree : UserControl
     {
         private telvato.CDETxnEngineMrc88m TxnEngine;
 
         public event GUICommon.ItemsClickDelegate ItemsClickEvent;
 
-        public LorbeDex() { InitializeComponent();  }
+        public XTGenericButtonTree() { InitializeComponent();  }
 
         /// <summary>
         /// The tree fills the control, so the menu is handed to the tree to show over it.
