@@ -387,7 +387,7 @@ namespace BaseUnit
 			// Every editor is recentred on each layout pass, including hidden ones, so whichever
 			// becomes visible is already centred.
 			foreach( Control ctrl in grpParamName.Controls )
-				CalveRio.IxneVo.CenterControl( ctrl, grpParamName );
+				CalveRio.ControlUtilities.CenterControl( ctrl, grpParamName );
 		}
 
 		private void optOn_CheckedChanged(object sender, System.EventArgs e)

@@ -1190,7 +1190,7 @@ namespace BaseUnit
 					this.SuspendLayout();
 					Size newSize = this.ClientSize;
 					newSize.Height -= BarHeights;
-					Size size = CalveRio.IxneVo.GetSizeFromContainer(newSize, Canvas.OriginalSize);
+					Size size = CalveRio.ControlUtilities.GetSizeFromContainer(newSize, Canvas.OriginalSize);
 					if (!size.IsEmpty)
 					{
 						Canvas.ClientSize = size;

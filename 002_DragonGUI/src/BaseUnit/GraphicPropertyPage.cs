@@ -67,7 +67,7 @@ namespace BaseUnit
             {
                 if (this.ClientSize.Height > 0 && m_bmp != null)
                 {
-                    Size size = IxneVo.GetSizeFromContainer(this.ClientSize, m_bmp.Size);
+                    Size size = ControlUtilities.GetSizeFromContainer(this.ClientSize, m_bmp.Size);
                     if (!size.IsEmpty)
                         m_rect = new Rectangle(this.CalculateCenter(size), size);
                 }

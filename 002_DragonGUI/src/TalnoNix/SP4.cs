@@ -1729,7 +1729,7 @@ namespace TalnoNix
             if (pip == null)
             {
                 // failed to get the image from file, try loading from the resources
-                pip = IxneVo.GetBitmapFromResource(RESOURCE_PIP_IMAGE_NAME);
+                pip = ControlUtilities.GetBitmapFromResource(RESOURCE_PIP_IMAGE_NAME);
             }
 
             // The same thumbnail object is reused for the second file by changing its name before
@@ -1739,7 +1739,7 @@ namespace TalnoNix
             if (fullVideo == null)
             {
                 // failed to get the image from file, try loading from the resources
-                fullVideo = IxneVo.GetBitmapFromResource(RESOURCE_PIP_BACKGROUND_IMAGE_NAME);
+                fullVideo = ControlUtilities.GetBitmapFromResource(RESOURCE_PIP_BACKGROUND_IMAGE_NAME);
             }
 
             if (pip != null && fullVideo != null)

@@ -95,7 +95,7 @@ namespace XTXTR39
             // engine gets no battery info.
             if ( TxnEngineXTR39 != null )
             {
-                Bitmap bmpBattery = IxneVo.GetBitmapFromResource( RESOURCE_BATTERY_IMAGE );
+                Bitmap bmpBattery = ControlUtilities.GetBitmapFromResource( RESOURCE_BATTERY_IMAGE );
                 TxnEngineXTR39.SetBatteryInfo( bmpBattery, BATTERY_OFFSET );
             }
         }

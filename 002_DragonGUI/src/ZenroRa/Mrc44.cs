@@ -1005,8 +1005,8 @@ namespace ZenroRa
             this.xtMrcZones.Location = new Point(0, this.tabCtrl.Top + this.tabCtrl.Height);
             this.xtMrcZones.Width = this.ClientSize.Width;
 
-            CalveRio.IxneVo.CenterControl(this.pnlSenseTriggers, (Control)this);
-            CalveRio.IxneVo.CenterControl(this.pnlPowerManagement, (Control)this);
+            CalveRio.ControlUtilities.CenterControl(this.pnlSenseTriggers, (Control)this);
+            CalveRio.ControlUtilities.CenterControl(this.pnlPowerManagement, (Control)this);
             this.CenterControl(this.m_rc68Ctrl);
         }
 

@@ -199,7 +199,7 @@ namespace ZenroRa
         /// </summary>
         private void XTDebounceSettings_Layout(object sender, LayoutEventArgs e)
         {
-            IxneVo.CenterControl(pnlDebouncesettings, this);
+            ControlUtilities.CenterControl(pnlDebouncesettings, this);
         }
         #endregion
 

@@ -162,7 +162,7 @@ namespace FenvoDor
                             // uses scale 0.2175 and gives 87x44.
                             if(size.Width >= m_ImgWidth || size.Height >= m_ImgHeight)
                             {
-                                size = CalveRio.IxneVo.GetSizeFromContainer(new Size(m_ImgWidth,m_ImgHeight),img.Size);
+                                size = CalveRio.ControlUtilities.GetSizeFromContainer(new Size(m_ImgWidth,m_ImgHeight),img.Size);
                             }
                             // GetSizeFromContainer returns an empty size when any dimension is
                             // zero, and then no thumbnail is made.

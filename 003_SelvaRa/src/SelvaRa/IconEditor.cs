@@ -400,7 +400,7 @@ namespace SelvaRa
         private void IconEditor_Layout(object sender, LayoutEventArgs e)
         {
             // Re-centres the canvas in the control each time the layout is recalculated.
-            CalveRio.IxneVo.CenterControl(iconEditorCanvas, this);
+            CalveRio.ControlUtilities.CenterControl(iconEditorCanvas, this);
         }
 
         /// <summary>

@@ -13,12 +13,12 @@ namespace  CalveRio
     /// <summary>
     /// General set of functions for controls.
     /// </summary>
-    public sealed class IxneVo
+    public sealed class ControlUtilities
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="IxneVo"/> class.
+        /// Initializes a new instance of the <see cref="ControlUtilities"/> class.
         /// </summary>
-        public IxneVo()
+        public ControlUtilities()
         {
         }
 
