@@ -20,11 +20,11 @@ namespace GUICommon
         /// Indices into the ilWizard image stream, so they must follow its image order. -1 shows no
         /// image in the ListView.
         /// </summary>
-        private const int IMG_INDEX_IR     = (int)0;
-		private const int IMG_INDEX_RS232 = (int)1;
-        private const int IMG_INDEX_XIR_1  = (int)2;
-        private const int IMG_INDEX_XIR_2  = (int)3;
-        private const int IMG_INDEX_NOIMG  = (int)(-1);
+        private const int IMG_INDEX_IR     = 0;
+		private const int IMG_INDEX_RS232 = 1;
+        private const int IMG_INDEX_XIR_1  = 2;
+        private const int IMG_INDEX_XIR_2  = 3;
+        private const int IMG_INDEX_NOIMG  = -1;
         
         #endregion
 
