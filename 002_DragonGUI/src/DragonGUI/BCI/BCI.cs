@@ -519,7 +519,7 @@ namespace DragonGUI.BCI
 
                 // When the IR library is hidden, UEI types are left out of the palette list.
                 if (cmdTypes != null && cmdTypes.Length > 0 && !ShowIRLib &&
-                    (Array.Exists(cmdTypes, IsUEI) || Array.Exists(cmdTypes, IsUEI)))
+                    Array.Exists(cmdTypes, IsUEI))
                 {
                     // filter out UEI commands
                     CommandDataType[] newArray = cmdTypes;
