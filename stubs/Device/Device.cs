@@ -1,6 +1,6 @@
 // Stand-in for the devices the program talks to, which cannot be had here: the base units (MRC, SP, XTR,
 // URC, RF2IR, IR/RS232) and the palette's learning and test device. It listens on 127.0.0.1 at the port
-// given on its command line and answers the protocol written at the top of 001_telvato's DevicePort.cs.
+// given on its command line and answers the protocol written at the top of telvato's DevicePort.cs.
 //
 //   mono Device.exe <port> [<learn code in hex>]
 //
