@@ -405,12 +405,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The end iterator is the node in the head's left link, and begin is the head at 0x14 itself.
+	/// The end iterator is the head at 0x14 itself, and begin is the node in the head's left link.
 	/// Iteration then follows left links, as AdvanceMapIterator does.
 	/// </summary>
 	internal static unsafe std.MapContainer.MapIterator* GetEndMapIterator(std.MapContainer* self, std.MapContainer.MapIterator* result)
 	{
-		InitMapIterator(result, *GetMapNodeLeft(*(std.MapNodeBase2._Node**)((byte*)self + 0x14)), self);
+		InitMapIterator(result, *(std.MapNodeBase2._Node**)((byte*)self + 0x14), self);
 		std.MapContainer.MapIterator* abRef = result;
 
 		return abRef;
@@ -418,7 +418,7 @@ internal partial class Module1
 
 	internal static unsafe std.MapContainer.MapIterator* GetBeginMapIterator(std.MapContainer* self, std.MapContainer.MapIterator* result)
 	{
-		InitMapIterator(result, *(std.MapNodeBase2._Node**)((byte*)self + 0x14), self);
+		InitMapIterator(result, *GetMapNodeLeft(*(std.MapNodeBase2._Node**)((byte*)self + 0x14)), self);
 		std.MapContainer.MapIterator* abRef = result;
 
 		return abRef;
