@@ -20,6 +20,7 @@ namespace DragonGUI.BCI
             Application.EnableVisualStyles();
 
             FrmBCI frm = new FrmBCI();
+            frm.ClientEngine = new telvato.CDEGlobalEngine();
             Application.Run(frm);
         }
 
