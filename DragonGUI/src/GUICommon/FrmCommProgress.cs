@@ -191,13 +191,13 @@ namespace GUICommon
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			// If both flags are set, Close runs first, so the closing handler has already
-			// cancelled communication before MessageShown is called.
-			if (m_closeFormOnOk)
-				Close();
-
+			// If both flags are set, MessageShown runs first, so the transfer hears of it before
+			// the closing handler cancels communication.
 			if (m_callMessageShownMethod)
 				m_xfer.MessageShown();
+
+			if (m_closeFormOnOk)
+				Close();
 		}
 
 
