@@ -162,6 +162,23 @@ public class ControlTests
 		}
 	}
 
+	/// <summary>Paging options read after an External source keep their own switch type.</summary>
+	[Fact]
+	public void Mrc88PagingOptionsReadAfterAnExternalSourceKeepTheirSwitchType()
+	{
+		using (Form frm = new Form())
+		{
+			XTPagingOptionsMrc88 paging = new XTPagingOptionsMrc88();
+			frm.Controls.Add(paging);
+			frm.Show();
+			paging.ReadOptions(new GUIPagingOptions { Enabled = true, AudioSourceType = PagingAudioSourceType.External, SwitchType = PagingSwitchType.None });
+			paging.ReadOptions(new GUIPagingOptions { Enabled = true, AudioSourceType = PagingAudioSourceType.Source2, SwitchType = PagingSwitchType.AudioVideo });
+			GUIPagingOptions saved = new GUIPagingOptions();
+			paging.SaveOptions(saved);
+			Assert.Equal(PagingSwitchType.AudioVideo, saved.SwitchType);
+		}
+	}
+
 	[Fact]
 	public void TheMrc88Rs232TabListsItsCommandsByName()
 	{

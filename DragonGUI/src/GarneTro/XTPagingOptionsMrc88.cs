@@ -647,13 +647,13 @@ namespace GarneTro
 				
 				// Stored values are applied only after the lists are filled, since each setter
 				// selects by display text and would find nothing in an empty list. The
-				// PagingSwitchType assignment here overrides the default chosen by the source
-				// update above.
+				// PagingSwitchType assignment follows the audio source's, so it overrides the
+				// default that either source update chose.
 				PagingEnabled = pagingOptions.Enabled;
+				PagingAudioSourceType = pagingOptions.AudioSourceType;
 				PagingSwitchType = pagingOptions.SwitchType;
 				PagingDuration = pagingOptions.Length;
 				PagingControlSourceType = pagingOptions.ControlSourceType;
-				PagingAudioSourceType = pagingOptions.AudioSourceType;
 
 				// Zone actions are applied last so they land in lists built for the loaded source,
 				// even if the audio source assignment rebuilt them. An action the source does not
