@@ -165,10 +165,10 @@ namespace MinoVel {
             GraphicStateFlags oldstate = graphicState;
             graphicState = value;
             // The event fires only when Selected actually changes, and only the Selected flag is
-            // reported. In that case the Draggable sync below is skipped for this call.
+            // reported. Draggable is synced with Selected on every call.
             if ((oldstate & GraphicStateFlags.Selected) != (graphicState & GraphicStateFlags.Selected)) {
                _OnGraphicStateChanged(GraphicStateFlags.Selected);
-            } else {
+            }
             // If we just deselected an object, it's no longer the drag target
             if ((graphicState & GraphicStateFlags.Selected) == 0) {
                graphicState &= ~GraphicStateFlags.Draggable;
@@ -178,7 +178,6 @@ namespace MinoVel {
                graphicState |= GraphicStateFlags.Draggable;
             }
          }
-      }
       }
 
       /// <summary>
@@ -193,19 +192,18 @@ namespace MinoVel {
          else
             graphicState &= ~state;
 
-         // This uses the same rule as StateFlags. A Selected transition raises the event; any
-         // other change re-syncs Draggable with Selected.
+         // This uses the same rule as StateFlags. A Selected transition raises the event; every
+         // change re-syncs Draggable with Selected.
          if ((oldstate & GraphicStateFlags.Selected) != (graphicState & GraphicStateFlags.Selected)) {
             _OnGraphicStateChanged(GraphicStateFlags.Selected);
-         } else {
-            // If we just deselected an object, it's no longer the drag target
-            if ((graphicState & GraphicStateFlags.Selected) == 0) {
-               graphicState &= ~GraphicStateFlags.Draggable;
-            }
-            // Can't be Draggable without being Selected
-            if ((graphicState & GraphicStateFlags.Selected) != 0) {
-               graphicState |= GraphicStateFlags.Draggable;
-            }
+         }
+         // If we just deselected an object, it's no longer the drag target
+         if ((graphicState & GraphicStateFlags.Selected) == 0) {
+            graphicState &= ~GraphicStateFlags.Draggable;
+         }
+         // Can't be Draggable without being Selected
+         if ((graphicState & GraphicStateFlags.Selected) != 0) {
+            graphicState |= GraphicStateFlags.Draggable;
          }
       }
 
@@ -229,14 +227,12 @@ namespace MinoVel {
       }
 
       virtual public void OnMouseMove(MouseEventArgs e) {
-         // This if controls only the inner block. The assignment after it always runs, so the
-         // position follows the mouse even when the graphic is not draggable.
+         // The position follows the mouse only while the left button drags a draggable graphic.
          if ((graphicState & GraphicStateFlags.Draggable) != 0)
             if (e.Button == MouseButtons.Left) {
                graphicPosition = e.Location;
                downPoint = e.Location;
             }
-               graphicPosition = e.Location;
       }
 
       virtual public void OnMouseDown(MouseEventArgs e) {
