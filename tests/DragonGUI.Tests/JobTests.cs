@@ -296,6 +296,49 @@ public class JobTests
 		}
 	}
 
+	/// <summary>
+	/// Opens Auto Build from the Unit menu with a palette brand JobTests whose TV has an IR power command, and
+	/// hands the wizard and its Next button to drive; the brand is deleted afterwards.
+	/// </summary>
+	static void AutoBuild(FrmMain frm, Action<Form, Action> drive)
+	{
+		CDEBCI bci = Sp4(frm).ClientEngine.BciEngine;
+		Assert.True(bci.AddBrand("JobTests") && bci.AddComponent("JobTests", "TV"));
+		GUIBCICommand cmd = bci.CreateCommand("JobTests", "TV", "power", CommandDataType.IR, 0);
+		cmd.IR = Encoding.ASCII.GetBytes("pwr");
+		Assert.True(bci.AddCommand(cmd));
+		try
+		{
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					Form wizard = Application.OpenForms.OfType<FrmAutoBuild>().FirstOrDefault();
+					if (wizard == null)
+						return;
+					timer.Stop();
+					drive(wizard, () => FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Next >").PerformClick());
+				};
+				timer.Start();
+				FrmMainTests.Item(frm.MainMenuStrip, "Unit", "Auto Build...").PerformClick();
+			}
+		}
+		finally
+		{
+			bci.DeleteBrand("JobTests");
+		}
+	}
+
+	/// <summary>Picks the Power template on the wizard's template page, with the click that enables Next.</summary>
+	static void ChoosePowerTemplate(Form wizard)
+	{
+		ListView files = FrmMainTests.All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
+		files.Items.Cast<ListViewItem>().Single(i => i.Text == "Power").Selected = true;
+		typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+			.Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+	}
+
 	/// <summary>The template shipped for the unit: a Power button with the keyword POWER.</summary>
 	[Theory]
 	[InlineData("BaseUnitSPLCD39g")]
@@ -305,54 +348,54 @@ public class JobTests
 		using (FrmMain frm = Start(unitType))
 		{
 			SP4 unit = Sp4(frm);
-			CDEGlobalEngine client = unit.ClientEngine;
-			CDEBCI bci = client.BciEngine;
-			Assert.True(bci.AddBrand("JobTests") && bci.AddComponent("JobTests", "TV"));
-			GUIBCICommand cmd = bci.CreateCommand("JobTests", "TV", "power", CommandDataType.IR, 0);
-			cmd.IR = Encoding.ASCII.GetBytes("pwr");
-			Assert.True(bci.AddCommand(cmd));
 			bool backShowsBrands = false;
 			string commands = null;
-			try
+			AutoBuild(frm, delegate(Form wizard, Action next)
 			{
-				using (Timer timer = new Timer())
-				{
-					timer.Interval = 50;
-					timer.Tick += delegate
-					{
-						Form wizard = Application.OpenForms.OfType<FrmAutoBuild>().FirstOrDefault();
-						if (wizard == null)
-							return;
-						timer.Stop();
-						Action next = () => FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Next >").PerformClick();
-						next();
-						ComboBox brands = FrmMainTests.All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests"));
-						brands.SelectedItem = "JobTests";
-						next();
-						FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "< Back").PerformClick();
-						backShowsBrands = brands.Visible;
-						next();
-						next();
-						ListView files = FrmMainTests.All(wizard).OfType<FilePreview>().Single().Controls.OfType<ListView>().Single();
-						files.Items.Cast<ListViewItem>().Single(i => i.Text == "Power").Selected = true;
-						typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-							.Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-						next();
-						commands = FrmMainTests.All(wizard).OfType<ComboBox>().Single(c => c.Name == "cmbCommands").Items.Cast<object>().Single().ToString();
-						next();
-						FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Finish").PerformClick();
-					};
-					timer.Start();
-					FrmMainTests.Item(frm.MainMenuStrip, "Unit", "Auto Build...").PerformClick();
-				}
-				Assert.True(unit.CurrentPage.GTLViews.Single().GetHasCommands(unit.Tier, false));
-				Assert.True(backShowsBrands);
-				Assert.Equal("power", commands);
-			}
-			finally
+				next();
+				ComboBox brands = FrmMainTests.All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests"));
+				brands.SelectedItem = "JobTests";
+				next();
+				FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "< Back").PerformClick();
+				backShowsBrands = brands.Visible;
+				next();
+				next();
+				ChoosePowerTemplate(wizard);
+				next();
+				commands = FrmMainTests.All(wizard).OfType<ComboBox>().Single(c => c.Name == "cmbCommands").Items.Cast<object>().Single().ToString();
+				next();
+				FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "Finish").PerformClick();
+			});
+			Assert.True(unit.CurrentPage.GTLViews.Single().GetHasCommands(unit.Tier, false));
+			Assert.True(backShowsBrands);
+			Assert.Equal("power", commands);
+		}
+	}
+
+	/// <summary>On the Learning page, a stored command that the user deletes leaves the palette.</summary>
+	[Fact]
+	public void ACommandDeletedOnTheAutoBuildLearningPageLeavesThePalette()
+	{
+		using (FrmMain frm = Start("BaseUnitSPLCD39g"))
+		{
+			List<GUIBCICommand> left = null;
+			AutoBuild(frm, delegate(Form wizard, Action next)
 			{
-				bci.DeleteBrand("JobTests");
-			}
+				next();
+				FrmMainTests.All(wizard).OfType<ComboBox>().First(c => c.Items.Contains("JobTests")).SelectedItem = "JobTests";
+				next();
+				next();
+				ChoosePowerTemplate(wizard);
+				next();
+				FrmMainTests.All(wizard).OfType<CheckBox>().Single(c => c.Name == "chkNoCodes").Checked = true;
+				next();
+				FrmMainTests.All(wizard).OfType<ListView>().Single(l => l.Name == "lsvLearningCmds").Items[0].Selected = true;
+				FrmMainTests.All(wizard).OfType<Button>().Single(b => b.Name == "btnDeleteLearning").PerformClick();
+				FrmMainTests.All(wizard).OfType<Button>().First(b => b.Text == "< Back").PerformClick();
+				left = Sp4(frm).ClientEngine.BciEngine.GetCommands("JobTests", "TV", CommandDataType.IR, 0, true);
+				wizard.Close();
+			});
+			Assert.Empty(left);
 		}
 	}
 

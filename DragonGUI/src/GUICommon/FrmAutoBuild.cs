@@ -1477,12 +1477,15 @@ namespace GUICommon
 				foreach(ListViewItem item in lsvLearningCmds.SelectedItems)
 				{
 					if (item != null)
+					{
+						BCIEngine.DeleteCommand(item.Tag as GUIBCICommand);
 						lsvLearningCmds.Items.Remove(item);
+					}
 				}
 			}
 
-			// Deleting removes items from the list only. SaveLearnedCommands then stores whatever
-			// remains.
+			// Deleting removes items from the list and from the store. SaveLearnedCommands then
+			// stores whatever remains.
 			this.wizardPageLearning.NextButtonEnabled = (lsvLearningCmds.Items.Count > 0);
 			this.wizard.UpdateData();
 		}
